@@ -1,0 +1,128 @@
+using System.Diagnostics;
+using System.Collections.Generic;
+
+namespace Client.Registry
+{
+    /// <summary>
+    /// Switches for sales order reports: view and export of the detail and summary tables.
+    /// </summary>
+    public class EntityReportSaleOrder : Entity, IEntity
+    {
+        private Entity _AllowDetail = new Entity();
+        public Entity AllowDetail
+        {
+            get
+            {
+                // The ID is derived on first read from the getter's own name, "get_X" minus its
+                // four-character prefix. For example,
+                // "Client.Registry.EntityReportSaleOrder.AllowDetail".
+                if (string.IsNullOrEmpty(_AllowDetail.ID))
+                {
+                    StackTrace FocusedStackTrace = new StackTrace();
+                    string sMethod = FocusedStackTrace.GetFrame(0).GetMethod().Name.ToString();
+                    // Substring(4) assumes the "get_" prefix, so this code only works inside a
+                    // property getter.
+                    sMethod = sMethod.Substring(4);
+                    _AllowDetail.ID = this.GetType().ToString() + "." + sMethod;
+                }
+                return _AllowDetail;
+            }
+        }
+
+        private Entity _AllowGather = new Entity();
+        public Entity AllowGather
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_AllowGather.ID))
+                {
+                    StackTrace FocusedStackTrace = new StackTrace();
+                    string sMethod = FocusedStackTrace.GetFrame(0).GetMethod().Name.ToString();
+                    sMethod = sMethod.Substring(4);
+                    _AllowGather.ID = this.GetType().ToString() + "." + sMethod;
+                }
+                return _AllowGather;
+            }
+        }
+
+        private Entity _AllowExportDetail = new Entity();
+        public Entity AllowExportDetail
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_AllowExportDetail.ID))
+                {
+                    StackTrace FocusedStackTrace = new StackTrace();
+                    string sMethod = FocusedStackTrace.GetFrame(0).GetMethod().Name.ToString();
+                    sMethod = sMethod.Substring(4);
+                    _AllowExportDetail.ID = this.GetType().ToString() + "." + sMethod;
+                }
+                return _AllowExportDetail;
+            }
+        }
+
+        private Entity _AllowExportGather = new Entity();
+        public Entity AllowExportGather
+        {
+            get
+            {
+                if (string.IsNullOrEmpty(_AllowExportGather.ID))
+                {
+                    StackTrace FocusedStackTrace = new StackTrace();
+                    string sMethod = FocusedStackTrace.GetFrame(0).GetMethod().Name.ToString();
+                    sMethod = sMethod.Substring(4);
+                    _AllowExportGather.ID = this.GetType().ToString() + "." + sMethod;
+                }
+                return _AllowExportGather;
+            }
+        }
+
+        /// <summary>
+        /// Each switch takes its ID from its getter, its name from this.Name, a default, and this
+        /// object as parent. Children keep the order they are added in.
+        /// </summary>
+        public EntityReportSaleOrder()
+        {
+            this.ID = this.GetType().ToString();
+            this.Name = "销售订单";
+            this.Grouping = true;
+
+            // Reading the property sets the field's ID as a side effect. The assignment writes
+            // back the same string.
+            _AllowDetail.ID = this.AllowDetail.ID;
+            _AllowDetail.Name = "允许查看" + this.Name + "明细表";
+            // Viewing is allowed by default. Exporting is denied by default.
+            _AllowDetail.Value = true;
+            _AllowDetail.Parent = this;
+            this.Children.Add(_AllowDetail);
+
+            _AllowGather.ID = this.AllowGather.ID;
+            _AllowGather.Name = "允许查看" + this.Name + "汇总表";
+            _AllowGather.Value = true;
+            _AllowGather.Parent = this;
+            this.Children.Add(_AllowGather);
+
+            _AllowExportDetail.ID = this.AllowExportDetail.ID;
+            _AllowExportDetail.Name = "允许导出" + this.Name + "明细表";
+            _AllowExportDetail.Value = false;
+            _AllowExportDetail.Parent = this;
+            this.Children.Add(_AllowExportDetail);
+
+            _AllowExportGather.ID = this.AllowExportGather.ID;
+            _AllowExportGather.Name = "允许导出" + this.Name + "汇总表";
+            _AllowExportGather.Value = false;
+            _AllowExportGather.Parent = this;
+            this.Children.Add(_AllowExportGather);
+        }
+
+        #region IEntity 成员
+
+        string IEntity.ID { get { return this.ID; } set { this.ID = value; } }
+        string IEntity.Name { get { return this.Name; } set { this.Name = value; } }
+        bool IEntity.Grouping { get { return this.Grouping; } set { this.Grouping = value; } }
+        object IEntity.Value { get { return this.Value; } set { this.Value = value; } }
+        IEntity IEntity.Parent { get { return this.Parent; } set { this.Parent = value; } }
+        List<IEntity> IEntity.Children { get { return this.Children; } }
+        #endregion
+    }
+}
