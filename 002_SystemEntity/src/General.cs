@@ -25,7 +25,7 @@ namespace System.Entity
 	[XmlInclude(typeof(Item.General))]
 	[XmlInclude(typeof(User.General))]
 	[DataContractAttribute]
-	public class General
+	public partial class General
 	{
 		public struct FieldEntry
 		{

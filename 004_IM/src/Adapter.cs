@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Infrastructure;
+using CommandType = System.Data.CommandType;
 using System.Entity.IM;
 using System.Data.SqlClient;
 using System.Data.OleDb;

@@ -273,7 +273,7 @@ namespace System.Entity.Company
                 entity.EditorName = user.Name;
                 // Records without a parent are filed under the root, so every record has a parent
                 // value that the list queries can match.
-                if (string.IsNullOrEmpty(entity.Parent)) { entity.Parent = System.Entity.General.ROOT; }
+                if (string.IsNullOrEmpty(entity.Parent)) { entity.Parent = General.ROOT; }
 
                 if (Save(connection, (General)entity))
                 {

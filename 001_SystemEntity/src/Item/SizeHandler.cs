@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Infrastructure;
+using CommandType = Infrastructure.CommandType;
 using System.Data.SqlClient;
 using System.Data;
 

@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Entity.User;
 using Infrastructure;
-using System.Persistence;
+using CommandType = Infrastructure.CommandType;
 
 namespace System.Entity.Mall
 {

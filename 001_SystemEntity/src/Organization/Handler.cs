@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Infrastructure;
+using CommandType = Infrastructure.CommandType;
 using System.Entity.User;
 using System.Linq;
 using Utility = Infrastructure.Utility;

@@ -397,7 +397,12 @@ namespace System.Entity.Company
         /// </summary>
         今天已联系的客户, 本周已联系的客户, 本月已联系的客户,
         今天需联系的客户, 本周需联系的客户, 本月需联系的客户,
-        今天新增加的客户, 本周新增加的客户, 本月新增加的客户
+        今天新增加的客户, 本周新增加的客户, 本月新增加的客户,
+
+        // the names the company list uses: contacted (Yesterday, ...Before), due (Tomorrow, ...Recent), added (Today, ...Contact)
+        Yesterday = 今天已联系的客户, WeekBefore = 本周已联系的客户, MonthBefore = 本月已联系的客户,
+        Tomorrow = 今天需联系的客户, WeekRecent = 本周需联系的客户, MonthRecent = 本月需联系的客户,
+        Today = 今天新增加的客户, WeekContact = 本周新增加的客户, MonthContact = 本月新增加的客户
     }
     #endregion
 }

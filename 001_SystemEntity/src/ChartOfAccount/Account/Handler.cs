@@ -1,6 +1,7 @@
 namespace System.Entity.ChartOfAccount.Account
 {
     using Infrastructure;
+    using CommandType = Infrastructure.CommandType;
     using System;
     using System.Collections.Generic;
     using System.Data;

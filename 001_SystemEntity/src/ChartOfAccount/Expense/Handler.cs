@@ -168,7 +168,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 General parent = context.Entity as General;
                 if (string.IsNullOrEmpty(parent.ID))
                 {
-                    parent.ID = System.Entity.General.ROOT;
+                    parent.ID = General.ROOT;
                 }
                 con = this.OpenConnection(context);
                 // If the loaded entity is a group, the new account goes inside it. Otherwise the
@@ -226,7 +226,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 // or all-space ID loads the root.
                 if (string.IsNullOrEmpty(entity.ID.Trim()))
                 {
-                    entity.ID = System.Entity.General.ROOT;
+                    entity.ID = General.ROOT;
                 }
                 if (this.Load(con, entity))
                 {
@@ -262,7 +262,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 // List and Search turn a root parent back into an empty string.
                 if (string.IsNullOrEmpty(entity.Parent))
                 {
-                    entity.Parent = System.Entity.General.ROOT;
+                    entity.Parent = General.ROOT;
                 }
                 if (this.Save(con, entity))
                 {
@@ -299,7 +299,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 command.CommandText = command.CommandText + " order by a.[grouping] desc,a.[index]";
                 if (string.IsNullOrEmpty(entity.ID))
                 {
-                    entity.ID = System.Entity.General.ROOT;
+                    entity.ID = General.ROOT;
                 }
                 command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
                 command.Parameters.Add("@namespace", SqlDbType.NVarChar, 38).Value = entity.Namespace;
@@ -317,7 +317,7 @@ namespace System.Entity.ChartOfAccount.Expense
                     };
                     // A root parent is shown as an empty string, so callers see top-level items as
                     // having no parent.
-                    if (item.Parent == System.Entity.General.ROOT)
+                    if (item.Parent == General.ROOT)
                     {
                         item.Parent = string.Empty;
                     }
@@ -363,7 +363,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 indexSelect += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
                 if (string.IsNullOrEmpty(entity.ID))
                 {
-                    entity.ID = System.Entity.General.ROOT;
+                    entity.ID = General.ROOT;
                 }
                 // This is always true after the ROOT default above, so the parent filter is always
                 // applied here.
@@ -433,7 +433,7 @@ namespace System.Entity.ChartOfAccount.Expense
 
                         // A root parent is shown as an empty string, so callers see top-level
                         // items as having no parent.
-                        if (item.Parent == System.Entity.General.ROOT)
+                        if (item.Parent == General.ROOT)
                         {
                             item.Parent = string.Empty;
                         }
@@ -496,7 +496,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 {
                     if (string.IsNullOrEmpty(entity.ID))
                     {
-                        entity.ID = System.Entity.General.ROOT;
+                        entity.ID = General.ROOT;
                     }
                     // This is always true after the ROOT default above.
                     if (!string.IsNullOrEmpty(entity.ID))
@@ -560,7 +560,7 @@ namespace System.Entity.ChartOfAccount.Expense
                         };
                         // A root parent is shown as an empty string, so callers see top-level
                         // items as having no parent.
-                        if (item.Parent == System.Entity.General.ROOT)
+                        if (item.Parent == General.ROOT)
                         {
                             item.Parent = string.Empty;
                         }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Entity;
 using System.Data;
 using System.Data.SqlClient;
-using Entities.Entity;
 using Infrastructure;
 using System.Entity.Transaction.Transform;
 using System.Entity.User;
