@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Infrastructure;
+using CommandType = Infrastructure.CommandType;
 
 namespace System.Entity
 {
@@ -46,7 +47,7 @@ namespace System.Entity
         }
 
         /// <summary>
-        /// Each child in turn, until one has set a result.
+        /// Each child in turn, until one has set a result; then what belongs to every entity.
         /// </summary>
         Context IHandler.Execute(Context context)
         {
@@ -55,6 +56,64 @@ namespace System.Entity
             {
                 context = handler.Execute(context);
                 if (context.Result != CommandResult.None) return context;
+            }
+            if (!(context.Entity is General)) return context;
+            switch (context.Command)
+            {
+                case CommandType.Move:
+                    if (string.Format("{0}", context.Parameter) == string.Empty) context.Result = CommandResult.Failure;
+                    else context = onMove(context);
+                    break;
+                case CommandType.Load:
+                case CommandType.Open:
+                case CommandType.Select:
+                case CommandType.Delete:
+                case CommandType.Recycle:
+                case CommandType.RestoreFromRecycle:
+                    context = OnGeneral(context);
+                    break;
+            }
+            return context;
+        }
+
+        /// <summary>
+        /// Opens the common record, sends it to the recycle bin or brings it back.
+        /// </summary>
+        private Context OnGeneral(Context context)
+        {
+            SqlConnection connection = null;
+            try
+            {
+                connection = OpenConnection(context);
+                General entity = (General)context.Entity;
+                bool done;
+                if (context.Command == CommandType.Delete || context.Command == CommandType.Recycle)
+                {
+                    done = Delete(connection, context);
+                }
+                else if (context.Command == CommandType.RestoreFromRecycle)
+                {
+                    SqlCommand command = connection.CreateCommand();
+                    command.CommandText = "update [system.entity].[general] set [deleted]=@deleted where [id]=@id";
+                    command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
+                    command.Parameters.Add("@deleted", SqlDbType.Bit).Value = false;
+                    done = command.ExecuteNonQuery() > 0;
+                }
+                else
+                {
+                    done = Load(connection, entity);
+                    context.Data = entity;
+                }
+                context.Result = done ? CommandResult.Success : CommandResult.Failure;
+            }
+            catch (Exception ex)
+            {
+                context.Result = CommandResult.Failure;
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
             }
             return context;
         }
@@ -199,8 +258,9 @@ namespace System.Entity
         {
             SqlCommand command = connection.CreateCommand();
             command.CommandText = physically ? "delete from [system.entity].[general] where [id]=@id"
-                : "update [system.entity].[general] set [deleted]=1,[updatetime]=@updatetime where [id]=@id";
+                : "update [system.entity].[general] set [deleted]=@deleted,[updatetime]=@updatetime where [id]=@id";
             command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = ((General)context.Entity).ID;
+            command.Parameters.Add("@deleted", SqlDbType.Bit).Value = true;
             command.Parameters.Add("@updatetime", SqlDbType.DateTime).Value = DateTime.Now;
             return command.ExecuteNonQuery() > 0;
         }

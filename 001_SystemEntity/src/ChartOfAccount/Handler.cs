@@ -41,9 +41,12 @@ namespace System.Entity.ChartOfAccount
             {
                 switch (context.Command)
                 {
+                    case Infrastructure.CommandType.Create:
                     case Infrastructure.CommandType.New: context = OnCreate(context); break;
+                    case Infrastructure.CommandType.Load:
                     case Infrastructure.CommandType.Open:
                     case Infrastructure.CommandType.Refresh: context = OnLoad(context); break;
+                    case Infrastructure.CommandType.Submit:
                     case Infrastructure.CommandType.Save:
                     case Infrastructure.CommandType.Saveas: context = OnSave(context); break;
                     case Infrastructure.CommandType.Delete: context = OnDelete(context); break;

@@ -52,6 +52,7 @@ namespace System.Entity.Company
                     // Load and View share one path, as do Save/Update and List/Browse. Command
                     // types not listed fall through, and the context comes back with its result
                     // unchanged.
+                    case Infrastructure.CommandType.LoadForEdit:
                     case Infrastructure.CommandType.Load:case Infrastructure.CommandType.View:
                         context=this.OnLoad(context);
                         break;
@@ -61,6 +62,7 @@ namespace System.Entity.Company
                     case Infrastructure.CommandType.List:case Infrastructure.CommandType.Browse:
                         context = this.OnList(context);
                         break;
+                    case Infrastructure.CommandType.Delete:
                     case Infrastructure.CommandType.Remove:
                         context = this.OnDelete(context);
                         break;

@@ -46,10 +46,15 @@ namespace System.Entity.Currency
             {
                 switch (context.Command)
                 {
+                    case Infrastructure.CommandType.Create:
                     case Infrastructure.CommandType.CREATE: context = OnCreate(context); break;
                     case Infrastructure.CommandType.LOAD: case Infrastructure.CommandType.NAVIGATE: context = OnLoad(context); break;
+                    case Infrastructure.CommandType.Save:
+                    case Infrastructure.CommandType.Submit:
                     case Infrastructure.CommandType.SAVE: case Infrastructure.CommandType.REMOVE_USER_DEFINE_ENTITY: context = OnSave(context); break;
+                    case Infrastructure.CommandType.Delete:
                     case Infrastructure.CommandType.DELETE: context = Delete(context); break;
+                    case Infrastructure.CommandType.List:
                     case Infrastructure.CommandType.LIST: case Infrastructure.CommandType.REFRESH: context = OnList(context); break;
                     case Infrastructure.CommandType.SEARCH: context = OnSearch(context); break;
                     case Infrastructure.CommandType.MOVE: context = OnMove(context); break;

@@ -58,11 +58,13 @@ namespace System.Entity.Item
                         context = this.OnCreate(context);
                         return context;
 
+                    case CommandType.Modify:
                     case CommandType.Load:
                     case CommandType.Refresh:
                         context = this.OnLoad(context);
                         return context;
 
+                    case CommandType.Update:
                     case CommandType.Save:
                     case CommandType.ChangeParent:
                         context = this.OnSave(context);

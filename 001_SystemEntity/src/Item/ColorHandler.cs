@@ -51,6 +51,7 @@ namespace System.Entity.Item
                     // Refresh and Approve reuse the Load and Save paths, so they behave the same
                     // as those commands.
                     case CommandType.Refresh:
+                    case CommandType.Modify:
                     case CommandType.Load:
                         context = this.OnLoad(context);
                         break;
@@ -58,6 +59,7 @@ namespace System.Entity.Item
                         context = this.OnDelete(context);
                         break;
                     case CommandType.Approve:
+                    case CommandType.Update:
                     case CommandType.Save:
                         context = this.OnSave(context);
                         break;

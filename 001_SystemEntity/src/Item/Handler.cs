@@ -72,6 +72,7 @@ namespace System.Entity.Item
                     case Infrastructure.CommandType.Refresh:
                         context = this.OnLoad(context);
                         break;
+                    case Infrastructure.CommandType.Submit:
                     case Infrastructure.CommandType.Save:
                     case Infrastructure.CommandType.SaveAs:
                         context = this.OnSave(context);

@@ -49,9 +49,12 @@ namespace System.Entity.Item
             {
                 switch (context.Command)
                 {
+                    case CommandType.Create:
                     case CommandType.New:
                         context = OnCreate(context);
                         break;
+                    case CommandType.Load:
+                    case CommandType.Refresh:
                     case CommandType.Edit:
                     case CommandType.View:
                         context = OnLoad(context);

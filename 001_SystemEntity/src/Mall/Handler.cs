@@ -55,15 +55,18 @@ namespace System.Entity.Mall
             {
                 switch (context.Command)
                 {
+                    case CommandType.New:
                     case CommandType.Create:
                         context = this.OnCreate(context);
                         break;
 
+                    case CommandType.LoadChild:
                     case CommandType.Load:
                     case CommandType.ShortLoad:
                         context = this.OnLoad(context);
                         break;
 
+                    case CommandType.Insert:
                     case CommandType.Save:
                     case CommandType.ShortSave:
                         context = this.OnSave(context);

@@ -48,8 +48,10 @@ namespace System.Entity.Organization
             {
                 case CommandType.Select:
                     return this.OnLoad(context);
+                case CommandType.New:
                 case CommandType.Create:
                     return this.OnCreate(context);
+                case CommandType.Insert:
                 case CommandType.Save:
                     return this.OnSave(context);
                 case CommandType.Delete:
@@ -59,6 +61,8 @@ namespace System.Entity.Organization
                 case CommandType.Search:
                     return this.OnSearch(context);
                 // Open, Update and Browse are aliases that reuse the Load, Save and List paths.
+                case CommandType.Load:
+                case CommandType.LoadChild:
                 case CommandType.Open:
                     return this.OnLoad(context);
                 case CommandType.Update:

@@ -40,13 +40,16 @@ namespace System.Entity.Repertory
             if (context.Result == CommandResult.Unknow)
                 switch (context.Command)
                 {
+                    case CommandType.New:
                     case CommandType.Add:
                         context = OnCreate(context);
                         break;
                     case CommandType.Reload:
+                    case CommandType.LoadChild:
                     case CommandType.Load:
                         context = OnLoad(context);
                         break;
+                    case CommandType.Insert:
                     case CommandType.Save:
                     case CommandType.Update:
                         context = OnSave(context);
@@ -58,6 +61,7 @@ namespace System.Entity.Repertory
                     case  CommandType.Search:
                         context = OnSearch(context);
                         break;
+                    case CommandType.Delete:
                     case CommandType.Remove:
                         context = OnDelete(context);
                         break;

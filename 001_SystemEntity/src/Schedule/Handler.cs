@@ -46,7 +46,9 @@ namespace System.Entity.Schedule
             {
                 switch (context.Command)
                 {
+                    case CommandType.Create:
                     case CommandType.Add : context = OnCreate(context);break;
+                    case CommandType.Load:
                     case CommandType.Read: context = OnLoad(context); break;
                     case CommandType.Refresh: context = OnLoad(context); break;
                     case CommandType.Save: context = OnSave(context); break;

@@ -44,9 +44,11 @@ namespace System.Entity.Task
                     case CommandType.Create:
                         context = OnCreate(context); break;
                     // load data from database to entity
+                    case CommandType.Read:
                     case CommandType.Load:
                         context = OnLoad(context); break;
                     // save data from entity to database
+                    case CommandType.Update:
                     case CommandType.Save:
                         context = OnSave(context); break;
                     // delete data from database

@@ -62,6 +62,8 @@ namespace System.Entity.Transaction
                         Load(context);
                         break;
 
+                    case Infrastructure.CommandType.Update:
+                    case Infrastructure.CommandType.LoadForEdit:
                     case Infrastructure.CommandType.Save:
                         Save(context);
                         break;
@@ -74,6 +76,7 @@ namespace System.Entity.Transaction
                         context = OnReference(context);
                         break;
 
+                    case Infrastructure.CommandType.IC:
                     case Infrastructure.CommandType.Query:
                         // Only a query tagged "IC" is answered here; other queries return the
                         // context untouched. A null Tag throws at this point.

@@ -40,10 +40,12 @@ namespace System.Entity.ChartOfAccount.Account
                     case CommandType.Create:
                         context = this.OnCreate(context);
                         break;
+                    case CommandType.Refresh:
                     case CommandType.Load:
                     case CommandType.Browse:
                         context = this.OnLoad(context);
                         break;
+                    case CommandType.Submit:
                     case CommandType.Save:
                     case CommandType.Append:
                         context = this.OnSave(context);

@@ -49,20 +49,26 @@ namespace System.Entity.ChartOfAccount.Expense
             {
                 switch (context.Command)
                 {
+                    case Infrastructure.CommandType.Create:
                     case Infrastructure.CommandType.New:
                         context = this.OnCreate(context);
                         break;
 
+                    case Infrastructure.CommandType.Export:
+                    case Infrastructure.CommandType.Read:
                     case Infrastructure.CommandType.Load:
                     case Infrastructure.CommandType.Reload:
                         context = this.OnLoad(context);
                         break;
 
+                    case Infrastructure.CommandType.Commit:
+                    case Infrastructure.CommandType.Write:
                     case Infrastructure.CommandType.Save:
                     case Infrastructure.CommandType.SaveAs:
                         context = this.OnSave(context);
                         break;
 
+                    case Infrastructure.CommandType.Remove:
                     case Infrastructure.CommandType.Delete:
                         context = this.OnDelete(context);
                         break;

@@ -34,6 +34,7 @@ namespace System.Entity.Transaction.Adjustment
                         // 编辑
                     case CommandType.Create: context = OnCreate(context); break;
                         // 加载
+                    case CommandType.Read:
                     case CommandType.Load: context = OnLoad(context); break;
                         // 预载
                     case CommandType.Preload:context = OnLoad(context);break;

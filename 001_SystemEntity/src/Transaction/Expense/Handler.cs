@@ -40,6 +40,7 @@ namespace System.Entity.Transaction.Expense
             switch (context.Command)
             {
                 case CommandType.Create: context = this.OnCreate(context); break;
+                case CommandType.Read:
                 case CommandType.Load: case CommandType.Browse: context = this.OnLoad(context); break;
                 case CommandType.Save: context = this.OnSave(context); break;
                 case CommandType.List: case CommandType.TreeView: context = this.OnList(context); break;

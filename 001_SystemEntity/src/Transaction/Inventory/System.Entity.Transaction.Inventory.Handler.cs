@@ -52,6 +52,7 @@ namespace System.Entity.Transaction.Inventory
                     case Infrastructure.CommandType.Create:
                         context = OnCreate(context);
                         break;
+                    case Infrastructure.CommandType.Instance:
                     case Infrastructure.CommandType.Load:
                     case Infrastructure.CommandType.Refresh:
                         context = OnLoad(context);

@@ -54,6 +54,7 @@ namespace System.Entity.Transaction.Invoice
                     case Infrastructure.CommandType.Create:
                         context = this.OnCreate(context);
                         break;
+                    case Infrastructure.CommandType.Read:
                     case Infrastructure.CommandType.Load:
                     // Browse shares the Load path.
                     case Infrastructure.CommandType.Browse:

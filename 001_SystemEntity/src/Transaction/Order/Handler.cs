@@ -52,6 +52,7 @@ namespace System.Entity.Transaction.Order
                     // Search loads a single order, like Load. The paged keyword search is under
                     // Query.
                     case CommandType.Search:
+                    case CommandType.Instance:
                     case CommandType.Load:
                         context = OnLoad(context);
                         break;

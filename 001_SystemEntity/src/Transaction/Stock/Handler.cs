@@ -53,6 +53,7 @@ namespace System.Entity.Transaction.Stock
                     case Infrastructure.CommandType.Create:
                         context = this.OnCreate(context);
                         break;
+                    case Infrastructure.CommandType.Read:
                     case Infrastructure.CommandType.Load:
                     // Copy loads the source document the same way as Load; nothing here gives the
                     // copy a new identity.

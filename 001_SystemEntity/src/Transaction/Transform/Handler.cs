@@ -53,6 +53,8 @@ namespace System.Entity.Transaction.Transform
                     case Infrastructure.CommandType.Create:
                         context = OnCreate(context);
                         break;
+                    case Infrastructure.CommandType.Load:
+                    case Infrastructure.CommandType.LoadForEdit:
                     case Infrastructure.CommandType.Browse:
                     case Infrastructure.CommandType.Read:
                         context = OnLoad(context);
@@ -60,6 +62,7 @@ namespace System.Entity.Transaction.Transform
                     case Infrastructure.CommandType.Save:
                         context = OnSave(context);
                         break;
+                    case Infrastructure.CommandType.List:
                     case Infrastructure.CommandType.ListItem:
                     case Infrastructure.CommandType.ListPost:
                         context = OnList(context);
@@ -67,6 +70,7 @@ namespace System.Entity.Transaction.Transform
                     case Infrastructure.CommandType.Search:
                         context = OnSearch(context);
                         break;
+                    case Infrastructure.CommandType.Submit:
                     case Infrastructure.CommandType.Posting:
                         context = OnPosting(context);
                         break;

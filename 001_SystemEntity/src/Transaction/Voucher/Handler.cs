@@ -51,6 +51,7 @@ namespace System.Entity.Transaction.Voucher
                   case Infrastructure.CommandType.Create:
                       context = OnCreate(context);
                       break;
+                  case Infrastructure.CommandType.LoadForEdit:
                   case Infrastructure.CommandType.Select:
                   case Infrastructure.CommandType.Refresh:
                       context = OnLoad(context) ;
@@ -68,6 +69,7 @@ namespace System.Entity.Transaction.Voucher
                   case Infrastructure.CommandType.Search:
                       context = OnSearch(context);
                       break;
+                  case Infrastructure.CommandType.Submit:
                   case Infrastructure.CommandType.Posting:
                       context = OnPosting(context);
                       break;
