@@ -105,24 +105,34 @@ namespace Client
         /// lasts for the life of the process.
         /// </summary>
         private static Session _session = new Session();
+
+        /// <summary>
+        /// 当前会话
+        /// </summary>
+        public static Session Session
+        {
+            get
+            { return _session; }
+        }
         #endregion
 
         #region 五.0 其他功能
 
-        public static System.Configuration.Configuration Configuration
+        /// <summary>
+        /// 打开配置文件
+        /// </summary>
+        /// <param name="path">配置文件的完整路径 (App.Config 或 User.Config)</param>
+        public static System.Configuration.Configuration Configuration(string path)
         {
-            get
-            {
-                // Reads App.Config from the application base directory rather than the running
-                // executable's own config file. Each read opens a new Configuration, so changes
-                // must be saved on the instance they were made on.
-                return ConfigurationManager.OpenMappedExeConfiguration(
-                    new ExeConfigurationFileMap
-                    {
-                        ExeConfigFilename = AppDomain.CurrentDomain.BaseDirectory + "App.Config"
-                    },
-                    ConfigurationUserLevel.None);
-            }
+            // Reads the given file rather than the running executable's own config file. Each
+            // call opens a new Configuration, so changes must be saved on the instance they were
+            // made on.
+            return ConfigurationManager.OpenMappedExeConfiguration(
+                new ExeConfigurationFileMap
+                {
+                    ExeConfigFilename = path
+                },
+                ConfigurationUserLevel.None);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using Client.IM;
 using Client.Registry;
 using Client.Service;
 using Infrastructure;
+using CommandType = Infrastructure.CommandType;
 using Infrastructure.Registry;
 using System;
 using System.Collections.Generic;

@@ -88,6 +88,13 @@ namespace Client.Entity {
       m_IHandlerCollection.Add(new Report.Voucher.Handler());
       m_IHandlerCollection.Add(new Report.Handler());
     }
+    /// <summary>
+    /// The client runs one session, Global.Session, and the handler reaches it through Global, so
+    /// the session passed here is not kept.
+    /// </summary>
+    public Handler(Session session)
+      : this() {
+    }
     private Context Run(Context context) {
       try {
         // ActiveHandler is cleared before the call to Global.Execute. Every forwarding method

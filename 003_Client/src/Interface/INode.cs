@@ -8,7 +8,7 @@ namespace Client.Interface
     /// <summary>
     /// Tree node for one entity or a group of them.
     /// </summary>
-    public interface INode
+    public interface INode : IUnknown
     {
         string ID { get; set; }
         string Name { get; set; }

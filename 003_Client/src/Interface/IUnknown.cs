@@ -5,7 +5,7 @@ namespace Client.Interface
     /// </summary>
     public interface IUnknown
     {
-        object QueryInterface(IID iid);
+        object QueryInterface(InterfaceId iid);
         /// <summary>
         /// Set Cancel to veto the release.
         /// </summary>

@@ -20,6 +20,9 @@ namespace Client.Registry
         public Entity AllowPTSGather { get { return _AllowPTSGather; } }
         public Entity AllowJL { get { return _AllowJL; } }
         public Entity AllowJLGather { get { return _AllowJLGather; } }
+        public Entity AllowBalanceSheet { get { return _AllowBalanceSheet; } }
+        public Entity AllowIncomeStatement { get { return _AllowIncomeStatement; } }
+        public Entity AllowCashflow { get { return _AllowCashflow; } }
         public EntityReportFinanceBill Bill { get { return _Bill; } }
         public EntityReportFinancePayment Payment { get { return _Payment; } }
         public EntityReportFinanceVoucher Voucher { get { return _Voucher; } }
@@ -42,6 +45,9 @@ namespace Client.Registry
         private Entity _AllowPTSGather = new Entity();    //允许查看预付款汇总账
         private Entity _AllowJL = new Entity();           //允许查看分类明细账
         private Entity _AllowJLGather = new Entity();     //允许查看分类汇总账
+        private Entity _AllowBalanceSheet = new Entity();     //允许查看资产负债表
+        private Entity _AllowIncomeStatement = new Entity();  //允许查看损益表
+        private Entity _AllowCashflow = new Entity();         //允许查看现金流量表
         /// <summary>
         /// The sub-groups Bill, Payment and Voucher are attached before the flat permission
         /// switches, and all of those switches default to true.
@@ -73,6 +79,9 @@ namespace Client.Registry
             Init(_AllowPTSGather, "AllowPTSGather", "允许查看预付款汇总账", true);
             Init(_AllowJL, "AllowJL", "允许查看分类明细账", true);
             Init(_AllowJLGather, "AllowJLGather", "允许查看分类汇总账", true);
+            Init(_AllowBalanceSheet, "AllowBalanceSheet", "允许查看资产负债表", true);
+            Init(_AllowIncomeStatement, "AllowIncomeStatement", "允许查看损益表", true);
+            Init(_AllowCashflow, "AllowCashflow", "允许查看现金流量表", true);
         }
 
         #region "IEntity 接口显式..."

@@ -132,7 +132,6 @@ namespace SqlServerStandIn
             BVarChar("Microsoft SQL Server"); Raw(new byte[] { 11, 0, 0x0B, 0xB8 });
         });
 
-        public void Info(int number, string msg) => Message(0xAB, number, 0, msg);
         public void Error(int number, string msg) => Message(0xAA, number, 16, msg);
         void Message(byte token, int number, byte cls, string msg) => Sized(token, () =>
         {
@@ -192,7 +191,7 @@ namespace SqlServerStandIn
                 case ColKind.DateTime:
                     if (isNull) { U8(0); break; }
                     var d = (DateTime)v; var days = (d.Date - Epoch).Days;
-                    U8(8); I32(days); U32((uint)Math.Round((d - d.Date).TotalMilliseconds * 0.3)); break;
+                    U8(8); I32(days); U32((uint)Math.Min(25919999, Math.Round((d - d.Date).TotalMilliseconds * 0.3))); break;
                 case ColKind.Decimal:
                     if (isNull) { U8(0); break; }
                     U8(17); WriteDecimal(Convert.ToDecimal(v), c.Scale); break;

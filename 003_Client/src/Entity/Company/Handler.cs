@@ -274,6 +274,6 @@ namespace Client.Entity.Company
             return context;
         }
 
-        private Client.Registry.EntityBasisCompany _Registry = Global.Registry.Basis.Company;
+        private global::Client.Registry.EntityBasisCompany _Registry = Global.Registry.Basis.Company;
     }
 }

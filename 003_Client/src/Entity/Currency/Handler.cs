@@ -16,6 +16,21 @@ namespace Client.Entity.Currency
 
         private Client.Registry.EntityBasisCurrency _Registry = Global.Registry.Basis.Currency;
 
+        #region 构造函数
+        public Handler()
+        {
+        }
+
+        /// <summary>
+        /// The client runs one session, Global.Session, and the handler reaches it through Global
+        /// (Registry, Execute), so the session passed here is not kept.
+        /// </summary>
+        public Handler(Session session)
+            : this()
+        {
+        }
+        #endregion
+
         #region IHandler 成员
 
         List<IHandler> IHandler.IHandlerCollection

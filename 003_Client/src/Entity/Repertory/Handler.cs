@@ -16,6 +16,22 @@ namespace Client.Entity.Repertory
         /// Fetched once at construction. Each right's Value is read again on every call.
         /// </summary>
         EntityBasisWarehouse _Registry = Global.Registry.Basis.Warehouse;
+
+        #region 构造函数
+        public Handler()
+        {
+        }
+
+        /// <summary>
+        /// The client runs one session, Global.Session, and the handler reaches it through Global
+        /// (Registry, Execute), so the session passed here is not kept.
+        /// </summary>
+        public Handler(Session session)
+            : this()
+        {
+        }
+        #endregion
+
         List<IHandler> IHandler.IHandlerCollection
         {
             get

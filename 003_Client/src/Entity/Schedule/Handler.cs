@@ -17,6 +17,21 @@ namespace Client.Entity.Schedule
         /// </summary>
         private Client.Registry.OA.Schedule _Registry = Global.Registry.OA.Schedule;
 
+        #region 构造函数
+        public Handler()
+        {
+        }
+
+        /// <summary>
+        /// The client runs one session, Global.Session, and the handler reaches it through Global
+        /// (Registry, Execute), so the session passed here is not kept.
+        /// </summary>
+        public Handler(Session session)
+            : this()
+        {
+        }
+        #endregion
+
         private List<Infrastructure.IHandler> m_IHandlerCollection = null;
         /// <summary>
         /// The list is created on first access. Execute reads the field directly, so a handler with

@@ -10,6 +10,21 @@ namespace Client.Entity.Transaction
     /// </summary>
     public class Handler : IHandler
     {
+        #region 构造函数
+        public Handler()
+        {
+        }
+
+        /// <summary>
+        /// The client runs one session, Global.Session, and the handler reaches it through Global
+        /// (Registry, Execute), so the session passed here is not kept.
+        /// </summary>
+        public Handler(Session session)
+            : this()
+        {
+        }
+        #endregion
+
         private System.Collections.Generic.List<IHandler> m_IHandlerCollection;
         System.Collections.Generic.List<IHandler> IHandler.IHandlerCollection
         {

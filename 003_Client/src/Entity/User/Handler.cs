@@ -19,6 +19,22 @@ namespace Client.Entity.User
         /// read again on every call, so a changed setting is seen without rebuilding the handler.
         /// </summary>
         EntityBasisUser _Registry = Global.Registry.Basis.User;
+
+        #region 构造函数
+        public Handler()
+        {
+        }
+
+        /// <summary>
+        /// The client runs one session, Global.Session, and the handler reaches it through Global
+        /// (Registry, Execute), so the session passed here is not kept.
+        /// </summary>
+        public Handler(Session session)
+            : this()
+        {
+        }
+        #endregion
+
         List<IHandler> IHandler.IHandlerCollection
         {
             get

@@ -22,6 +22,21 @@ namespace Client.Entity.ChartOfAccount.Expense
         /// </summary>
         private EntityBasisExpense _Registry = Global.Registry.Basis.Expense;
 
+        #region 构造函数
+        public Handler()
+        {
+        }
+
+        /// <summary>
+        /// The client runs one session, Global.Session, and the handler reaches it through Global
+        /// (Registry, Execute), so the session passed here is not kept.
+        /// </summary>
+        public Handler(Session session)
+            : this()
+        {
+        }
+        #endregion
+
         private List<IHandler> m_IHandlerCollection;
         List<IHandler> IHandler.IHandlerCollection
         {

@@ -270,6 +270,6 @@ namespace Client.Entity.Transaction.Transform
         /// The registry is read once, when the handler is built, so rights changed later in
         /// Global.Registry are not seen if that object is replaced.
         /// </summary>
-        private Client.Registry.EntityTransactionWarehouseTransform _Registry = Global.Registry.Transaction.Warehouse.Transform;
+        private global::Client.Registry.EntityTransactionWarehouseTransform _Registry = Global.Registry.Transaction.Warehouse.Transform;
     }
 }

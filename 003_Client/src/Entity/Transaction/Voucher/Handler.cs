@@ -247,6 +247,6 @@ namespace Client.Entity.Transaction.Voucher
 			return context;
 		}
 
-		private Client.Registry.EntityTransactionFinanceVoucher _Registry = Global.Registry.Transaction.Finance.Voucher;
+		private global::Client.Registry.EntityTransactionFinanceVoucher _Registry = Global.Registry.Transaction.Finance.Voucher;
 	}
 }
