@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Infrastructure
@@ -8,8 +9,14 @@ namespace Infrastructure
     /// ActiveHandler stays on the client: it is not a data member.
     /// </summary>
     [DataContract]
+    [KnownType("KnownTypes")]
     public class Context
     {
+        private static IEnumerable<Type> KnownTypes()
+        {
+            return Service.KnownTypes.GetKnownTypes(null);
+        }
+
         public Context()
         {
             Result = CommandResult.None;

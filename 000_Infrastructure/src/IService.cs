@@ -6,7 +6,6 @@ namespace Infrastructure
 {
     /// <summary>The service contract that Services.Service implements (the client's proxy is Service.IService).</summary>
     [ServiceContract]
-    [ServiceKnownType("GetKnownTypes", typeof(Service.KnownTypes))]
     public interface IService
     {
         [OperationContract]

@@ -3,6 +3,7 @@
 
 create schema if not exists "system.entity";
 create schema if not exists "system.entity.user";
+create schema if not exists "system.entity.employee";
 create schema if not exists "system.registry";
 create schema if not exists "system.entity.chartofaccount";
 create schema if not exists "system.entity.chartofaccount.account";
@@ -130,6 +131,34 @@ create table "system.registry"."record" (
   type varchar(200) not null default '',
   value text
 );
+
+------------------------------------------------------------------------------------------------
+-- employees (System.Entity.Employee.General); the running balances are kept by posting, not by the handler
+create table "system.entity.employee"."general" (
+  id varchar(38) primary key,
+  title varchar(100) not null default '', sex varchar(10) not null default '', education varchar(100) not null default '',
+  code varchar(100) not null default '', address varchar(200) not null default '', phone varchar(100) not null default '',
+  mobile varchar(100) not null default '', email varchar(100) not null default '', im varchar(100) not null default '',
+  qq varchar(100) not null default '', msn varchar(100) not null default '', fetion varchar(100) not null default '',
+  contact varchar(100) not null default '', postcode varchar(100) not null default '', fax varchar(100) not null default '',
+  url varchar(200) not null default '', manager varchar(38) not null default '', organization varchar(38) not null default '',
+  comment text not null default '',
+  ar numeric not null default 0, ap numeric not null default 0, pts numeric not null default 0, afc numeric not null default 0,
+  purchase numeric not null default 0, sale numeric not null default 0,
+  cost numeric not null default 0, _cost numeric not null default 0, cost_ numeric not null default 0,
+  expense numeric not null default 0, income numeric not null default 0, accept numeric not null default 0,
+  issue numeric not null default 0, art numeric not null default 0, apt numeric not null default 0,
+  rfar numeric not null default 0, rfap numeric not null default 0,
+  ar_max numeric not null default 0, ap_max numeric not null default 0, pts_max numeric not null default 0,
+  afc_max numeric not null default 0, rp_max numeric not null default 0,
+  lts timestamp not null default now(), ltp timestamp not null default now()
+);
+
+create view "system.entity.employee"."view" as
+select v.*, coalesce(o.name, '') as organizationname, coalesce(m.name, '') as managername
+from ("system.entity"."view" join "system.entity.employee"."general" using (id)) v
+left join "system.entity"."general" o on o.id = v.organization
+left join "system.entity"."general" m on m.id = v.manager;
 
 ------------------------------------------------------------------------------------------------
 -- chart of accounts
@@ -549,7 +578,7 @@ create table "system.entity.transaction.voucher"."list" (
   tickoff boolean not null default false, rowno integer not null default 0
 );
 
--- sales/purchase deliveries and returns (no handler writes these yet); namespace suffix .PD/.PR/.SD/.SR;
+-- sales/purchase deliveries and returns (Transaction.Trade.Handler); namespace suffix .PD/.PR/.SD/.SR;
 -- type 'AR' (sales) or 'AP' (purchase)
 create table "system.entity.transaction.trade"."general" (
   id varchar(38) primary key, company varchar(38) not null default '', companyname varchar(100) not null default '',
@@ -587,13 +616,21 @@ create table "system.entity.transaction.writeoff"."general" (
   id varchar(38) primary key, company varchar(38) not null default '', companyname varchar(100) not null default '',
   type varchar(10) not null default '', note varchar(100) not null default '', amount numeric not null default 0,
   currency varchar(38) not null default '', currencyname varchar(100) not null default '',
-  exchangerate numeric not null default 1
+  exchangerate numeric not null default 1,
+  p boolean not null default false, w boolean not null default false, paymentdate timestamp not null default now()
 );
 create table "system.entity.transaction.writeoff"."list" (
   id varchar(38) not null, transaction varchar(38) not null, reference varchar(38) not null default '',
   type varchar(10) not null default '', explanation varchar(100) not null default '', mem varchar(100) not null default '',
   amt numeric not null default 0, writeoff numeric not null default 0, net numeric not null default 0,
   amount numeric not null default 0, rowno integer not null default 0, flag integer not null default 1
+);
+-- the details of a bill row (System.Entity.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail), by row id
+create table "system.entity.transaction.writeoff"."rowdetail" (
+  writeoffrow varchar(38) not null, transaction varchar(38) not null, id varchar(38) not null default '',
+  reference varchar(38) not null default '', explanation varchar(100) not null default '',
+  amount numeric not null default 0, amt numeric not null default 0, writeoff numeric not null default 0,
+  net numeric not null default 0, rowno integer not null default 0
 );
 -- paid = sum of posted payment lines referring to the detail
 create view "system.entity.transaction.writeoff"."detail" as
@@ -625,6 +662,8 @@ create view "system.entity.transaction.transform"."view" as
 select * from "system.entity.transaction"."view" join "system.entity.transaction.transform"."general" using (id);
 create view "system.entity.transaction.voucher"."view" as
 select * from "system.entity.transaction"."view" join "system.entity.transaction.voucher"."general" using (id);
+create view "system.entity.transaction.writeoff"."view" as
+select * from "system.entity.transaction"."view" join "system.entity.transaction.writeoff"."general" using (id);
 
 ------------------------------------------------------------------------------------------------
 -- derived relations
@@ -1480,3 +1519,169 @@ update "system.entity.transaction.voucher"."general" t set
 where t.id = "update".id;
 $$;
 
+create function "system.entity.transaction.trade"."update"(
+  id varchar,
+  "company" varchar default null,
+  "companyname" varchar default null,
+  "repertory" varchar default null,
+  "repertoryname" varchar default null,
+  "io" boolean default null,
+  "contact" text default null,
+  "type" varchar default null,
+  "flag" integer default null,
+  "quantity" numeric default null,
+  "delivered" numeric default null,
+  "returned" numeric default null,
+  "total" numeric default null,
+  "tax" numeric default null,
+  "taxcode" integer default null,
+  "discount" numeric default null,
+  "amount" numeric default null,
+  "writeoff" numeric default null,
+  "w" boolean default null,
+  "writeoffdate" timestamp default null,
+  "currency" varchar default null,
+  "currencyname" varchar default null,
+  "exchangerate" numeric default null,
+  "orderid" varchar default null)
+returns void language sql as $$
+insert into "system.entity.transaction.trade"."general" (id) values ("update".id) on conflict (id) do nothing;
+update "system.entity.transaction.trade"."general" t set
+  "company" = coalesce("update"."company", t."company"),
+  "companyname" = coalesce("update"."companyname", t."companyname"),
+  "repertory" = coalesce("update"."repertory", t."repertory"),
+  "repertoryname" = coalesce("update"."repertoryname", t."repertoryname"),
+  "io" = coalesce("update"."io", t."io"),
+  "contact" = coalesce("update"."contact", t."contact"),
+  "type" = coalesce("update"."type", t."type"),
+  "flag" = coalesce("update"."flag", t."flag"),
+  "quantity" = coalesce("update"."quantity", t."quantity"),
+  "delivered" = coalesce("update"."delivered", t."delivered"),
+  "returned" = coalesce("update"."returned", t."returned"),
+  "total" = coalesce("update"."total", t."total"),
+  "tax" = coalesce("update"."tax", t."tax"),
+  "taxcode" = coalesce("update"."taxcode", t."taxcode"),
+  "discount" = coalesce("update"."discount", t."discount"),
+  "amount" = coalesce("update"."amount", t."amount"),
+  "writeoff" = coalesce("update"."writeoff", t."writeoff"),
+  "w" = coalesce("update"."w", t."w"),
+  "writeoffdate" = coalesce("update"."writeoffdate", t."writeoffdate"),
+  "currency" = coalesce("update"."currency", t."currency"),
+  "currencyname" = coalesce("update"."currencyname", t."currencyname"),
+  "exchangerate" = coalesce("update"."exchangerate", t."exchangerate"),
+  "orderid" = coalesce("update"."orderid", t."orderid")
+where t.id = "update".id;
+$$;
+
+create function "system.entity.transaction.writeoff"."update"(
+  id varchar,
+  "company" varchar default null,
+  "companyname" varchar default null,
+  "type" varchar default null,
+  "note" varchar default null,
+  "amount" numeric default null,
+  "currency" varchar default null,
+  "currencyname" varchar default null,
+  "exchangerate" numeric default null,
+  "p" boolean default null,
+  "w" boolean default null,
+  "paymentdate" timestamp default null)
+returns void language sql as $$
+insert into "system.entity.transaction.writeoff"."general" (id) values ("update".id) on conflict (id) do nothing;
+update "system.entity.transaction.writeoff"."general" t set
+  "company" = coalesce("update"."company", t."company"),
+  "companyname" = coalesce("update"."companyname", t."companyname"),
+  "type" = coalesce("update"."type", t."type"),
+  "note" = coalesce("update"."note", t."note"),
+  "amount" = coalesce("update"."amount", t."amount"),
+  "currency" = coalesce("update"."currency", t."currency"),
+  "currencyname" = coalesce("update"."currencyname", t."currencyname"),
+  "exchangerate" = coalesce("update"."exchangerate", t."exchangerate"),
+  "p" = coalesce("update"."p", t."p"),
+  "w" = coalesce("update"."w", t."w"),
+  "paymentdate" = coalesce("update"."paymentdate", t."paymentdate")
+where t.id = "update".id;
+$$;
+
+-- users: the login fields (logintime, logintimes) are written by the login itself; a null password keeps the stored one
+create function "system.entity.user"."update"(
+  id varchar,
+  "username" varchar default null,
+  "password" varchar default null,
+  "employee" varchar default null,
+  "organization" varchar default null,
+  "currency" varchar default null,
+  "datascope" integer default null,
+  "language" varchar default null,
+  "startup" varchar default null,
+  "comment" text default null)
+returns void language sql as $$
+insert into "system.entity.user"."general" (id) values ("update".id) on conflict (id) do nothing;
+update "system.entity.user"."general" t set
+  "username" = coalesce("update"."username", t."username"),
+  "password" = coalesce("update"."password", t."password"),
+  "employee" = coalesce("update"."employee", t."employee"),
+  "organization" = coalesce("update"."organization", t."organization"),
+  "currency" = coalesce("update"."currency", t."currency"),
+  "datascope" = coalesce("update"."datascope", t."datascope"),
+  "language" = coalesce("update"."language", t."language"),
+  "startup" = coalesce("update"."startup", t."startup"),
+  "comment" = coalesce("update"."comment", t."comment")
+where t.id = "update".id;
+$$;
+
+create function "system.entity.employee"."update"(
+  id varchar,
+  "title" varchar default null,
+  "sex" varchar default null,
+  "education" varchar default null,
+  "code" varchar default null,
+  "address" varchar default null,
+  "phone" varchar default null,
+  "mobile" varchar default null,
+  "email" varchar default null,
+  "im" varchar default null,
+  "qq" varchar default null,
+  "msn" varchar default null,
+  "fetion" varchar default null,
+  "contact" varchar default null,
+  "postcode" varchar default null,
+  "fax" varchar default null,
+  "url" varchar default null,
+  "manager" varchar default null,
+  "organization" varchar default null,
+  "comment" text default null,
+  "ar_max" numeric default null,
+  "ap_max" numeric default null,
+  "pts_max" numeric default null,
+  "afc_max" numeric default null,
+  "rp_max" numeric default null)
+returns void language sql as $$
+insert into "system.entity.employee"."general" (id) values ("update".id) on conflict (id) do nothing;
+update "system.entity.employee"."general" t set
+  "title" = coalesce("update"."title", t."title"),
+  "sex" = coalesce("update"."sex", t."sex"),
+  "education" = coalesce("update"."education", t."education"),
+  "code" = coalesce("update"."code", t."code"),
+  "address" = coalesce("update"."address", t."address"),
+  "phone" = coalesce("update"."phone", t."phone"),
+  "mobile" = coalesce("update"."mobile", t."mobile"),
+  "email" = coalesce("update"."email", t."email"),
+  "im" = coalesce("update"."im", t."im"),
+  "qq" = coalesce("update"."qq", t."qq"),
+  "msn" = coalesce("update"."msn", t."msn"),
+  "fetion" = coalesce("update"."fetion", t."fetion"),
+  "contact" = coalesce("update"."contact", t."contact"),
+  "postcode" = coalesce("update"."postcode", t."postcode"),
+  "fax" = coalesce("update"."fax", t."fax"),
+  "url" = coalesce("update"."url", t."url"),
+  "manager" = coalesce("update"."manager", t."manager"),
+  "organization" = coalesce("update"."organization", t."organization"),
+  "comment" = coalesce("update"."comment", t."comment"),
+  "ar_max" = coalesce("update"."ar_max", t."ar_max"),
+  "ap_max" = coalesce("update"."ap_max", t."ap_max"),
+  "pts_max" = coalesce("update"."pts_max", t."pts_max"),
+  "afc_max" = coalesce("update"."afc_max", t."afc_max"),
+  "rp_max" = coalesce("update"."rp_max", t."rp_max")
+where t.id = "update".id;
+$$;

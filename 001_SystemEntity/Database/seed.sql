@@ -56,6 +56,8 @@ insert into "system.entity.organization"."general" (id) values ('entity.organiza
 insert into "system.entity.repertory"."general" (id) values ('entity.repertory'), ('entity.repertory.default');
 insert into "system.entity.schedule"."general" (id) values ('entity.schedule');
 insert into "system.entity.task"."general" (id) values ('entity.task');
+insert into "system.entity.employee"."general" (id, organization) values
+('entity.employee', ''), ('entity.employee.default', 'entity.organization.default');
 
 insert into "system.entity.user"."general" (id, username, password, employee, organization, currency, datascope, language) values
 ('entity.user.admin', 'admin', '21232F297A57A5A743894A0E4A801FC3', '', 'entity.organization', 'system.currency.rmb', 0, 'CN'),

@@ -29,10 +29,12 @@ namespace System.Entity
                 new Company.Handler(), new Currency.Handler(),
                 new Item.Handler(), new Item.BrandHandler(), new Item.ColorHandler(), new Item.SizeHandler(),
                 new Mall.Handler(), new Organization.Handler(), new Repertory.Handler(), new Schedule.Handler(), new Task.Handler(),
+                new User.Handler(), new Employee.Handler(),
                 new Transaction.Adjustment.Handler(), new Transaction.Expense.Handler(), new Transaction.Inventory.Handler(),
                 new Transaction.Invoice.Handler(), new Transaction.Order.Handler(), new Transaction.Payment.Handler(),
                 new Transaction.Stock.Handler(), new Transaction.Transfer.Handler(), new Transaction.Transform.Handler(),
-                new Transaction.Voucher.Handler(), new Transaction.Handler(),
+                new Transaction.Voucher.Handler(), new Transaction.Trade.Handler(), new Transaction.Bill.Handler(),
+                new Transaction.Handler(),
             };
         }
 

@@ -296,7 +296,7 @@ namespace System.Entity.Transaction
             return false;
         }
         /// <summary>
-        /// The voucher already on the context is returned as it is; no database read happens here.
+        /// The voucher on the context is read from the database (header and lines) and returned.
         /// </summary>
         private bool Load(Context context)
         {
@@ -304,6 +304,7 @@ namespace System.Entity.Transaction
             {
                 General entity = new General();
                 entity = (General)context.Entity;
+                using (SqlConnection connection = OpenConnection(context)) Load(connection, entity);
                 context.Data = entity;
 
                 context.Result = CommandResult.Success;
@@ -319,12 +320,13 @@ namespace System.Entity.Transaction
 
         }
         /// <summary>
-        /// Save through the context reports success without writing anything.
+        /// Save through the context writes the voucher (header and lines) and reports success.
         /// </summary>
         private bool Save(Context context)
         {
             try
             {
+                using (SqlConnection connection = OpenConnection(context)) Save(connection, (General)context.Entity);
 
                 context.Result = CommandResult.Success;
                 return true;

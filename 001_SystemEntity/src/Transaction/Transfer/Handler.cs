@@ -49,6 +49,7 @@ namespace System.Entity.Transaction.Transfer
                     case Infrastructure.CommandType.LoadView: context = OnLoad(context); break;
                     case Infrastructure.CommandType.Save: context = OnSave(context); break;
                     // View and SearchEntity both produce the paged directory listing.
+                    case Infrastructure.CommandType.List:
                     case Infrastructure.CommandType.View: context = OnList(context); break;
                     case Infrastructure.CommandType.Search: context = OnSearch(context); break;
                     case Infrastructure.CommandType.Posting: context = OnPosting(context); break;

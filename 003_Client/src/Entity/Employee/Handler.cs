@@ -57,8 +57,8 @@ namespace Client.Entity.Employee
                 }
             }
 
-            // An earlier non-Success result leaves the context as it is.
-            if (context.Result == CommandResult.Success)
+            // Only a context whose result is still unset is handled here.
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {

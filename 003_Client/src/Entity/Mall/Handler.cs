@@ -51,8 +51,8 @@ namespace Client.Entity.Mall
                 }
             }
 
-            // Only a context still marked Success is forwarded.
-            if (context.Result == CommandResult.Success)
+            // Only a context whose result is still unset is handled here.
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {

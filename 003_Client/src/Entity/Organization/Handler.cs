@@ -56,8 +56,8 @@ namespace Client.Entity.Organization
                 }
             }
 
-            // Only a context still marked Success is gated and forwarded.
-            if (context.Result == CommandResult.Success)
+            // Only a context whose result is still unset is handled here.
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {

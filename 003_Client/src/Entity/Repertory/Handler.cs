@@ -73,8 +73,8 @@ namespace Client.Entity.Repertory
                 }
             }
 
-            // A result other than Success from earlier steps leaves the context unchanged.
-            if (context.Result == CommandResult.Success)
+            // Only a context whose result is still unset is handled here.
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {

@@ -77,8 +77,8 @@ namespace Client.Entity.User
                 }
             }
 
-            // Any result other than Success from earlier steps leaves the context untouched.
-            if (context.Result == CommandResult.Success)
+            // Only a context whose result is still unset is handled here.
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {

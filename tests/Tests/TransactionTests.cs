@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Infrastructure;
+using Xunit;
+using T = System.Entity.Transaction;
+
+namespace Tests
+{
+    public class TransactionTests
+    {
+        /// <summary>A document of type D with one row through Server.Cycle; check sees the loaded document.</summary>
+        static D Document<D>(Action<D> fill, Action<D> check, CommandType load = CommandType.Load, CommandType search = CommandType.Search)
+            where D : T.General, new()
+        {
+            string name = Server.Unique("单据");
+            return Server.Cycle(new D { ID = "" }, null, d => { d.Name = name; d.Comment = "备注"; fill(d); }, name,
+                d => { Assert.Equal("备注", d.Comment); check(d); }, CommandType.Create, load, search);
+        }
+
+        [Fact]
+        public void AdjustmentIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Adjustment.General>(d => d.List = new List<T.Adjustment.General.AdjustmentRow> { new T.Adjustment.General.AdjustmentRow { Transaction = d.ID, Item = "i1", Quantity = 2, Price = 3, Amount = 6 } },
+                d => Assert.Equal(6m, d.List.Single().Amount));
+        }
+
+        [Fact]
+        public void ExpenseIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Expense.General>(d => d.List = new List<T.Expense.General.ExpenseRow> { new T.Expense.General.ExpenseRow { Transaction = d.ID, Expense = "e1", ExpenseName = "差旅", Amount = 50 } },
+                d => Assert.Equal("e1", d.List.Single().Expense));
+        }
+
+        [Fact]
+        public void InventoryIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Inventory.General>(d => d.List = new List<T.Inventory.General.InventoryRow> { new T.Inventory.General.InventoryRow { Transaction = d.ID, Item = "i1", DC = 1, Quantity = 4, Price = 2, Amount = 8 } },
+                d => Assert.Equal(4m, d.List.Single().Quantity));
+        }
+
+        [Fact]
+        public void InvoiceIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Invoice.General>(d => d.List = new List<T.Invoice.General.InvoiceRow> { new T.Invoice.General.InvoiceRow { Transaction = d.ID, Reference = "r1", Amount = 30, Mem = "m" } },
+                d => Assert.Equal(30m, d.List.Single().Amount));
+        }
+
+        [Fact]
+        public void OrderIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Order.General>(d => d.List = new List<T.Order.General.OrderRow> { new T.Order.General.OrderRow { Transaction = d.ID, Item = "i1", Quantity = 5, Price = 2, Total = 10, Amount = 10 } },
+                d => Assert.Equal(5m, d.List.Single().Quantity), search: CommandType.Query);
+        }
+
+        [Fact]
+        public void PaymentIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Payment.General>(d => d.List = new List<T.Payment.General.PaymentRow> { new T.Payment.General.PaymentRow { Transaction = d.ID, Account = "a1", DC = 1, Amount = 20 } },
+                d => Assert.Equal("a1", d.List.Single().Account));
+        }
+
+        [Fact]
+        public void StockIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Stock.General>(d => d.List = new List<T.Stock.General.StockRow> { new T.Stock.General.StockRow { Transaction = d.ID, Item = "i1", DC = 1, Quantity = 7 } },
+                d => Assert.Equal(7m, d.List.Single().Quantity));
+        }
+
+        [Fact]
+        public void TransferIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Transfer.General>(d => d.List = new List<T.Transfer.General.TransferRow> { new T.Transfer.General.TransferRow { Transaction = d.ID, Item = "i1", Quantity = 3, Price = 1, Amount = 3 } },
+                d => Assert.Equal(3m, d.List.Single().Quantity));
+        }
+
+        [Fact]
+        public void TransformIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Transform.General>(d => d.List = new List<T.Transform.General.TransformRow> { new T.Transform.General.TransformRow { Transaction = d.ID, Item = "i1", Quantity = 1, Flag = 1 } },
+                d => Assert.Equal(1, d.List.Single().Flag));
+        }
+
+        [Fact]
+        public void VoucherIsCreatedSavedLoadedListedFoundAndRemoved()
+        {
+            Document<T.Voucher.General>(d => d.List = new List<T.Voucher.General.Journalize> { new T.Voucher.General.Journalize { Transaction = d.ID, Account = "a1", DC = 1, Amount = 9 } },
+                d => Assert.Equal(9m, d.List.Single().Amount), CommandType.LoadForEdit);
+        }
+
+        [Fact]
+        public void APersonalOrLocalUserSeesOnlyWhatTheDataScopeLetsThrough()
+        {
+            string[] employees = { Server.Unique("e"), Server.Unique("e") }, organizations = { Server.Unique("o"), Server.Unique("o") };
+            string[] ids = new string[2];
+            for (int i = 0; i < 2; i++)
+            {
+                T.Stock.General stock = (T.Stock.General)Server.Run(CommandType.Create, new T.Stock.General { ID = "" }).Data;
+                stock.Name = Server.Unique("通知"); stock.Employee = employees[i]; stock.Organization = organizations[i];
+                Server.Run(CommandType.Save, stock);
+                ids[i] = stock.ID;
+            }
+            var personal = new System.Entity.User.General { ID = Server.Unique("u"), DataScope = System.Entity.User.DataScope.Personally, Employee = employees[0] };
+            var local = new System.Entity.User.General { ID = Server.Unique("u"), DataScope = System.Entity.User.DataScope.Local, Organization = organizations[1] };
+            var seen = Server.Rows(Server.Run(CommandType.List, new T.Stock.General { ID = "" }, Server.Page(1, 1000), null, personal)).Select(r => r.ID);
+            Assert.Contains(ids[0], seen); Assert.DoesNotContain(ids[1], seen);
+            seen = Server.Rows(Server.Run(CommandType.List, new T.Stock.General { ID = "" }, Server.Page(1, 1000), null, local)).Select(r => r.ID);
+            Assert.Contains(ids[1], seen); Assert.DoesNotContain(ids[0], seen);
+        }
+
+        [Fact]
+        public void PostingChangesWhatTheStockAndTheLedgerRead()
+        {
+            var item = (System.Entity.Item.General)Server.Run(CommandType.Create, new System.Entity.Item.General { ID = "" }, false).Data;
+            item.Name = Server.Unique("商品");
+            Server.Run(CommandType.Save, item);
+            var inventory = (T.Inventory.General)Server.Run(CommandType.Create, new T.Inventory.General { ID = "" }).Data;
+            inventory.Name = Server.Unique("入库"); inventory.Organization = Server.Unique("o");
+            inventory.List = new List<T.Inventory.General.InventoryRow> { new T.Inventory.General.InventoryRow { Transaction = inventory.ID, Item = item.ID, DC = 1, Quantity = 4, Price = 2, Amount = 8 } };
+            Server.Run(CommandType.Save, inventory);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, inventory).Result);
+            Context pick = Services.Global.Execute(new Context { Command = CommandType.Pick, Entity = new System.Entity.Item.General { ID = item.ID },
+                Parameter = inventory.Organization, Value = inventory.Repertory, Tag = "Inventory", User = Server.Admin, Database = "Default" });
+            Assert.Equal(4m, ((System.Entity.Item.General)pick.Entity).Quantity);
+            Assert.Equal(4m, ((System.Entity.Item.General)Server.Run(CommandType.Load, new System.Entity.Item.General { ID = item.ID }).Data).Quantity);
+
+            var account = (System.Entity.ChartOfAccount.Account.General)Server.Run(CommandType.Create, new System.Entity.ChartOfAccount.Account.General { ID = "" }, false).Data;
+            account.Name = Server.Unique("账户");
+            Server.Run(CommandType.Save, account);
+            var voucher = (T.Voucher.General)Server.Run(CommandType.Create, new T.Voucher.General { ID = "" }).Data;
+            voucher.Name = Server.Unique("凭证");
+            voucher.List = new List<T.Voucher.General.Journalize> { new T.Voucher.General.Journalize { Transaction = voucher.ID, Account = account.ID, DC = 1, Amount = 9 } };
+            Server.Run(CommandType.Save, voucher);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, voucher).Result);
+            var after = (System.Entity.ChartOfAccount.Account.General)Server.Run(CommandType.Load, new System.Entity.ChartOfAccount.Account.General { ID = account.ID }).Data;
+            Assert.Equal(9m, after.Debit);
+            Assert.Equal(9m, after.Balance);
+        }
+    }
+}
