@@ -12,7 +12,7 @@ psql_erp "-c \"alter user postgres password 'postgres'\""
 if [ "${1:-}" = fresh ]; then su postgres -c "dropdb --force --if-exists erp"; fi
 if ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw erp; then
     su postgres -c "createdb erp"
-    for f in stubs/SqlServer/helpers.sql 001_SystemEntity/Database/schema.sql 001_SystemEntity/Database/seed.sql; do
+    for f in stubs/SqlServer/helpers.sql 001_SystemEntity/Database/schema.sql 001_SystemEntity/Database/report.sql 001_SystemEntity/Database/seed.sql; do
         psql_erp "-d erp -f $ROOT/$f"
     done
 fi

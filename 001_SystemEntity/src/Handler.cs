@@ -35,6 +35,7 @@ namespace System.Entity
                 new Transaction.Stock.Handler(), new Transaction.Transfer.Handler(), new Transaction.Transform.Handler(),
                 new Transaction.Voucher.Handler(), new Transaction.Trade.Handler(), new Transaction.Bill.Handler(),
                 new Transaction.Handler(),
+                new Report.Order.Handler(), new Report.Trade.Handler(), new Report.Bill.Handler(), new Report.Payment.Handler(), new Report.Voucher.Handler(), new Report.Stock.Handler(), new Report.Inventory.Handler(), new Report.Transfer.Handler(), new Report.Adjustment.Handler(), new Report.Transform.Handler(), new Report.Handler(),
             };
         }
 

@@ -16,7 +16,7 @@ namespace Infrastructure.Service
         {
             List<Type> types = new List<Type> { typeof(CommandType), typeof(CommandResult), typeof(Client), typeof(Version),
                 typeof(Exception), typeof(SystemException), typeof(NullReferenceException), typeof(DBNull),
-                typeof(object[]), typeof(KeyValuePair<string, string>) };
+                typeof(object[]), typeof(KeyValuePair<string, string>), typeof(System.Data.DataTable) };
             foreach (Type type in typeof(System.Entity.General).Assembly.GetTypes())
             {
                 if (type.IsPublic || type.IsNestedPublic)

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using Infrastructure;
+using CommandType = Infrastructure.CommandType;
+
+namespace System.Entity.Report.Stock
+{
+    /// <summary>
+    /// 出入库通知报表: Detail (Stock.Detail) lists the stock notice lines (dc 1 = in, -1 = out) of [system.entity.report].[stock] that pass the filters,
+    /// Gather (Stock.Gather) sums them per the chosen groups (one row of totals when none is chosen). The rows are
+    /// a DataTable in context.Data.
+    /// </summary>
+    public class Handler : System.Entity.Report.Handler, IHandler
+    {
+        private List<IHandler> m_IHandlerCollection;
+
+        #region IHandler
+        List<IHandler> IHandler.IHandlerCollection
+        {
+            get
+            {
+                if (m_IHandlerCollection == null) m_IHandlerCollection = new List<IHandler>();
+                return m_IHandlerCollection;
+            }
+        }
+
+        Context IHandler.Execute(Context context)
+        {
+            //实体类型不正确，放弃处理权
+            if (!(context.Entity is Detail) && !(context.Entity is Gather)) return context;
+
+            if (m_IHandlerCollection != null)
+            {
+                foreach (IHandler handler in m_IHandlerCollection)
+                {
+                    if (handler.Execute(context).Result != CommandResult.None) return context;
+                }
+            }
+
+            if (context.Result == CommandResult.None)
+            {
+                switch (context.Command)
+                {
+                    case CommandType.Detail:
+                        context = OnDetail(context);
+                        break;
+                    case CommandType.Gather:
+                        context = OnGather(context);
+                        break;
+                }
+            }
+            return context;
+        }
+        #endregion
+
+        #region Detail/Gather
+        private Context OnDetail(Context context)
+        {
+            SqlConnection connection = null;
+            try
+            {
+                connection = OpenConnection(context);
+                Detail entity = (Detail)context.Entity;
+                context.Data = Filter(new Query(connection, "[system.entity.report].[stock] a"), entity, entity.Posting, entity.Type, entity.Repertory, entity.Company, entity.Item, entity.PN)
+                    .Rows("a.[datetime],a.[sn],a.[no],a.[rowno]");
+                context.Result = CommandResult.Success;
+            }
+            catch (Exception ex)
+            {
+                context.Result = CommandResult.Failure;
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
+            }
+            return context;
+        }
+
+        private Context OnGather(Context context)
+        {
+            SqlConnection connection = null;
+            try
+            {
+                connection = OpenConnection(context);
+                Gather entity = (Gather)context.Entity;
+                context.Data = Filter(new Query(connection, "[system.entity.report].[stock] a"), entity, entity.Posting, entity.Type, entity.Repertory, entity.Company, entity.Item, entity.PN)
+                    .By(entity.ByOrganization, "organization", "organizationname")
+                    .By(entity.ByEmployee, "employee", "employeename")
+                    .By(entity.ByAuditor, "auditor", "auditorname")
+                    .By(entity.ByItem, "item", "itemname")
+                    .By(entity.ByRepertory, "repertory", "repertoryname")
+                    .By(entity.ByCompany, "company", "companyname")
+                    .Gather(Sum("case when a.[dc]>0 then a.[quantity] else 0 end", "inquantity"), Sum("case when a.[dc]<0 then a.[quantity] else 0 end", "outquantity"));
+                context.Result = CommandResult.Success;
+            }
+            catch (Exception ex)
+            {
+                context.Result = CommandResult.Failure;
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
+            }
+            return context;
+        }
+
+        /// <summary>
+        /// The report base filters (posted only when Posting), Type (-1 other issue, 0 business, 1 other receipt; other = any),
+        /// warehouse, company, item and PN.
+        /// </summary>
+        private static Query Filter(Query query, General entity, bool posting, int type, string repertory, string company, string item, string pn)
+        {
+            query.Header(entity, posting).Period(entity, false);
+            if (type >= -1 && type <= 1) query.Add(" and a.[type]=@type", "@type", SqlDbType.Int, type);
+            return query.Under("repertory", repertory).Under("company", company).Under("item", item).Equal("pn", pn);
+        }
+        #endregion
+    }
+}
