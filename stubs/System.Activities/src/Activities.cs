@@ -1,18 +1,27 @@
 // Stand-in for the .NET Framework workflow runtime (System.Activities), which Mono lacks:
-// only the members that 005_Workflows and 006_Services call.
+// only the members that 005_Workflows and 006_Services call. An activity runs at once over its workflow's
+// arguments (one dictionary by name): an activity written in code overrides Execute; one built from XAML
+// (an x:Class activity such as Workflows.Workflow) runs the body its XAML sets as its Implementation.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 namespace System.Activities
 {
     public abstract class Activity
     {
+        /// <summary>The body, set by the activity's XAML (public: Mono's System.Xaml sets no protected member).</summary>
+        public virtual Activity Implementation { get; set; }
+
+        protected internal virtual void Execute(IDictionary<string, object> arguments)
+        {
+            if (Implementation != null) Implementation.Execute(arguments);
+        }
     }
 
     public abstract class Argument
     {
-        public object Value { get; set; }
     }
 
     public sealed class InOutArgument<T> : Argument
@@ -73,9 +82,35 @@ namespace System.Activities
         public Action<WorkflowApplicationIdleEventArgs> Idle { get; set; }
         public Action<WorkflowApplicationCompletedEventArgs> Completed { get; set; }
 
+        /// <summary>
+        /// Runs the workflow through the SynchronizationContext (Infrastructure's runs it at once), then copies its
+        /// InOut arguments back into the inputs and raises Completed; an exception goes to OnUnhandledException.
+        /// </summary>
         public void Run()
         {
-            throw new NotSupportedException("The workflow runtime stand-in does not run workflows yet.");
+            (SynchronizationContext ?? new SynchronizationContext()).Post(state => Execute(), null);
+        }
+
+        private void Execute()
+        {
+            IDictionary<string, object> arguments = new Dictionary<string, object>(_inputs);
+            try
+            {
+                _workflow.Execute(arguments);
+            }
+            catch (Exception e)
+            {
+                if (OnUnhandledException != null) OnUnhandledException(new WorkflowApplicationUnhandledExceptionEventArgs { UnhandledException = e });
+                return;
+            }
+            IDictionary<string, object> outputs = new Dictionary<string, object>();
+            foreach (string name in _workflow.GetType().GetProperties()
+                .Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(InOutArgument<>))
+                .Select(p => p.Name).Where(arguments.ContainsKey))
+            {
+                outputs[name] = _inputs[name] = arguments[name];
+            }
+            if (Completed != null) Completed(new WorkflowApplicationCompletedEventArgs { Outputs = outputs });
         }
     }
 }
