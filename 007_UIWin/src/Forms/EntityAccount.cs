@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Infrastructure;
+using CommandType = Infrastructure.CommandType;
 using Client;
 using Client.Entity.ChartOfAccount.Account;
 using Account = System.Entity.ChartOfAccount.Account;

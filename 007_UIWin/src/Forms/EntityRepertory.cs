@@ -3,6 +3,7 @@ namespace UI.Win.Forms
     using Client.Entity.Repertory;
     using Client.Interface;
     using Infrastructure;
+    using CommandType = Infrastructure.CommandType;
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -107,12 +108,12 @@ namespace UI.Win.Forms
             Context context = new Context();
             try
             {
-                context.ActiveHandler = new Handler(Client.Global.Session);
+                context.ActiveHandler = new Handler(global::Client.Global.Session);
                 context.Command = CommandType.Save;
                 context.Entity = Current;
                 // The returned context replaces the local one, so Result and Exception below come
                 // from the executed command.
-                context = Client.Global.Execute(context);
+                context = global::Client.Global.Execute(context);
                 if (context.Result == CommandResult.Success)
                 {
                     if (Execute != null)
@@ -405,11 +406,11 @@ namespace UI.Win.Forms
                     entity.Namespace = entity.GetType().Namespace.ToString();
                     Context context = new Context {
                         Entity = entity,
-                        ActiveHandler = new Client.Entity.Repertory.Handler(Client.Global.Session),
+                        ActiveHandler = new global::Client.Entity.Repertory.Handler(global::Client.Global.Session),
                         Command = CommandType.Init,
                         Parameter = false
                     };
-                    context = Client.Global.Execute(context);
+                    context = global::Client.Global.Execute(context);
                     if (context.Result == CommandResult.Success)
                     {
                         // Data must be a General, because the Current setter dereferences the

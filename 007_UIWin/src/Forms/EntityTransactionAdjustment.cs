@@ -27,7 +27,9 @@ using UI.Win.Forms.Popup;
 using UI.Win.Forms.Popup.Notice;
 using UI.Win.Resources;
 using CommandType = Infrastructure.CommandType;
-using Entity = System.Entity.Transaction.Adjustment.General;
+using AdjustmentEntity = System.Entity.Transaction.Adjustment.General;
+using Size = System.Drawing.Size;
+using Color = System.Drawing.Color;
 
 namespace UI.Win.Forms
 {
@@ -39,8 +41,8 @@ namespace UI.Win.Forms
         /// _Original is the snapshot compared by Dirty. _Editing suppresses recalculation and
         /// programmatic-text reactions. _Dirty records changes the field comparison cannot see.
         /// </summary>
-        private Entity _Current;
-        private Entity _Original;
+        private AdjustmentEntity _Current;
+        private AdjustmentEntity _Original;
         private bool _Editing;
         private bool _Dirty;
 
@@ -196,7 +198,7 @@ namespace UI.Win.Forms
         /// The getter has a side effect: every read clears and rebuilds the row list from the grid.
         /// It also fills RowsPerPage and a default Name.
         /// </summary>
-        public Entity Current
+        public AdjustmentEntity Current
         {
             get
             {
@@ -223,7 +225,7 @@ namespace UI.Win.Forms
                     // and does not count toward Valid until one delta is edited.
                     if (CheckRow(row))
                     {
-                        var r = new Entity.AdjustmentRow();
+                        var r = new AdjustmentEntity.AdjustmentRow();
                         r.Transaction = _Current.ID;
                         r.RowNo = (int) Conversion.Val(row.Cells[idxOfRowNo].Data);
                         r.ID = row.Cells[idxOfID].Text.ToString();
@@ -269,7 +271,7 @@ namespace UI.Win.Forms
                 chkInventory.Checked = _Current.IO;
 
                 grdList.TableModel.Rows.Clear();
-                foreach (Entity.AdjustmentRow r in _Current.List)
+                foreach (AdjustmentEntity.AdjustmentRow r in _Current.List)
                 {
                     AddRow(r);
                 }
@@ -288,7 +290,7 @@ namespace UI.Win.Forms
             UpdateUI();
         }
 
-        private void AddRow(Entity.AdjustmentRow r)
+        private void AddRow(AdjustmentEntity.AdjustmentRow r)
         {
             ColumnCollection cols = grdList.ColumnModel.Columns;
             int idxOfRowNo = cols.IndexOf(COL_ROWNO);
@@ -988,14 +990,14 @@ namespace UI.Win.Forms
             FileStream fs = null;
             try
             {
-                var serial = new System.Xml.Serialization.XmlSerializer(typeof (Entity));
+                var serial = new System.Xml.Serialization.XmlSerializer(typeof (AdjustmentEntity));
                 fs = new FileStream(pathFile, FileMode.Create, FileAccess.Write);
 
                 var sw = new StringWriter();
 
                 // The owner company is set on a copy, so printing does not change the voucher
                 // being edited.
-                Entity e = _Current.Copy();
+                AdjustmentEntity e = _Current.Copy();
                 e.OwnerCompany = Global.Profile.OwnerCompany;
 
                 serial.Serialize(sw, e);
@@ -1003,7 +1005,7 @@ namespace UI.Win.Forms
 
                 doc.LoadXml(sw.ToString());
                 XmlProcessingInstruction pi;
-                string xslt = Program.GetTransactionXSLT(string.Empty, typeof (Entity));
+                string xslt = Program.GetTransactionXSLT(string.Empty, typeof (AdjustmentEntity));
                 string target = "xml-stylesheet";
                 string data = "type='text/xsl' href='" + xslt + "'";
                 pi = doc.CreateProcessingInstruction(target, data);
@@ -1080,7 +1082,7 @@ namespace UI.Win.Forms
                     // The entity returned by the server replaces the current one. The setter
                     // reloads the grid and retakes the snapshot, which clears Dirty. The notice
                     // appears only when the result is posted, not after unapproving.
-                    Current = c.Data as Entity;
+                    Current = c.Data as AdjustmentEntity;
                     if (_Current.Posting)
                     {
                         Notice();
@@ -1152,7 +1154,7 @@ namespace UI.Win.Forms
             {
                 if (Save().Result == CommandResult.Success)
                 {
-                    var entity = new Entity();
+                    var entity = new AdjustmentEntity();
                     // The new voucher is filled from the server using the saved voucher's Parent
                     // as its ID.
                     entity.ID = _Current.Parent;
@@ -1167,7 +1169,7 @@ namespace UI.Win.Forms
 
                     if (context.Result == CommandResult.Success)
                     {
-                        Current = context.Data as Entity;
+                        Current = context.Data as AdjustmentEntity;
                     } else
                     {
                         Program.ShowException(context.Exception);
@@ -1367,7 +1369,7 @@ namespace UI.Win.Forms
                 {
                     var item = (System.Entity.Item.General) context.Entity;
 
-                    var r = new Entity.AdjustmentRow();
+                    var r = new AdjustmentEntity.AdjustmentRow();
                     // The row number is taken when the pick completes. Several picks are therefore
                     // numbered in order of arrival, not order of selection.
                     r.RowNo = grdList.TableModel.Rows.Count + 1;

@@ -9,7 +9,7 @@ using System.Linq;
 using Microsoft.VisualBasic;
 
 using System.Entity;
-using Entity = System.Entity;
+using Entities = System.Entity;
 
 using Infrastructure;
 
@@ -20,6 +20,7 @@ using UI.Win.Controls.XPTable.Editors;
 using UI.Win.Controls.XPTable.Events;
 using UI.Win.Folders;
 using UI.Win.Forms.Panels;
+using UI.Win.Forms.Popup;
 using UI.Win.Resources;
 
 namespace UI.Win.Forms
@@ -42,13 +43,13 @@ namespace UI.Win.Forms
         /// <summary>
         /// 当前实体对象数据
         /// </summary>
-        Entity.Transaction.Bill.General _Current = null;
+        Entities.Transaction.Bill.General _Current = null;
 
         /// <summary>
         /// 原始实体对象数据（调入数据时）
         /// 该数据用于判断是否发生了更新
         /// </summary>
-        Entity.Transaction.Bill.General _Original = null;
+        Entities.Transaction.Bill.General _Original = null;
 
         /// <summary>
         /// 列表编辑状态指示
@@ -201,11 +202,11 @@ namespace UI.Win.Forms
         {
             get
             {
-                return (_Current.Type == Entity.Transaction.Bill.Type.销应收.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.销应付.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.预收抵应收.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.预付抵应付.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.应收抵应付.Key);
+                return (_Current.Type == Entities.Transaction.Bill.Type.销应收.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.销应付.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.预收抵应收.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.预付抵应付.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.应收抵应付.Key);
             }
         }
 
@@ -217,10 +218,10 @@ namespace UI.Win.Forms
         {
             get
             {
-                return (_Current.Type == Entity.Transaction.Bill.Type.销应收.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.销应付.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.收预收.Key ||
-                        _Current.Type == Entity.Transaction.Bill.Type.付预付.Key);
+                return (_Current.Type == Entities.Transaction.Bill.Type.销应收.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.销应付.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.收预收.Key ||
+                        _Current.Type == Entities.Transaction.Bill.Type.付预付.Key);
             }
         }
 
@@ -237,7 +238,7 @@ namespace UI.Win.Forms
         /// <summary>
         /// 当前实体对象数据
         /// </summary>
-        public Entity.Transaction.Bill.General Current
+        public Entities.Transaction.Bill.General Current
         {
             #region 读
             // Reading this property has side effects. It clears _Current.List and rebuilds it from
@@ -270,7 +271,7 @@ namespace UI.Win.Forms
                 {
                     foreach (Row r in grdList.TableModel.Rows)
                     {
-                        Entity.Transaction.Bill.General.WriteOffRow v = new Entity.Transaction.Bill.General.WriteOffRow();
+                        Entities.Transaction.Bill.General.WriteOffRow v = new Entities.Transaction.Bill.General.WriteOffRow();
 
                         v.Transaction = _Current.ID;
 
@@ -288,7 +289,7 @@ namespace UI.Win.Forms
                         // AddRow stores the row's detail list in Row.Tag, and this cast reads it
                         // back. Anything else put in Tag breaks this read and the Count check
                         // below.
-                        v.WriteOfRowDetailCollection = (List<Entity.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail>)r.Tag;
+                        v.WriteOfRowDetailCollection = (List<Entities.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail>)r.Tag;
 
                         // A row goes into the list only if it has a nonzero amount this time or
                         // carries detail lines. Zero-amount rows without details stay in the grid
@@ -299,7 +300,7 @@ namespace UI.Win.Forms
 
                 if (!String.IsNullOrEmpty (m_strAccount) && this.AccountRequired)
                 {
-                    Entity.Transaction.General.AccountRow r = new Entity.Transaction.General.AccountRow();
+                    Entities.Transaction.General.AccountRow r = new Entities.Transaction.General.AccountRow();
 
                     // A new GUID is made on every read, so the account row's ID changes each time
                     // Current is read.
@@ -311,10 +312,10 @@ namespace UI.Win.Forms
                     // The sign follows the bill type: 销应付 and 付预付 give -1, 销应收 and 收预收 give 1.
                     // These are exactly the four AccountRequired types, so DC is always set when
                     // this block runs.
-                    if (_Current.Type == Entity.Transaction.Bill.Type.销应付.Key) r.DC = -1;
-                    if (_Current.Type == Entity.Transaction.Bill.Type.付预付.Key) r.DC = -1;
-                    if (_Current.Type == Entity.Transaction.Bill.Type.销应收.Key) r.DC = 1;
-                    if (_Current.Type == Entity.Transaction.Bill.Type.收预收.Key) r.DC = 1;
+                    if (_Current.Type == Entities.Transaction.Bill.Type.销应付.Key) r.DC = -1;
+                    if (_Current.Type == Entities.Transaction.Bill.Type.付预付.Key) r.DC = -1;
+                    if (_Current.Type == Entities.Transaction.Bill.Type.销应收.Key) r.DC = 1;
+                    if (_Current.Type == Entities.Transaction.Bill.Type.收预收.Key) r.DC = 1;
 
                     r.Amount = _Current.Amount;
                     r.RowNo = 1;
@@ -380,7 +381,7 @@ namespace UI.Win.Forms
                 chkWriteOff.Checked = _Current.List.Count > 0;
 
                 grdList.TableModel.Rows.Clear();
-                foreach (Entity.Transaction.Bill.General.WriteOffRow r in _Current.List) AddRow(r);
+                foreach (Entities.Transaction.Bill.General.WriteOffRow r in _Current.List) AddRow(r);
 
                 // Calculate ends with UpdateUI, so exactly one of the two runs here.
                 if (_Current.List.Count > 0) Calculate();
@@ -413,7 +414,7 @@ namespace UI.Win.Forms
         /// Builds cells in column order so each cell's position matches its column index. Read-only
         /// columns get a grey background. The amount is green for AR rows and red for AP rows.
         /// </summary>
-        private void AddRow(Entity.Transaction.Bill.General.WriteOffRow r)
+        private void AddRow(Entities.Transaction.Bill.General.WriteOffRow r)
         {
             ColumnCollection cs = grdList.ColumnModel.Columns;
 
@@ -497,7 +498,7 @@ namespace UI.Win.Forms
                 if (_Current.List.Count == 0 && chkWriteOff.Checked) return false;
 
                 //应收抵应付数据合计为零
-                if (_Current.Type == Entity.Transaction.Bill.Type.应收抵应付.Key && Debit != Credit) return false;
+                if (_Current.Type == Entities.Transaction.Bill.Type.应收抵应付.Key && Debit != Credit) return false;
 
                 if (_Current.Amount == 0 && _Current.List.Count == 0) return false;
               
@@ -728,7 +729,7 @@ namespace UI.Win.Forms
             txtNote.TextChanged += new EventHandler(txtNote_TextChanged);
 
             cboType.Items.Clear();
-            foreach (KeyValuePair<string, string> kv in Entity.Transaction.Bill.Type.List) cboType.Items.Add(kv);
+            foreach (KeyValuePair<string, string> kv in Entities.Transaction.Bill.Type.List) cboType.Items.Add(kv);
             cboType.DisplayMember = "Value" ;
             cboType.ValueMember = "Key";
             cboType.SelectedIndexChanged += new EventHandler(cboType_SelectedIndexChanged);
@@ -884,9 +885,9 @@ namespace UI.Win.Forms
             {
                 foreach (System.Windows.Forms.ListViewItem item in selected)
                 {
-                    if (item.Tag.GetType() == typeof(Entity.Currency.General))
+                    if (item.Tag.GetType() == typeof(Entities.Currency.General))
                     {
-                        Entity.Currency.General c = (Entity.Currency.General)item.Tag;
+                        Entities.Currency.General c = (Entities.Currency.General)item.Tag;
 
                         _Current.Currency = c.ID;
                         _Current.CurrencyName = c.Name;
@@ -912,15 +913,15 @@ namespace UI.Win.Forms
         {
             #region 加入对应币种的所有交易数据
             String strType = String.Empty;
-            if (_Current.Type == Entity.Transaction.Bill.Type.销应收.Key || _Current.Type == Entity.Transaction.Bill.Type.预收抵应收.Key) strType = "AR";
-            if (_Current.Type == Entity.Transaction.Bill.Type.销应付.Key || _Current.Type == Entity.Transaction.Bill.Type.预付抵应付.Key) strType = "AP";
+            if (_Current.Type == Entities.Transaction.Bill.Type.销应收.Key || _Current.Type == Entities.Transaction.Bill.Type.预收抵应收.Key) strType = "AR";
+            if (_Current.Type == Entities.Transaction.Bill.Type.销应付.Key || _Current.Type == Entities.Transaction.Bill.Type.预付抵应付.Key) strType = "AP";
 
             List<KeyValuePair<String, Object>> lp = new List<KeyValuePair<string, object>>();
             if (!String.IsNullOrEmpty(strType)) lp.Add(new KeyValuePair<string, object>("Type", strType));
             lp.Add(new KeyValuePair<string, object>("Company", this._Current.Company));
             // The currency is passed as a Currency.General built from the ID. btnAddItem_Click
             // instead passes the plain ID string and adds a Pend filter.
-            lp.Add(new KeyValuePair<string, object>("Currency", new Entity.Currency.General(_Current.Currency)));
+            lp.Add(new KeyValuePair<string, object>("Currency", new Entities.Currency.General(_Current.Currency)));
 
             Context c = new Context();
             c.ActiveHandler = new Client.Entity.Transaction.Bill.Handler(Client.Global.Session);
@@ -931,12 +932,12 @@ namespace UI.Win.Forms
 
             if (c.Result == CommandResult.Ok)
             {
-                Entity.Transaction.Bill.General r1 = c.Data as Entity.Transaction.Bill.General;
+                Entities.Transaction.Bill.General r1 = c.Data as Entities.Transaction.Bill.General;
 
                 _Current.List.Clear();
                 grdList.TableModel.Rows.Clear();
 
-                foreach (Entity.Transaction.Bill.General.WriteOffRow r in r1.List)
+                foreach (Entities.Transaction.Bill.General.WriteOffRow r in r1.List)
                 {
                     AddRow(r);
                 }
@@ -1034,21 +1035,21 @@ namespace UI.Win.Forms
             try
             {
                 #region 用系统特定XSL进行操作
-                System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(Entity.Transaction.Bill.General));
+                System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(Entities.Transaction.Bill.General));
 
                 f = new System.IO.FileStream(pathFile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
 
                 System.IO.StringWriter writer = new System.IO.StringWriter();
                 // OwnerCompany is set on the object returned by Copy(), not on _Current, so
                 // serialising for print leaves the bill being edited as it was.
-                Entity.Transaction.Bill.General c = _Current.Copy();
+                Entities.Transaction.Bill.General c = _Current.Copy();
 
                 c.OwnerCompany = Client.Global.Profile.OwnerCompany;
                 s.Serialize(writer, c);
 
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
                 doc.LoadXml(writer.ToString());
-                String strRef = "type='text/xsl' href='" + Program.GetTransactionXSLT(string.Empty, typeof(Entity.Transaction.Bill.General)) + "'";
+                String strRef = "type='text/xsl' href='" + Program.GetTransactionXSLT(string.Empty, typeof(Entities.Transaction.Bill.General)) + "'";
 
                 System.Xml.XmlProcessingInstruction pi = doc.CreateProcessingInstruction("xml-stylesheet", strRef);
                 // The XmlSerializer output starts with an XML declaration. The stylesheet
@@ -1148,7 +1149,7 @@ namespace UI.Win.Forms
                 {
                     if (Execute != null) Execute(c);
 
-                    Current = c.Data as Entity.Transaction.Bill.General;
+                    Current = c.Data as Entities.Transaction.Bill.General;
 
                     if (_Current.Posting) Notice();
                 }
@@ -1169,8 +1170,8 @@ namespace UI.Win.Forms
         private void Notice()
         {
             String strType = "往来账单";
-            if (_Current.Type == Entity.Transaction.Bill.Type.销应收.Key) strType = "应收销账单";
-            if (_Current.Type == Entity.Transaction.Bill.Type.销应付.Key) strType = "应付销账单";
+            if (_Current.Type == Entities.Transaction.Bill.Type.销应收.Key) strType = "应收销账单";
+            if (_Current.Type == Entities.Transaction.Bill.Type.销应付.Key) strType = "应付销账单";
 
             // SN is formatted with at least two digits: 5 gives "05" and 123 gives "123".
             String strBody = Client.Global.Profile.SmsBill.Value.ToString().Replace("{companyname}", _Current.CompanyName)
@@ -1191,7 +1192,7 @@ namespace UI.Win.Forms
 
             // The company contact is addressed only for 销应收 and 销应付 bills. For every other type
             // the recipient is left empty.
-            Entity.IM.Letter letter = new Entity.IM.Letter(strBody, Client.Global.Context.User.UserName + "@" + Client.Global.Context.Database, string.Empty, string.Empty, strType == "往来账单" ? string.Empty : m_strContact);
+            Entities.IM.Letter letter = new Entities.IM.Letter(strBody, Client.Global.Context.User.UserName + "@" + Client.Global.Context.Database, string.Empty, string.Empty, strType == "往来账单" ? string.Empty : m_strContact);
             letter.Attachments.Add(_Current);
 
             pnl.Letter = letter;
@@ -1254,7 +1255,7 @@ namespace UI.Win.Forms
             {
                 if (Save().Result == CommandResult.Ok)
                 {
-                    Entity.Transaction.Bill.General entity = new Entity.Transaction.Bill.General();
+                    Entities.Transaction.Bill.General entity = new Entities.Transaction.Bill.General();
 
                     entity.ID = _Current.Parent;
                     entity.Namespace = entity.GetType().Namespace.ToString();
@@ -1269,7 +1270,7 @@ namespace UI.Win.Forms
 
                     if (c.Result == CommandResult.Ok)
                     {
-                        Current = c.Data as Entity.Transaction.Bill.General;
+                        Current = c.Data as Entities.Transaction.Bill.General;
                     }
                     else
                     {
@@ -1381,9 +1382,9 @@ namespace UI.Win.Forms
             {
                 foreach (System.Windows.Forms.ListViewItem item in selected)
                 {
-                    if (item.Tag.GetType() == typeof(Entity.Company.General))
+                    if (item.Tag.GetType() == typeof(Entities.Company.General))
                     {
-                        Entity.Company.General c = (Entity.Company.General)item.Tag;
+                        Entities.Company.General c = (Entities.Company.General)item.Tag;
 
                         _Current.Company = c.ID;
                         _Current.CompanyName = c.Name;
@@ -1463,7 +1464,7 @@ namespace UI.Win.Forms
             if (string.IsNullOrEmpty(cboCompany.Text.Trim()))
             {
                 //清空了，则设为目录项目都不选择
-                _Current.Company = Entity.Company.General.DEFAULT ;
+                _Current.Company = Entities.Company.General.DEFAULT ;
             }
 
             if (!_Editing) return;
@@ -1484,9 +1485,9 @@ namespace UI.Win.Forms
             {
                 foreach (System.Windows.Forms.ListViewItem item in selected)
                 {
-                    if (item.Tag.GetType() == typeof(Entity.ChartOfAccount.Account.General))
+                    if (item.Tag.GetType() == typeof(Entities.ChartOfAccount.Account.General))
                     {
-                        Entity.ChartOfAccount.Account.General c = (Entity.ChartOfAccount.Account.General)item.Tag;
+                        Entities.ChartOfAccount.Account.General c = (Entities.ChartOfAccount.Account.General)item.Tag;
 
                         m_strAccount = c.ID;
                         cboAccount.Text = c.Name;
@@ -1549,8 +1550,8 @@ namespace UI.Win.Forms
 
                 //加入最新的交易对象
                 String strType = String.Empty;
-                if (_Current.Type == Entity.Transaction.Bill.Type.销应收.Key || _Current.Type == Entity.Transaction.Bill.Type.预收抵应收.Key) strType = "AR";
-                if (_Current.Type == Entity.Transaction.Bill.Type.销应付.Key || _Current.Type == Entity.Transaction.Bill.Type.预付抵应付.Key) strType = "AP";
+                if (_Current.Type == Entities.Transaction.Bill.Type.销应收.Key || _Current.Type == Entities.Transaction.Bill.Type.预收抵应收.Key) strType = "AR";
+                if (_Current.Type == Entities.Transaction.Bill.Type.销应付.Key || _Current.Type == Entities.Transaction.Bill.Type.预付抵应付.Key) strType = "AP";
 
                 List<KeyValuePair<String, Object>> lp = new List<KeyValuePair<string, object>>();
                 if (!String.IsNullOrEmpty(strType)) lp.Add(new KeyValuePair<string, object>("Type", strType));
@@ -1575,11 +1576,11 @@ namespace UI.Win.Forms
         {
             foreach (System.Windows.Forms.ListViewItem item in selected)
             {
-                if (item.Tag.GetType() == typeof(Entity.Transaction.Trade.General))
+                if (item.Tag.GetType() == typeof(Entities.Transaction.Trade.General))
                 {
                     List<KeyValuePair<String, Object>> lp = new List<KeyValuePair<string, object>>();
 
-                    Entity.Transaction.Trade.General t = (item.Tag as Entity.Transaction.Trade.General);
+                    Entities.Transaction.Trade.General t = (item.Tag as Entities.Transaction.Trade.General);
                     lp.Add(new KeyValuePair<string, object>("TradeID", t.ID));
 
                     Context c = new Context();
@@ -1591,8 +1592,8 @@ namespace UI.Win.Forms
 
                     if (c.Result == CommandResult.Ok)
                     {
-                        Entity.Transaction.Bill.General c1 = c.Data as Entity.Transaction.Bill.General;
-                        foreach (Entity.Transaction.Bill.General.WriteOffRow w in c1.List)
+                        Entities.Transaction.Bill.General c1 = c.Data as Entities.Transaction.Bill.General;
+                        foreach (Entities.Transaction.Bill.General.WriteOffRow w in c1.List)
                         {
                             // Contains looks only at _Current.List, which Calculate rebuilds from
                             // the grid. Rows added in this loop become visible to it only after
@@ -1613,9 +1614,9 @@ namespace UI.Win.Forms
         /// <summary>
         /// Rows match by Reference alone; ID and other fields are ignored.
         /// </summary>
-        private Boolean Contains(Entity.Transaction.Bill.General.WriteOffRow row)
+        private Boolean Contains(Entities.Transaction.Bill.General.WriteOffRow row)
         {
-            foreach (Entity.Transaction.Bill.General.WriteOffRow r  in _Current.List)
+            foreach (Entities.Transaction.Bill.General.WriteOffRow r  in _Current.List)
             {
                 if (r.Reference == row.Reference) return true;
             }
@@ -1744,10 +1745,10 @@ namespace UI.Win.Forms
                     // Typing a new amount by hand sets every detail line's amount to zero. Each
                     // detail is read, zeroed and stored back into the list, and the list is then
                     // put back in Tag.
-                    List<Entity.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail> ds = e.Cell.Row.Tag as List<Entity.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail>;
+                    List<Entities.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail> ds = e.Cell.Row.Tag as List<Entities.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail>;
                     for (int i = 0; i < ds.Count;i ++)
                     {
-                        Entity.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail d1 = ds [i];
+                        Entities.Transaction.Bill.General.WriteOffRow.WriteOffRowDetail d1 = ds [i];
                         d1.Amount = 0;
                         ds [i] = d1;
                     }

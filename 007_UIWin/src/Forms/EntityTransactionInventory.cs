@@ -10,6 +10,7 @@ using System.Xml.Serialization;
 using Microsoft.VisualBasic;
 
 using UI.Win.Controls.XPTable.Models;
+using UI.Win.Forms.Popup;
 
 namespace UI.Win.Forms
 {

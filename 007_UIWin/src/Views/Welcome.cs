@@ -15,6 +15,7 @@ using Client;
 using Client.Interface;
 using Client.Configuration;
 using Infrastructure;
+using CommandType = Infrastructure.CommandType;
 using UI.Win.Controls;
 using UI.Win.Forms;
 using UI.Win.Forms.Passport;

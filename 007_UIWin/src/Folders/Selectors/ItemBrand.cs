@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Entity;
-using System.Entity.General;
+using static System.Entity.General;
 using System.Entity.Item;
 using Client;
 using Client.Interface;
@@ -12,8 +12,6 @@ using Infrastructure;
 using UI.Win.Forms;
 
 namespace UI.Win.Folders.Selectors {
-    [global::System.ComponentModel.DesignTimeVisible(false)]
-    [global::System.ComponentModel.ToolboxItem(false)]
     public partial class ItemBrand : UserControl, IUnknown, IPanel, IHandler {
         public int PageCount {
             set {

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using Client.Interface;
 using Infrastructure;
 using Entity = System.Entity;
-using System.Entity.General;
+using static System.Entity.General;
 using UI.Win.Forms;
 namespace UI.Win.Folders.Selectors {
 	[DesignTimeVisible(false)]

@@ -1,6 +1,6 @@
 using Client.Interface;
 using System;
-using System.Entity.General;
+using static System.Entity.General;
 using System.Entity.Transaction.Invoice;
 using System.Collections.Generic;
 using System.Windows.Forms;

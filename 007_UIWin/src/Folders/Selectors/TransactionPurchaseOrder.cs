@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Client.Interface;
 using Infrastructure;
-using System.Entity.General;
+using static System.Entity.General;
 using System.Entity.Transaction.Order;
 using UI.Win.Resources;
 using UI.Win.Forms;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Entity;
-using System.Entity.General;
+using static System.Entity.General;
 using System.Entity.Transaction;
 using System.Windows.Forms;
 using Client.Interface;
@@ -650,5 +650,22 @@ namespace UI.Win.Folders.Selectors
             return unknown;
         }
 
+        bool IUnknown.Release(ref bool Cancel)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The panel handles no commands itself; its folder does.
+        /// </summary>
+        Context IHandler.Execute(Context context)
+        {
+            return context;
+        }
+
+        System.Collections.Generic.List<IHandler> IHandler.IHandlerCollection
+        {
+            get { return null; }
+        }
     }
 }

@@ -94,6 +94,24 @@ namespace UI.Win.Folders.Selectors
             }
         }
 
+        bool Client.Interface.IUnknown.Release(ref bool Cancel)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// The panel handles no commands itself; its folder does.
+        /// </summary>
+        Infrastructure.Context Infrastructure.IHandler.Execute(Infrastructure.Context context)
+        {
+            return context;
+        }
+
+        System.Collections.Generic.List<Infrastructure.IHandler> Infrastructure.IHandler.IHandlerCollection
+        {
+            get { return null; }
+        }
+
         #endregion
 
         #region 公开方法或过程

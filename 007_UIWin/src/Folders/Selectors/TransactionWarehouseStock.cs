@@ -114,7 +114,7 @@ namespace UI.Win.Folders.Selectors {
 			}
 		} }
 
-		public Client.Interface.INode Node {
+		public global::Client.Interface.INode Node {
 			get { return _INode; }
 			set {
 				_INode = value;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Entity;
 using Infrastructure;
 using Client.Interface;
-using Client.Object;
 using UI.Win.Controllers;
 using UI.Win.Forms;
 

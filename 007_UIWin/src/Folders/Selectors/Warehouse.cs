@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Entity.General;
+using static System.Entity.General;
 using System.Entity.Repertory;
 using Client.Interface;
 using Infrastructure;
@@ -13,7 +13,7 @@ using UI.Win.Resources;
 namespace UI.Win.Folders.Selectors
 {
     [ToolboxItem(false), DesignTimeVisible(false)]
-    public partial class Warehouse : UserControl, IPanel
+    public partial class Warehouse : UserControl, IUnknown, IPanel, IHandler
     {
         public event EventHandler Paging;
         public event EventHandler Search;

@@ -6,15 +6,16 @@ using UI.Win.Controls.XPTable.Models;
 
 namespace UI.Win.Forms.Panels
 {
-    [DesignTimeVisible(false), ToolboxItem(false)]
     public partial class pnlRegistry : UserControl
     {
         #region 窗体设计
 
+#if PNLREGISTRY_3_FOREIGN // a second constructor: pnlRegistry.Designer.cs has the one built
         public pnlRegistry()
         {
             InitializeComponent();
         }
+#endif
 
         private void InitializeComponent()
         {
@@ -1927,6 +1928,7 @@ namespace UI.Win.Forms.Panels
 
         #endregion
 
+#if PNLREGISTRY_3_FOREIGN // the rest of this file repeats pnlRegistry.2.cs from another code base (undefined StAppContext): not built
         #region 成员变量
 
         #endregion
@@ -3773,5 +3775,6 @@ namespace UI.Win.Forms.Panels
         #endregion
 
         #endregion
+#endif
     }
 }

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Entities;
 using UI.Win.Controls.XPTable.Models;
 using UI.Win.Controls.XPTable.Editors;
 using UI.Win.Controls;
@@ -164,7 +163,6 @@ namespace UI.Win.Forms.Panels
         private System.Windows.Forms.CheckBox chkAllowIncomeStatement;
         private System.Windows.Forms.CheckBox chkAllowBalanceSheet;
 
-        public Client.Registry.Registry Registry { get; set; }
         public bool Editable { get { return m_blnEditable; } set { m_blnEditable = value; } }
 
         private Client.Registry.Registry _Registry = new Client.Registry.Registry();

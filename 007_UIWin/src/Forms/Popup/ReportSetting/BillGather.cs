@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Entity;
-using System.Entity.Utility;
 
 namespace UI.Win.Forms.Popup.ReportSetting
 {

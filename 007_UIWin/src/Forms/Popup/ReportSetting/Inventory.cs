@@ -5,7 +5,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using UI.Win.Folders;
-using Entity = System.Entity;
+using Entities = System.Entity;
 
 #endregion
 
@@ -20,7 +20,7 @@ namespace UI.Win.Forms.Popup.ReportSetting
         /// directly, not through Current, so Current must be read or set before the user edits
         /// anything.
         /// </summary>
-        private Entity.Report.Inv _Current = null;
+        private Entities.Report.Inv _Current = null;
 
         public event EventHandler Apply;
 
@@ -43,13 +43,13 @@ namespace UI.Win.Forms.Popup.ReportSetting
         /// Reading never returns null, because a fresh Inv is made on first read. Assigning null
         /// stores null and leaves the controls showing their old values.
         /// </summary>
-        public Entity.Report.Inv Current
+        public Entities.Report.Inv Current
         {
             get
             {
                 if (_Current == null)
                 {
-                    _Current = new Entity.Report.Inv();
+                    _Current = new Entities.Report.Inv();
                 };
                 return _Current;
             }
@@ -185,10 +185,10 @@ namespace UI.Win.Forms.Popup.ReportSetting
            {
                foreach (ListViewItem li in selected)
                {
-                   Entity.General entity = null;
-                   if (li.Tag.GetType() == typeof(Entity.Organization.General))
+                   Entities.General entity = null;
+                   if (li.Tag.GetType() == typeof(Entities.Organization.General))
                    {
-                       entity = (Entity.Organization.General)li.Tag;
+                       entity = (Entities.Organization.General)li.Tag;
                    }
                    else if (li.Tag is Client.Interface.INode)
                    {
@@ -220,10 +220,10 @@ namespace UI.Win.Forms.Popup.ReportSetting
            {
                foreach (ListViewItem li in selected)
                {
-                   Entity.General entity = null;
-                   if (li.Tag.GetType() == typeof(Entity.Repertory.General))
+                   Entities.General entity = null;
+                   if (li.Tag.GetType() == typeof(Entities.Repertory.General))
                    {
-                       entity = (Entity.Repertory.General)li.Tag;
+                       entity = (Entities.Repertory.General)li.Tag;
                    }
                    else if (li.Tag is Client.Interface.INode)
                    {
@@ -254,10 +254,10 @@ namespace UI.Win.Forms.Popup.ReportSetting
                 {
                     foreach (ListViewItem li in selected)
                     {
-                        Entity.General entity = null;
-                        if (li.Tag.GetType() == typeof(Entity.Item.General))
+                        Entities.General entity = null;
+                        if (li.Tag.GetType() == typeof(Entities.Item.General))
                         {
-                            entity = (Entity.Item.General)li.Tag;
+                            entity = (Entities.Item.General)li.Tag;
                         }
                         else if (li.Tag is Client.Interface.INode)
                         {

@@ -11,6 +11,10 @@ using Client;
 using Client.Extensions;
 using Client.Interface;
 using System.Entity;
+using Report = System.Entity.Report;
+using Organization = System.Entity.Organization;
+using Repertory = System.Entity.Repertory;
+using Item = System.Entity.Item;
 namespace UI.Win.Forms.Popup.ReportSetting
 {
     /// <summary>

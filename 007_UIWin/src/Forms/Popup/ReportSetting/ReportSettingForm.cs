@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Entity = System.Entity;
+using Entities = System.Entity;
 
 namespace UI.Win.Forms.Popup.ReportSetting {
     /// <summary>
@@ -11,7 +11,7 @@ namespace UI.Win.Forms.Popup.ReportSetting {
     /// straight into Current, and OK only raises Apply.
     /// </summary>
     public class ReportSettingForm : Form {
-        private Entity.Report.ReportEntity _Current;
+        private Entities.Report.ReportEntity _Current;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolStripButton btnOK;
         private System.Windows.Forms.ComboBox cboType;
@@ -49,10 +49,10 @@ namespace UI.Win.Forms.Popup.ReportSetting {
         /// Never returns null, because reading creates an empty entity on first use. Setting null
         /// leaves the controls as they are, and the next read yields a fresh entity.
         /// </summary>
-        public Entity.Report.ReportEntity Current {
+        public Entities.Report.ReportEntity Current {
             get {
                 if (this._Current == null) {
-                    this._Current = new Entity.Report.ReportEntity();
+                    this._Current = new Entities.Report.ReportEntity();
                 }
                 return this._Current;
             }
@@ -250,12 +250,12 @@ namespace UI.Win.Forms.Popup.ReportSetting {
                 // With several items selected, each overwrites the previous one, so the last match
                 // wins.
                 foreach (ListViewItem item in selected) {
-                    Entity.General node = null;
+                    Entities.General node = null;
                     // This is an exact type check, so a subclass of Entity.Organization.General is
                     // taken only through the INode branch. Every item must carry a non-null Tag,
                     // since GetType is called on it.
-                    if (item.Tag.GetType() == typeof(Entity.Organization.General)) {
-                        node = (Entity.Organization.General)item.Tag;
+                    if (item.Tag.GetType() == typeof(Entities.Organization.General)) {
+                        node = (Entities.Organization.General)item.Tag;
                     } else if (item.Tag is Client.Interface.INode) {
                         node = (item.Tag as Client.Interface.INode).Entity;
                     }
@@ -279,9 +279,9 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             point.X = this.Left + cboEmployee.Left + cboEmployee.Width - selector.Width;
             selector.ItemSelected += (ListView.SelectedListViewItemCollection selected) => {
                 foreach (ListViewItem item in selected) {
-                    Entity.General node = null;
-                    if (item.Tag.GetType() == typeof(Entity.Employee.General)) {
-                        node = (Entity.Employee.General)item.Tag;
+                    Entities.General node = null;
+                    if (item.Tag.GetType() == typeof(Entities.Employee.General)) {
+                        node = (Entities.Employee.General)item.Tag;
                     } else if (item.Tag is Client.Interface.INode) {
                         node = (item.Tag as Client.Interface.INode).Entity;
                     }
@@ -302,9 +302,9 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             point.X = this.Left + cboAuditor.Left + cboAuditor.Width - selector.Width;
             selector.ItemSelected += (ListView.SelectedListViewItemCollection selected) => {
                 foreach (ListViewItem item in selected) {
-                    Entity.General node = null;
-                    if (item.Tag.GetType() == typeof(Entity.User.General)) {
-                        node = (Entity.User.General)item.Tag;
+                    Entities.General node = null;
+                    if (item.Tag.GetType() == typeof(Entities.User.General)) {
+                        node = (Entities.User.General)item.Tag;
                     } else if (item.Tag is Client.Interface.INode) {
                         node = (item.Tag as Client.Interface.INode).Entity;
                     }
@@ -326,9 +326,9 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             point.X = this.Left + cboCompany.Left + cboCompany.Width - selector.Width;
             selector.ItemSelected += (ListView.SelectedListViewItemCollection selected) => {
                 foreach (ListViewItem item in selected) {
-                    Entity.General node = null;
-                    if (item.Tag.GetType() == typeof(Entity.Company.General)) {
-                        node = (Entity.Company.General)item.Tag;
+                    Entities.General node = null;
+                    if (item.Tag.GetType() == typeof(Entities.Company.General)) {
+                        node = (Entities.Company.General)item.Tag;
                     } else if (item.Tag is Client.Interface.INode) {
                         node = (item.Tag as Client.Interface.INode).Entity;
                     }
@@ -349,9 +349,9 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             point.X = this.Left + cboRepertory.Left + cboRepertory.Width - selector.Width;
             selector.ItemSelected += (ListView.SelectedListViewItemCollection selected) => {
                 foreach (ListViewItem item in selected) {
-                    Entity.General node = null;
-                    if (item.Tag.GetType() == typeof(Entity.Repertory.General)) {
-                        node = (Entity.Repertory.General)item.Tag;
+                    Entities.General node = null;
+                    if (item.Tag.GetType() == typeof(Entities.Repertory.General)) {
+                        node = (Entities.Repertory.General)item.Tag;
                     } else if (item.Tag is Client.Interface.INode) {
                         node = (item.Tag as Client.Interface.INode).Entity;
                     }
@@ -373,9 +373,9 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             point.X = this.Left + cboItem.Left + cboItem.Width - selector.Width;
             selector.ItemSelected += (ListView.SelectedListViewItemCollection selected) => {
                 foreach (ListViewItem item in selected) {
-                    Entity.General node = null;
-                    if (item.Tag.GetType() == typeof(Entity.Item.General)) {
-                        node = (Entity.Item.General)item.Tag;
+                    Entities.General node = null;
+                    if (item.Tag.GetType() == typeof(Entities.Item.General)) {
+                        node = (Entities.Item.General)item.Tag;
                     } else if (item.Tag is Client.Interface.INode) {
                         node = (item.Tag as Client.Interface.INode).Entity;
                     }

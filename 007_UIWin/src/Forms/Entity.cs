@@ -1,0 +1,96 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace UI.Win.Forms
+{
+    /// <summary>
+    /// 实体编辑窗口: the host form of every entity editor. Program.ShowEntity and the selectors
+    /// create an editor (a UserControl), wrap it in this form, show the form and then set the
+    /// editor's Current.
+    /// </summary>
+    [DesignTimeVisible(false), ToolboxItem(false)]
+    public class Entity : Form
+    {
+        #region Private Properties
+
+        /// <summary>
+        /// The hosted editor. Editors cast this.Parent to Form for their popups, so the editor is a
+        /// direct child of the form.
+        /// </summary>
+        private readonly Control _Editor;
+
+        /// <summary>
+        /// The editor's own caption label, when it has one; the window title follows its text.
+        /// </summary>
+        private readonly Control _Caption;
+
+        #endregion
+
+        #region Constructor
+
+        public Entity(Control editor)
+        {
+            if (editor == null) throw new ArgumentNullException("editor");
+            _Editor = editor;
+
+            SuspendLayout();
+            AutoScaleMode = AutoScaleMode.None;
+            BackColor = SystemColors.Window;
+            FormBorderStyle = FormBorderStyle.FixedSingle;
+            MaximizeBox = false;
+            MinimizeBox = true;
+            ShowIcon = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = "实体资料";
+            // The client area takes the editor's designed size, and the editor fills it.
+            ClientSize = _Editor.Size;
+            _Editor.Dock = DockStyle.Fill;
+            Controls.Add(_Editor);
+            ResumeLayout(false);
+
+            // Editors close themselves by calling Dispose (Close, Save); the window goes with them.
+            _Editor.Disposed += Editor_Disposed;
+
+            Control[] captions = _Editor.Controls.Find("lblCaption", false);
+            if (captions.Length > 0)
+            {
+                _Caption = captions[0];
+                _Caption.TextChanged += Caption_TextChanged;
+                Caption_TextChanged(_Caption, EventArgs.Empty);
+            }
+        }
+
+        #endregion
+
+        #region Public Properties
+
+        /// <summary>
+        /// 当前承载的编辑器
+        /// </summary>
+        public Control Editor
+        {
+            get { return _Editor; }
+        }
+
+        #endregion
+
+        #region Events
+
+        private void Editor_Disposed(object sender, EventArgs e)
+        {
+            // Closing the window disposes the editor too; only an editor that went first closes
+            // the window.
+            if (IsDisposed || Disposing) return;
+            Close();
+        }
+
+        private void Caption_TextChanged(object sender, EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(_Caption.Text)) Text = _Caption.Text;
+        }
+
+        #endregion
+    }
+}
