@@ -9,7 +9,10 @@ fi
 pg_ctlcluster 15 main status >/dev/null 2>&1 || pg_ctlcluster 15 main start
 psql_erp() { su postgres -c "psql -q -v ON_ERROR_STOP=1 $*" >/dev/null; }
 psql_erp "-c \"alter user postgres password 'postgres'\""
-if [ "${1:-}" = fresh ]; then su postgres -c "dropdb --force --if-exists erp"; fi
+if [ "${1:-}" = fresh ]; then
+    pkill -f "SqlServer/bin/Debug/SqlServer.dll" && sleep 1   # its pooled connections go with the database
+    su postgres -c "dropdb --force --if-exists erp"
+fi
 if ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw erp; then
     su postgres -c "createdb erp"
     for f in stubs/SqlServer/helpers.sql 001_SystemEntity/Database/schema.sql 001_SystemEntity/Database/report.sql 001_SystemEntity/Database/seed.sql; do

@@ -62,3 +62,8 @@ insert into "system.entity.employee"."general" (id, organization) values
 insert into "system.entity.user"."general" (id, username, password, employee, organization, currency, datascope, language) values
 ('entity.user.admin', 'admin', '21232F297A57A5A743894A0E4A801FC3', '', 'entity.organization', 'system.currency.rmb', 0, 'CN'),
 ('entity.user.guest', 'guest', 'D41D8CD98F00B204E9800998ECF8427E', '', 'entity.organization.default', 'system.currency.rmb', 2, 'CN');
+
+-- the warehouse list's columns: the name and the stock value that posted documents leave in it
+insert into "system.entity"."field" (id, namespace, name, width, "index", visible, type) values
+('Name', 'System.Entity.Repertory', '名称', 3900, 0, true, 'S'),
+('Inventory', 'System.Entity.Repertory', '库存金额', 1300, 1, true, 'N');

@@ -212,7 +212,7 @@ namespace Client
                             context.Client.RemoteUri = serviceClient.Endpoint.Address.Uri.ToString();
                         }
 
-                        context = serviceClient.Execute(context);
+                        context = WithoutSynchronizationContext(() => serviceClient.Execute(context));
                     }
 
                     if (context.Result == CommandResult.Success)
@@ -241,6 +241,25 @@ namespace Client
             }
 
             return context;
+        }
+
+        /// <summary>
+        /// Mono's WCF client hands the end of a synchronous call to the caller's
+        /// SynchronizationContext; on the window thread, which is the one waiting, the call then
+        /// hangs until its timeout. Synchronous calls to the service are made without one.
+        /// </summary>
+        private static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            System.Threading.SynchronizationContext saved = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(saved);
+            }
         }
 
         public void Execute(Context context, ExecutedDelegate callback)
@@ -341,7 +360,7 @@ namespace Client
                         = new System.ServiceModel.EndpointAddress(this.Context.Client.RemoteUri);
                 }
 
-                return service.Receive(user);
+                return WithoutSynchronizationContext(() => service.Receive(user));
             }
             catch { }
             return new Letter("", "", "", "", "");
@@ -364,7 +383,7 @@ namespace Client
                         = new System.ServiceModel.EndpointAddress(this.Context.Client.RemoteUri);
                 }
 
-                return service.CheckVersion(version);
+                return WithoutSynchronizationContext(() => service.CheckVersion(version));
             }
             catch { }
             return false;

@@ -24,7 +24,11 @@ namespace IM
 		{
 			username = username.ToLower();
 			if (database.Contains(username))
+			{
+				//用户已存于 IM.dat：登录已由服务校验，口令随之更新
+				((ContactInfo)database[username]).password = password;
 				return false;
+			}
 			else
 			{
 				database.Add(username, new ContactInfo(password, false));

@@ -131,7 +131,9 @@ namespace IM {
             //寄信
             if(database.IsLoggedIn(letter.To)) {
                 //目标用户在线，则直接放入投递信箱等待接收
-                letters.Add(letter);
+                lock(letters) {
+                    letters.Add(letter);
+                }
             }
             else {
                 //目标用户不在线，则放入数据库中等待接收
@@ -146,11 +148,13 @@ namespace IM {
 
         public Letter Receive(string to) {
             //读信
-            for(int i = 0, ilen = letters.Count; i < ilen; i++) {
-                Letter letter = letters[i] as Letter;
-                if(letter.To.ToLower() == to.ToLower()) {
-                    letters.RemoveAt(i);
-                    return letter;
+            lock(letters) {
+                for(int i = 0, ilen = letters.Count; i < ilen; i++) {
+                    Letter letter = letters[i] as Letter;
+                    if(letter.To.ToLower() == to.ToLower()) {
+                        letters.RemoveAt(i);
+                        return letter;
+                    }
                 }
             }
             return new Letter(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);

@@ -88,6 +88,12 @@ namespace UI.Win
             try
             {
                 if (Global.Messenger != null) Global.Messenger.Stop();
+                // 注销：此后给本人的消息存为离线消息，下次登录时送达
+                if (Global.Context.User != null && Global.Context.User.LoggedIn)
+                {
+                    Global.Context.User.LoggedIn = false;
+                    Global.Execute(new Context { Command = CommandType.SignOut, Entity = Global.Context.User });
+                }
             }
             catch { }
             Application.Exit();
@@ -141,6 +147,9 @@ namespace UI.Win
             ((IView)_Explorer).NodeSelected += new INodeSelectedEventHandler(Explorer_NodeSelected);
             ((IView)_Explorer).Node = new Folders.RootFolder();
             _MainWindow.User = Global.Context.User;
+
+            // 离线消息：不在线时收到的消息，现在打开其会话窗口
+            Global.Messenger.ReceiveOffline();
         }
 
         private void Explorer_NodeSelected(INode inode)

@@ -9,6 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Through Client.Global as the UI calls it, in local mode and against the service host.</summary>
+    [Collection("ServiceHost")]
     public class ClientTests
     {
         /// <summary>Logs in as the Welcome screen does: asynchronously, then the session takes the user.</summary>

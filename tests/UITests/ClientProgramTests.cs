@@ -15,6 +15,7 @@ namespace UITests
     /// types into the real Welcome screen and reads the real Explorer and selector.
     /// The local mode (本机访问) runs the service in this process against the database.
     /// </summary>
+    [Collection("UI")]
     public class ClientProgramTests
     {
         [Fact]

@@ -42,6 +42,7 @@ namespace System.Entity.ChartOfAccount
                 switch (context.Command)
                 {
                     case Infrastructure.CommandType.Create:
+                    case Infrastructure.CommandType.LoadDefault:
                     case Infrastructure.CommandType.New: context = OnCreate(context); break;
                     case Infrastructure.CommandType.Load:
                     case Infrastructure.CommandType.Open:
@@ -156,8 +157,8 @@ namespace System.Entity.ChartOfAccount
             try
             {
                 System.Entity.ChartOfAccount.General entity = (System.Entity.ChartOfAccount.General)context.Entity;
-                // Without a template ID nothing is created and the result stays unchanged.
-                if (string.IsNullOrEmpty(entity.ID)) return context;
+                // Without a template ID (the folder of the type) the new record goes under the root.
+                if (string.IsNullOrEmpty(entity.ID)) entity.ID = System.Entity.ChartOfAccount.General.ROOT;
                 connection = OpenConnection(context);
                 // The entity passed in serves as a template and must load. If it is a group, the
                 // new record goes inside it. Otherwise the new record becomes its sibling under

@@ -47,6 +47,7 @@ namespace System.Entity.Currency
                 switch (context.Command)
                 {
                     case Infrastructure.CommandType.Create:
+                    case Infrastructure.CommandType.CreateNew:
                     case Infrastructure.CommandType.CREATE: context = OnCreate(context); break;
                     case Infrastructure.CommandType.LOAD: case Infrastructure.CommandType.NAVIGATE: context = OnLoad(context); break;
                     case Infrastructure.CommandType.Save:

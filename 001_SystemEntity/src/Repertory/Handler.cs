@@ -41,6 +41,8 @@ namespace System.Entity.Repertory
                 switch (context.Command)
                 {
                     case CommandType.New:
+                    case CommandType.Init:
+                    case CommandType.Create:
                     case CommandType.Add:
                         context = OnCreate(context);
                         break;

@@ -47,6 +47,7 @@ namespace System.Entity.Schedule
                 switch (context.Command)
                 {
                     case CommandType.Create:
+                    case CommandType.Construct:
                     case CommandType.Add : context = OnCreate(context);break;
                     case CommandType.Load:
                     case CommandType.Read: context = OnLoad(context); break;

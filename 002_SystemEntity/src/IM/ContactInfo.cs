@@ -9,6 +9,7 @@ namespace System.Entity.IM
     /// </summary>
     [XmlType(TypeName = "System.Entity.IM.ContactInfo", Namespace = "http://erp.example/")]
     [DataContract()]
+    [Serializable]
     public class ContactInfo 
     {
 

@@ -142,6 +142,7 @@ namespace System.Entity.IM
     [KnownType(typeof(List<Entity.Schedule.General>))]
     [KnownType(typeof(List<Entity.Currency.General>))]
     [DataContract()]
+    [Serializable]
     public class Letter
     {
         // type and cc default to empty strings rather than null. Attachments is created empty only
@@ -166,7 +167,9 @@ namespace System.Entity.IM
 
         // Any object may be attached, but only the types listed on this class survive a trip
         // through the serializer.
+        // Not kept in the messenger's file (IM.dat): the documents attached are not serializable.
         [DataMember()]
+        [field: NonSerialized]
         public List<object> Attachments { get; set; }
 
         [DataMember()]

@@ -214,7 +214,7 @@ namespace Client.IM {
     }
     /// <summary>
     /// Returns null when busy, when the call fails or when the result is not Ok. It also returns
-    /// null if Value is not an ArrayList.
+    /// null if Value is not a collection.
     /// </summary>
     public ArrayList GetContacts() {
       if (_Working) {
@@ -228,7 +228,8 @@ namespace Client.IM {
         context.ActiveHandler = null;
         context = Global.Execute(context);
         if (context.Result == CommandResult.Ok) {
-          return context.Value as ArrayList;
+          // Through the service an ArrayList arrives as object[].
+          return context.Value is ICollection ? new ArrayList((ICollection)context.Value) : null;
         }
       }
       catch {
@@ -300,7 +301,7 @@ namespace Client.IM {
         context.ActiveHandler = null;
         context = Global.Execute(context);
         if (context.Result == CommandResult.Ok) {
-          ArrayList rtn = context.Value as ArrayList;
+          ArrayList rtn = new ArrayList((ICollection)context.Value);
           for (int i = 0; i < rtn.Count; i++) {
             Letter letter = rtn[i] as Letter;
             string message = letter.Message;

@@ -291,6 +291,11 @@ namespace UI.Win.Folders
         {
             return command == CommandType.Create;
         }
+
+        protected override CommandType LoadCommand
+        {
+            get { return CommandType.LoadForEdit; }
+        }
     }
 
     /// <summary>
@@ -1106,13 +1111,46 @@ namespace UI.Win.Folders
     }
 
     /// <summary>
-    /// OA: Schedule
+    /// OA: Schedule. No selector lists the schedule; the folder's menu 新建日程 opens the schedule
+    /// editor (EntitySchedule) on a new entry.
     /// </summary>
     public class OASchedule : ReportFolder
     {
         protected override Client.Registry.IEntity Registry
         {
             get { return Global.Registry.OA.Schedule; }
+        }
+
+        protected override IHandler CreateHandler()
+        {
+            return new Client.Entity.Schedule.Handler();
+        }
+
+        public override ContextMenu ContextMenu
+        {
+            get
+            {
+                ContextMenu menu = new ContextMenu();
+                MenuItem item = new MenuItem("新建日程", this.MenuCreate_Click);
+                item.Name = CommandType.Create.ToString();
+                menu.MenuItems.Add(item);
+                return menu;
+            }
+        }
+
+        private void MenuCreate_Click(object sender, EventArgs e)
+        {
+            System.Entity.Schedule.General entity = new System.Entity.Schedule.General();
+            entity.ID = string.Empty;
+            Context context = this.Run(CommandType.Create, entity, false);
+            if (context.Result != CommandResult.Success)
+            {
+                Program.ShowException(context.Exception);
+                return;
+            }
+            UI.Win.Forms.EntitySchedule editor = new UI.Win.Forms.EntitySchedule();
+            new UI.Win.Forms.Entity(editor).Show();
+            editor.Current = (System.Entity.Schedule.General)context.Data;
         }
     }
 

@@ -99,7 +99,7 @@ namespace UI.Win.Folders
         }
 
         /// <summary>
-        /// The selector panel; created on first use.
+        /// The selector panel, or a report folder's report view; created on first use.
         /// </summary>
         public Control Panel
         {
@@ -111,6 +111,11 @@ namespace UI.Win.Folders
                     Hook(_Panel, "Search", "Panel_Search");
                     Hook(_Panel, "Paging", "Panel_Paging");
                     Hook(_Panel, "ItemSelected", "Panel_ItemSelected");
+                }
+                if (_Panel == null && this.SelectorType == null)
+                {
+                    // A report folder: its report view (null for the other group folders).
+                    _Panel = Reports.ReportView.Create(this);
                 }
                 return _Panel;
             }
@@ -150,6 +155,14 @@ namespace UI.Win.Folders
         protected virtual bool IsCreateCommand(CommandType command)
         {
             return false;
+        }
+
+        /// <summary>
+        /// The command that reads one record in full (the voucher's handler reads with LoadForEdit).
+        /// </summary>
+        protected virtual CommandType LoadCommand
+        {
+            get { return CommandType.Load; }
         }
 
         /// <summary>
@@ -477,6 +490,20 @@ namespace UI.Win.Folders
         protected void ShowEntity(System.Entity.General entity)
         {
             if (entity == null || this.Panel == null) return;
+            if (entity.Dirty == -1 && !entity.Grouping)
+            {
+                // A record from the list carries only its list's columns (a document only its
+                // header): it is read whole (with its rows, as a stored record) before its editor
+                // opens; a new one, not stored yet, stays as it is.
+                System.Entity.General load = (System.Entity.General)Activator.CreateInstance(entity.GetType());
+                load.ID = entity.ID;
+                load.Namespace = entity.Namespace;
+                Context loaded = this.Run(this.LoadCommand, load, null);
+                if (loaded.Result == CommandResult.Success && loaded.Data != null && loaded.Data.GetType() == entity.GetType())
+                {
+                    entity = (System.Entity.General)loaded.Data;
+                }
+            }
             foreach (MethodInfo method in this.Panel.GetType().GetMethods())
             {
                 ParameterInfo[] parameters = method.GetParameters();
@@ -707,7 +734,7 @@ namespace UI.Win.Folders
         /// A new menu on every read (the selectors show and hide its items and tag them with the
         /// clicked record). Item names are the command names the selectors compare with.
         /// </summary>
-        public ContextMenu ContextMenu
+        public virtual ContextMenu ContextMenu
         {
             get
             {
@@ -718,6 +745,7 @@ namespace UI.Win.Folders
                 menu.MenuItems.Add(this.MenuItem(CommandType.Folder.ToString(), "新建文件夹", this.MenuFolder_Click));
                 menu.MenuItems.Add(this.MenuItem(CommandType.Edit.ToString(), "打开", this.MenuEdit_Click));
                 menu.MenuItems.Add(this.MenuItem(CommandType.Delete.ToString(), "删除", this.MenuDelete_Click));
+                menu.MenuItems.Add(this.MenuItem(CommandType.Properties.ToString(), "自定义属性", this.MenuProperties_Click));
                 menu.MenuItems.Add("-");
                 menu.MenuItems.Add(this.MenuItem(CommandType.Refresh.ToString(), "刷新", this.MenuRefresh_Click));
                 return menu;
@@ -793,6 +821,29 @@ namespace UI.Win.Folders
         private void MenuRefresh_Click(object sender, EventArgs e)
         {
             this.Current.Page(1, null);
+        }
+
+        /// <summary>
+        /// 自定义属性 of the clicked record (or of this folder's grouping record), read whole first.
+        /// </summary>
+        private void MenuProperties_Click(object sender, EventArgs e)
+        {
+            System.Entity.General entity = (((MenuItem)sender).Tag as System.Entity.General) ?? _Entity;
+            if (entity == null) return;
+            System.Entity.General load = (System.Entity.General)Activator.CreateInstance(entity.GetType());
+            load.ID = entity.ID;
+            Context loaded = this.Run(this.LoadCommand, load, null);
+            if (loaded.Result != CommandResult.Success || !(loaded.Data is System.Entity.General))
+            {
+                this.OnException(loaded, "无法打开'" + entity.Name + "'");
+                return;
+            }
+            UI.Win.Forms.EntityProperty form = new UI.Win.Forms.EntityProperty();
+            // Before Show: the dialog sets it in its Load, and Mono then makes its window anew,
+            // which closes the main window with it.
+            form.ShowInTaskbar = false;
+            form.Show();
+            form.Entity = (System.Entity.General)loaded.Data;
         }
 
         #endregion

@@ -49,6 +49,7 @@ namespace UI.Win.Forms
             _Editor.Dock = DockStyle.Fill;
             Controls.Add(_Editor);
             ResumeLayout(false);
+            ShowToolBars(_Editor);
 
             // Editors close themselves by calling Dispose (Close, Save); the window goes with them.
             _Editor.Disposed += Editor_Disposed;
@@ -63,6 +64,21 @@ namespace UI.Win.Forms
         }
 
         #endregion
+
+        /// <summary>
+        /// Mono's system renderer paints a transparent tool bar black, hiding its buttons: such bars
+        /// are drawn with the professional renderer instead.
+        /// </summary>
+        private static void ShowToolBars(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip bar = control as ToolStrip;
+                if (bar != null && bar.BackColor == Color.Transparent && bar.RenderMode == ToolStripRenderMode.System)
+                    bar.RenderMode = ToolStripRenderMode.Professional;
+                ShowToolBars(control);
+            }
+        }
 
         #region Public Properties
 

@@ -37,6 +37,8 @@ namespace UI.Win.Views
 
             this.TreeView.ItemHeight += 8;
             this.TreeView.HotTracking = true;
+            // 工具 → 修改密码 (the menu bar shows through 组织 → 布局 → 菜单栏)
+            this.miTools.DropDownItems.Add("修改密码", null, this.miChangePassword_Click).Name = "miChangePassword";
         }
 
         #endregion
@@ -423,6 +425,11 @@ namespace UI.Win.Views
             this.miLayoutMenuBar.Checked = !this.miLayoutMenuBar.Checked;
 
             this.MenuBar.Visible = this.miLayoutMenuBar.Checked;
+        }
+
+        private void miChangePassword_Click(object sender, EventArgs e)
+        {
+            new Forms.Popup.ChangePassword().ShowDialog(this);
         }
 
         #endregion

@@ -38,6 +38,7 @@ namespace System.Entity.ChartOfAccount.Account
                 switch (context.Command)
                 {
                     case CommandType.Create:
+                    case CommandType.New:
                         context = this.OnCreate(context);
                         break;
                     case CommandType.Refresh:

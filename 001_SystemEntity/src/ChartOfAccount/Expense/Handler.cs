@@ -51,6 +51,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 {
                     case Infrastructure.CommandType.Create:
                     case Infrastructure.CommandType.New:
+                    case Infrastructure.CommandType.GetNew:
                         context = this.OnCreate(context);
                         break;
 

@@ -32,6 +32,8 @@ namespace System.Entity.Transaction.Adjustment
                 switch (context.Command)
                 {
                         // 编辑
+                    // The editor's 保存并新建 creates with Fill.
+                    case CommandType.Fill:
                     case CommandType.Create: context = OnCreate(context); break;
                         // 加载
                     case CommandType.Read:
@@ -39,6 +41,8 @@ namespace System.Entity.Transaction.Adjustment
                         // 预载
                     case CommandType.Preload:context = OnLoad(context);break;
                         // 保存
+                    // The editor saves with Update.
+                    case CommandType.Update:
                     case CommandType.Save: context = OnSave(context); break;
                         // 删除
                     case CommandType.Delete: context = OnDelete(context); break;

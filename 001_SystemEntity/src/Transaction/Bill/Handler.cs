@@ -44,6 +44,8 @@ namespace System.Entity.Transaction.Bill
             {
                 switch (context.Command)
                 {
+                    // The editor's 保存并新建 creates with Activate.
+                    case CommandType.Activate:
                     case CommandType.Create:
                         context = OnCreate(context);
                         break;

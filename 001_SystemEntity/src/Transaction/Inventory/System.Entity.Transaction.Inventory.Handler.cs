@@ -49,6 +49,8 @@ namespace System.Entity.Transaction.Inventory
             {
                 switch (context.Command)
                 {
+                    // The editor's 保存并新建 creates with NewEntity.
+                    case Infrastructure.CommandType.NewEntity:
                     case Infrastructure.CommandType.Create:
                         context = OnCreate(context);
                         break;

@@ -49,9 +49,6 @@ namespace System.Entity.Transaction.Order
                     case CommandType.Create:
                         context = OnCreate(context);
                         break;
-                    // Search loads a single order, like Load. The paged keyword search is under
-                    // Query.
-                    case CommandType.Search:
                     case CommandType.Instance:
                     case CommandType.Load:
                         context = OnLoad(context);
@@ -67,6 +64,8 @@ namespace System.Entity.Transaction.Order
                     case CommandType.List:
                         context = OnList(context);
                         break;
+                    // The folders search with Search: the same paged keyword search as Query.
+                    case CommandType.Search:
                     case CommandType.Query:
                         context = OnSearch(context);
                         break;
@@ -197,6 +196,8 @@ namespace System.Entity.Transaction.Order
                 // The new order exists only in memory. Dirty -1 and an empty ID mark it as not yet
                 // saved. The owner fields come from the current user.
                 General entity = new General();
+                // A purchase (.PO) or sale (.SO) order, as the folder asks.
+                if (!string.IsNullOrEmpty((context.Entity as General).Namespace)) entity.Namespace = (context.Entity as General).Namespace;
                 entity.Dirty = -1;
                 entity.Index = 0;
                 entity.Name = string.Empty;

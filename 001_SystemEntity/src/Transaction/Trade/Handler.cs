@@ -298,6 +298,8 @@ namespace System.Entity.Transaction.Trade
             KeyValuePair<string, object> inPageSize = Params.Find(i => i.Key == "PageSize");
             KeyValuePair<string, object> inData = Params.Find(i => i.Key == "Date");
             KeyValuePair<string, object> inWithFields = Params.Find(i => i.Key == "WithFields");
+            KeyValuePair<string, object> inCompany = Params.Find(i => i.Key == "Company");
+            KeyValuePair<string, object> inPend = Params.Find(i => i.Key == "Pend");
 
             if (Microsoft.VisualBasic.Conversion.Val(inPageIndex.Value) == 1)
             {
@@ -319,6 +321,10 @@ namespace System.Entity.Transaction.Trade
             {
                 sqltext += " and [parent]=@id ";
             }
+            // The invoice and the bill pick the company's documents; pending ones are posted and
+            // not yet fully invoiced.
+            if (inCompany.Value != null) sqltext += " and a.[company]=@company";
+            if (inPend.Value is bool && (bool)inPend.Value) sqltext += " and a.[posting]=1 and a.[amount]<>a.[invoiced]";
             sqltext += DataScopeFilter(context);
             return Page(connection, context, sqltext, " order by a.[datetime] desc,a.sn,a.[grouping] desc,a.[index]", Params, inPageIndex, inPageSize, inWithFields, inData.Value, null);
         }
@@ -376,6 +382,8 @@ namespace System.Entity.Transaction.Trade
                 command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
                 if (date != null) command.Parameters.Add("@Date", SqlDbType.DateTime).Value = date;
                 if (keyword != null) command.Parameters.Add("@keyword", SqlDbType.NVarChar, -1).Value = keyword;
+                KeyValuePair<string, object> company = parameters.Find(i => i.Key == "Company");
+                if (company.Value != null) command.Parameters.Add("@company", SqlDbType.NVarChar, 38).Value = company.Value;
                 if (context.User.DataScope == User.DataScope.Organization)
                 {
                     command.Parameters.Add("@organization", SqlDbType.NVarChar, 38).Value = context.User.Organization;

@@ -80,6 +80,7 @@ namespace Client.Entity.ChartOfAccount
                 switch (context.Command)
                 {
                     case Infrastructure.CommandType.Create:
+                    case Infrastructure.CommandType.LoadDefault:
                         context = this.Create(context);
                         break;
                     case Infrastructure.CommandType.Load:

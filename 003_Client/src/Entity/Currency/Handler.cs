@@ -80,6 +80,7 @@ namespace Client.Entity.Currency
                 switch (context.Command)
                 {
                     case Infrastructure.CommandType.Create:
+                    case Infrastructure.CommandType.CreateNew:
                         context = this.Create(context);
                         break;
                     case Infrastructure.CommandType.Load:
@@ -88,6 +89,7 @@ namespace Client.Entity.Currency
                         break;
                     case Infrastructure.CommandType.Save:
                     case Infrastructure.CommandType.Submit:
+                    case Infrastructure.CommandType.Update:
                         context = this.Save(context);
                         break;
                     case Infrastructure.CommandType.Delete:

@@ -77,6 +77,7 @@ namespace Client.Entity.Employee
                         context = Search(context);
                         break;
                     case CommandType.New:
+                    case CommandType.Create:
                         context = Create(context);
                         break;
                     case CommandType.Load:

@@ -76,6 +76,7 @@ namespace Client.Entity.Organization
                         context = Search(context);
                         break;
                     case CommandType.New:
+                    case CommandType.Create:
                         context = Create(context);
                         break;
                     case CommandType.Load:

@@ -93,6 +93,8 @@ namespace Client.Entity.Repertory
                         context = Search(context);
                         break;
                     case CommandType.New:
+                    case CommandType.Init:
+                    case CommandType.Create:
                         context = Create(context);
                         break;
                     case CommandType.Load:

@@ -100,6 +100,7 @@ namespace Client.Entity.Schedule
                         context = Search(context);
                         break;
                     case Infrastructure.CommandType.Create:
+                    case Infrastructure.CommandType.Construct:
                         context = Create(context);
                         break;
                     // Read and Load share the same right, AllowRead.

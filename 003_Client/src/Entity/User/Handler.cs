@@ -103,6 +103,7 @@ namespace Client.Entity.User
                         context = Search(context);
                         break;
                     case CommandType.New:
+                    case CommandType.Create:
                         context = Create(context);
                         break;
                     case CommandType.Load:
@@ -318,9 +319,9 @@ namespace Client.Entity.User
                 // If Entity is not a user General, this throws InvalidCastException, which is
                 // reported as Failure.
                 System.Entity.User.General entity = (System.Entity.User.General)context.Entity;
-                // Name is copied from UserName before the right is checked, so the entity is
-                // changed even when the save is then refused.
-                entity.Name = entity.UserName;
+                // A user without a name of its own (the editor asks for one, as admin's
+                // 系统管理员) is named by its login, before the right is checked.
+                if (string.IsNullOrEmpty(entity.Name)) entity.Name = entity.UserName;
                 string right;
                 if (entity.Dirty < 0)
                 {

@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -9,21 +9,16 @@ using System.Entity.IM;
 namespace UI.Win.Forms.IM
 {
     /// <summary>
-    /// 联系人请求 (plain form): accepts (adds the sender as a contact) or refuses a request.
+    /// 联系人请求：对方已加您为联系人；接受则把对方加入您的联系人 (each is then in the other's
+    /// contacts), 拒绝则关闭。Program.Messenger_Received shows it for a letter of type Request.
     /// </summary>
-    [DesignTimeVisible(false), ToolboxItem(false)]
-    public class ConfirmContact : Form
+    public partial class ConfirmContact : Form
     {
-        #region 成员变量
-
-        private Letter _Letter;
-
-        private Label lblMessage;
-
-        private Button btnAccept;
-
-        private Button btnRefuse;
-
+        #region 声明变量
+        /// <summary>
+        /// 请求 (From is the requester, user@database)
+        /// </summary>
+        private Letter _Letter = null;
         #endregion
 
         public ConfirmContact()
@@ -31,63 +26,40 @@ namespace UI.Win.Forms.IM
             InitializeComponent();
         }
 
-        private void InitializeComponent()
-        {
-            this.lblMessage = new Label();
-            this.btnAccept = new Button();
-            this.btnRefuse = new Button();
-            this.SuspendLayout();
-            // 
-            // lblMessage
-            // 
-            this.lblMessage.Location = new Point(12, 12);
-            this.lblMessage.Name = "lblMessage";
-            this.lblMessage.Size = new Size(300, 60);
-            // 
-            // btnAccept
-            // 
-            this.btnAccept.Location = new Point(150, 80);
-            this.btnAccept.Name = "btnAccept";
-            this.btnAccept.Text = "接受";
-            this.btnAccept.Click += new EventHandler(btnAccept_Click);
-            // 
-            // btnRefuse
-            // 
-            this.btnRefuse.Location = new Point(235, 80);
-            this.btnRefuse.Name = "btnRefuse";
-            this.btnRefuse.Text = "拒绝";
-            this.btnRefuse.Click += new EventHandler(btnRefuse_Click);
-            // 
-            // ConfirmContact
-            // 
-            this.ClientSize = new Size(324, 116);
-            this.Controls.Add(this.lblMessage);
-            this.Controls.Add(this.btnAccept);
-            this.Controls.Add(this.btnRefuse);
-            this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "ConfirmContact";
-            this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "联系人请求";
-            this.ResumeLayout(false);
-        }
-
+        #region 属性
         public Letter Letter
         {
             set
             {
                 _Letter = value;
-                this.lblMessage.Text = string.Format("'{0}' 请求加您为联系人。{1}{2}", value.From, Environment.NewLine, value.Message);
+
+                string from = value == null ? string.Empty : value.From;
+                int at = from.IndexOf('@');
+                this.lblMessage.Text = string.Format("用户 '{0}' 请求加您为联系人。", at < 0 ? from : from.Substring(0, at));
+                this.lblDetail.Text = value == null ? string.Empty : value.Message;
             }
         }
+        #endregion
 
+        #region 事件
+        /// <summary>
+        /// 接受：加对方为联系人 (already a contact counts as accepted).
+        /// </summary>
         private void btnAccept_Click(object sender, EventArgs e)
         {
-            if (_Letter != null && !Global.Messenger.AddContact(_Letter.From))
+            if (_Letter == null)
             {
-                MessageBox.Show("添加联系人失败!", this.Text);
+                this.Close();
                 return;
+            }
+            if (!Global.Messenger.AddContact(_Letter.From))
+            {
+                ArrayList contacts = Global.Messenger.GetContacts();
+                if (contacts == null || !contacts.Contains(_Letter.From.ToLower()))
+                {
+                    this.lblInfo.Text = "添加联系人失败!";
+                    return;
+                }
             }
             this.Close();
         }
@@ -96,5 +68,6 @@ namespace UI.Win.Forms.IM
         {
             this.Close();
         }
+        #endregion
     }
 }

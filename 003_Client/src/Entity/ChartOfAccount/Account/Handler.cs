@@ -80,6 +80,7 @@ namespace Client.Entity.ChartOfAccount.Account
                 switch (context.Command)
                 {
                     case Infrastructure.CommandType.Create:
+                    case Infrastructure.CommandType.New:
                         context = this.Create(context);
                         break;
                     case Infrastructure.CommandType.Load:

@@ -88,12 +88,14 @@ namespace Client.Entity.ChartOfAccount.Expense
                         break;
 
                     case CommandType.Create:
+                    case CommandType.GetNew:
                         context = Create(context);
                         break;
 
                     // Export is gated by the same read permission as Read.
                     case CommandType.Export:
                     case CommandType.Read:
+                    case CommandType.Load:
                         context = Load(context);
                         break;
 
@@ -101,10 +103,12 @@ namespace Client.Entity.ChartOfAccount.Expense
                     // permission.
                     case CommandType.Commit:
                     case CommandType.Write:
+                    case CommandType.Save:
                         context = Save(context);
                         break;
 
                     case CommandType.Remove:
+                    case CommandType.Delete:
                         context = Delete(context);
                         break;
 

@@ -65,6 +65,8 @@ namespace Client.Entity.Transaction.Adjustment
           case CommandType.Search:
             context = this.Search (context);
             break;
+          // The editor's 保存并新建 creates with Fill.
+          case CommandType.Fill:
           case CommandType.Create:
             context = this.Create (context);
             break;

@@ -56,6 +56,8 @@ namespace Client.Entity.Transaction.Bill
             {
                 switch (context.Command)
                 {
+                    // The editor's 保存并新建 creates with Activate.
+                    case CommandType.Activate:
                     case CommandType.Create:
                         result = this.Create(context);
                         break;

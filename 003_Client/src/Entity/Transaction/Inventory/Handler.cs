@@ -55,6 +55,8 @@ namespace Client.Entity.Transaction.Inventory
             {
                 switch (context.Command)
                 {
+                    // The editor's 保存并新建 creates with NewEntity.
+                    case CommandType.NewEntity:
                     case CommandType.Create:
                         result = this.Create(context);
                         break;

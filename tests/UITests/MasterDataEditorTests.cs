@@ -1,0 +1,492 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Client.Interface;
+using Infrastructure;
+using Xunit;
+using F = UI.Win.Folders;
+
+namespace UITests
+{
+    /// <summary>
+    /// Master-data editors (jobs 5-15) as a user meets them in the Explorer: 新建 in the folder's
+    /// selector opens the editor, its fields are typed, 保存 saves and closes it; the record is
+    /// searched in the selector and opened again through the selector's ShowEntity, its values
+    /// read back, and it is deleted through the folder.
+    /// </summary>
+    [Collection("UI")]
+    public class MasterDataEditorTests : IClassFixture<MasterDataEditorTests.StartedApp>
+    {
+        readonly StartedApp app;
+
+        public MasterDataEditorTests(StartedApp app)
+        {
+            this.app = app;
+        }
+
+        [Fact]
+        public void Job05OrganizationWithItsTermIsCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisOrganization>("部门", new Dictionary<string, string> { { "_pgTerm.txtAR_MAX", "100" }, { "_pgTerm.txtInventory_MAX", "50" } });
+        }
+
+        [Fact]
+        public void Job06EmployeeIsCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisEmployee>("职员", new Dictionary<string, string> { { "txtCode", "E01" }, { "cboSex", "男" }, { "txtPhone", "555" }, { "_pgTerm.txtAR_MAX", "30" } });
+        }
+
+        [Fact]
+        public void Job06AnEmployeeWithoutANameIsRefusedWithTheEditorsMessage()
+        {
+            Editor editor = app.Create<F.EntityBasisEmployee>();
+            editor.Type("txtName", "x");
+            editor.Type("txtName", string.Empty);
+            Assert.False(app.On(() => editor.Get<ToolStripSplitButton>("btnSave").Enabled));
+            Assert.Equal("请输入职员姓名", editor.Text("lblInfo"));
+            editor.Click("miSave");
+            Assert.False(editor.Control.IsDisposed);
+            Assert.Equal(-1, ((System.Entity.General)editor.Current).Dirty);
+            editor.Click("btnClose");
+        }
+
+        [Fact]
+        public void Job07UserWithDataScopeIsCreatedSavedReopenedAndDeleted()
+        {
+            string login = Unique("u");
+            Editor reopened = RoundTrip<F.EntityBasisUser>("用户", new Dictionary<string, string> { { "txtUserName", login }, { "txtPassword", "pw" } },
+                editor => app.On(() => editor.Get<ComboBox>("cboDataScope").SelectedIndex = 2), keep: true);
+            Assert.Equal(2, app.On(() => reopened.Get<ComboBox>("cboDataScope").SelectedIndex));
+            Assert.Equal(System.Entity.User.DataScope.Personally, ((System.Entity.User.General)reopened.Current).DataScope);
+            reopened.Click("btnClose");
+            app.Delete<F.EntityBasisUser>(((System.Entity.General)reopened.Current).Name);
+        }
+
+        [Fact]
+        public void Job08CompanyWithItsTermIsCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisCompany>("客户", new Dictionary<string, string> { { "txtCode", "C01" }, { "txtPhone", "555" }, { "_pgTerm.txtAR_MAX", "100" }, { "_pgTerm.txtTLP", "30" } });
+        }
+
+        [Fact]
+        public void Job09ItemWithPriceAndWebPanelsAndItsBrandColourAndSizeAreCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisItem>("产品", new Dictionary<string, string> { { "txtCode", "I01" }, { "txtSpec", "10kg" }, { "_pgPrice.txtPrice", "9.5" }, { "_pgWeb.txtPriceForWebMember", "8" } });
+            RoundTrip<F.EntityBasisItemBrand>("品牌", new Dictionary<string, string> { { "txtCode", "B1" } });
+            RoundTrip<F.EntityBasisItemColor>("颜色", new Dictionary<string, string> { { "txtCode", "R" } });
+            RoundTrip<F.EntityBasisItemSize>("尺寸", new Dictionary<string, string> { { "txtCode", "XL" } });
+        }
+
+        [Fact]
+        public void Job10WarehouseWithItsTermIsCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisWarehouse>("仓库", new Dictionary<string, string> { { "_pgTerm.txtInventory_MAX", "500" } });
+        }
+
+        [Fact]
+        public void Job11CurrencyIsCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisCurrency>("货币", new Dictionary<string, string> { { "txtCode", "UIT" }, { "txtSymbol", "¤" }, { "txtExchangeRate", "6.5" } });
+        }
+
+        [Fact]
+        public void Job12ChartOfAccountsAccountAndExpenseItemAreCreatedSavedReopenedAndDeleted()
+        {
+            RoundTrip<F.EntityBasisChartOfAccount>("科目", new Dictionary<string, string> { { "txtCode", "9" + Unique("").Substring(0, 5) } });
+            RoundTrip<F.EntityBasisAccount>("账户", new Dictionary<string, string> { { "txtBank", "工行" }, { "txtNo", "6222" } });
+            RoundTrip<F.EntityBasisExpense>("费用", new Dictionary<string, string> { { "txtNo", "E1" } });
+        }
+
+        [Fact]
+        public void Job13MallHasNoFolderOrEditorInTheProgramItsClientHandlerCreatesSavesLoadsAndDeletes()
+        {
+            Assert.DoesNotContain(typeof(F.Path).Assembly.GetTypes(), t => t.Name.Contains("Mall"));
+            Cycle(new Client.Entity.Mall.Handler(), new System.Entity.Mall.General { ID = "" }, CommandType.New, Unique("商城"), m => m.Description = "d", m => Assert.Equal("d", m.Description));
+        }
+
+        [Fact]
+        public void Job14ScheduleIsCreatedFromTheOAFoldersMenuSavedReadBackAndDeletedTasksOnlyThroughTheirClientHandler()
+        {
+            // OA → 日程: the folder's menu 新建日程 opens the schedule editor on a new entry
+            F.Path folder = app.Select<F.OASchedule>();
+            Editor editor = app.Opened(() => app.On(() => folder.ContextMenu).MenuItems.Cast<MenuItem>().Single(i => i.Text == "新建日程").PerformClick());
+            string name = Unique("日程");
+            editor.Type("txtName", name);
+            editor.Type("cboBeginTime", "9");
+            editor.Type("txtContent", "会议");
+            System.Entity.Schedule.General schedule = (System.Entity.Schedule.General)editor.Current;
+            editor.Save();
+
+            // no selector lists schedules: read back through the client handler, shown in the same editor
+            Context loaded = Client.Global.Execute(new Context { ActiveHandler = new Client.Entity.Schedule.Handler(), Command = CommandType.Load, Entity = new System.Entity.Schedule.General { ID = schedule.ID } });
+            Assert.True(loaded.Result == CommandResult.Success, "" + loaded.Exception);
+            Editor reopened = app.Opened(() =>
+            {
+                UI.Win.Forms.EntitySchedule control = new UI.Win.Forms.EntitySchedule();
+                new UI.Win.Forms.Entity(control).Show();
+                control.Current = (System.Entity.Schedule.General)loaded.Data;
+            });
+            Assert.Equal(name, reopened.Text("txtName"));
+            Assert.Equal("9", reopened.Text("cboBeginTime"));
+            Assert.Equal("会议", reopened.Text("txtContent"));
+            reopened.Click("btnClose");
+            Context deleted = Client.Global.Execute(new Context { ActiveHandler = new Client.Entity.Schedule.Handler(), Command = CommandType.Delete, Entity = loaded.Data });
+            Assert.True(deleted.Result == CommandResult.Success, "" + deleted.Exception);
+
+            // 任务: no folder content, selector or editor in the program; the client handler works
+            Cycle(new Client.Entity.Task.Handler(), new System.Entity.Task.General { ID = "" }, CommandType.Create, Unique("任务"),
+                t => { t.Content = "写报告"; t.BeginDate = DateTime.Today; t.EndDate = DateTime.Today.AddDays(1); }, t => Assert.Equal("写报告", t.Content));
+        }
+
+        [Fact]
+        public void Job15CustomPropertiesOpenFromARecordsContextMenuAndSaveThroughItsHandler()
+        {
+            string name = Unique("货币");
+            Editor editor = app.Create<F.EntityBasisCurrency>();
+            editor.Type("txtName", name);
+            editor.Type("txtCode", "UIT");
+            editor.Type("txtSymbol", "¤");
+            editor.Save();
+
+            // right-click on the record in the list: its menu items carry the record (as the selector tags them)
+            System.Entity.General record = app.Search<F.EntityBasisCurrency>(name);
+            F.Path folder = app.Select<F.EntityBasisCurrency>();
+            UI.Win.Forms.EntityProperty dialog = null;
+            app.On(() =>
+            {
+                MenuItem item = folder.ContextMenu.MenuItems.Cast<MenuItem>().Single(i => i.Text == "自定义属性");
+                item.Tag = record;
+                item.PerformClick();
+            });
+            Wait(() => (dialog = app.On(() => Application.OpenForms.OfType<UI.Win.Forms.EntityProperty>().FirstOrDefault())) != null);
+            Assert.Equal(record.ID, app.On(() => Field<System.Entity.General>(dialog, "_Entity").ID));
+            Assert.Equal("UIT", app.On(() => ((System.Entity.Currency.General)Field<System.Entity.General>(dialog, "_Entity")).Code));
+
+            // 添加 a row, type it, 保存: the record is saved through its handler and the dialog closes
+            app.On(() => Field<ToolStripButton>(dialog, "btnAddItem").PerformClick());
+            app.On(() =>
+            {
+                UI.Win.Controls.XPTable.Models.Row row = Field<UI.Win.Controls.XPTable.Models.Table>(dialog, "grdList").TableModel.Rows[0];
+                row.Cells[0].Text = "规格";
+                row.Cells[1].Text = "产地";
+                row.Cells[3].Text = "上海";
+            });
+            app.On(() => Field<ToolStripButton>(dialog, "btnSave").PerformClick());
+            Wait(() => dialog.IsDisposed);
+            Assert.True(app.Main.IsHandleCreated, "main: disposed=" + app.Main.IsDisposed + " visible=" + app.Main.Visible);
+            app.Delete<F.EntityBasisCurrency>(name);
+        }
+
+        #region 帮助
+
+        /// <summary>Create, save, load (checked), delete of one record through a client handler (no editor).</summary>
+        static void Cycle<T>(IHandler handler, T template, CommandType create, string name, Action<T> fill, Action<T> check) where T : System.Entity.General, new()
+        {
+            Context created = Client.Global.Execute(new Context { ActiveHandler = handler, Command = create, Entity = template, Parameter = false });
+            Assert.True(created.Result == CommandResult.Success, "" + created.Exception);
+            T entity = (T)created.Data;
+            entity.Name = name;
+            fill(entity);
+            Context saved = Client.Global.Execute(new Context { ActiveHandler = handler, Command = CommandType.Save, Entity = entity });
+            Assert.True(saved.Result == CommandResult.Success, "" + saved.Exception);
+            Context loaded = Client.Global.Execute(new Context { ActiveHandler = handler, Command = CommandType.Load, Entity = new T { ID = entity.ID } });
+            Assert.True(loaded.Result == CommandResult.Success, "" + loaded.Exception);
+            Assert.Equal(name, ((T)loaded.Data).Name);
+            check((T)loaded.Data);
+            Context deleted = Client.Global.Execute(new Context { ActiveHandler = handler, Command = CommandType.Delete, Entity = loaded.Data });
+            Assert.True(deleted.Result == CommandResult.Success, "" + deleted.Exception);
+        }
+
+        static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
+        /// 新建 in the folder's selector, the name and the given fields typed (then the extra
+        /// step), 保存; found again in the selector and opened through its ShowEntity, where
+        /// each field shows what was typed; deleted through the folder (unless kept).
+        /// </summary>
+        Editor RoundTrip<TFolder>(string prefix, Dictionary<string, string> fields, Action<Editor> more = null, bool keep = false) where TFolder : F.Path
+        {
+            string name = Unique(prefix);
+            Editor editor = app.Create<TFolder>();
+            Assert.Equal(-1, ((System.Entity.General)editor.Current).Dirty);
+            editor.Type("txtName", name);
+            foreach (KeyValuePair<string, string> field in fields) editor.Type(field.Key, field.Value);
+            if (more != null) more(editor);
+            editor.Save();
+
+            Editor reopened = app.Reopen<TFolder>(name);
+            Assert.Equal(name, reopened.Text("txtName"));
+            foreach (KeyValuePair<string, string> field in fields)
+            {
+                if (field.Key == "txtPassword") continue; // stored as its MD5, never shown
+                string shown = reopened.Text(field.Key);
+                decimal number;
+                if (decimal.TryParse(field.Value, out number) && field.Key != "txtCode") Assert.Equal(number, decimal.Parse(shown));
+                else Assert.Equal(field.Value, shown);
+            }
+            Assert.NotEqual(-1, ((System.Entity.General)reopened.Current).Dirty);
+            if (keep) return reopened;
+            reopened.Click("btnClose");
+            app.Delete<TFolder>(name);
+            return reopened;
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            foreach (string part in name.Split('.'))
+            {
+                FieldInfo field = null;
+                for (Type type = target.GetType(); type != null && field == null; type = type.BaseType)
+                {
+                    field = type.GetField(part, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                }
+                if (field == null) throw new MissingFieldException(target.GetType().Name, part);
+                target = field.GetValue(target);
+            }
+            return (T)target;
+        }
+
+        public static void Wait(Func<bool> done, Func<string> state = null)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timed out " + (state == null ? string.Empty : state()));
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// The program started once for these tests on a window thread of its own, logged in as
+        /// admin in mode 本机访问.
+        /// </summary>
+        public class StartedApp : IDisposable
+        {
+            public Form Main;
+            public UI.Win.Views.Explorer Explorer;
+            readonly Thread ui;
+
+            public StartedApp()
+            {
+                Client.Global.Context.Client.StandAlone = true;
+                ui = new Thread(() =>
+                {
+                    IApplication application = (IApplication)((IUnknown)new UI.Win.App()).QueryInterface(InterfaceId.IApplication);
+                    application.Startup(application, string.Empty);
+                });
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                Wait(() => (Main = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is UI.Win.Forms.Main.MainWindow && !f.IsDisposed)) != null && Main.IsHandleCreated);
+                Control welcome = On(() => Main.Controls.Find("pnlView", true)[0].Controls[0]);
+                On(() =>
+                {
+                    Field<ComboBox>(welcome, "cboMode").SelectedIndex = 0; // 本机访问
+                    Field<ComboBox>(welcome, "cboUser").Text = "admin";
+                    Field<TextBox>(welcome, "txtPassword").Text = "admin";
+                    Field<Button>(welcome, "cmdLogin").PerformClick();
+                });
+                Wait(() => (Explorer = On(() => Main.Controls.Find("pnlView", true)[0].Controls.OfType<UI.Win.Views.Explorer>().FirstOrDefault())) != null,
+                    () => On(() => Field<Label>(welcome, "lblInformation").Text));
+            }
+
+            public void Dispose()
+            {
+                if (Main != null && !Main.IsDisposed) On(() => Main.Close());
+                ui.Join(30000);
+            }
+
+            public T On<T>(Func<T> action)
+            {
+                return (T)Main.Invoke(action);
+            }
+
+            /// <summary>
+            /// Runs the action on the window thread and waits for it; a message box it raises
+            /// (Program.ShowException) fails the test with its text instead of blocking.
+            /// </summary>
+            public void On(Action action)
+            {
+                IAsyncResult done = Main.BeginInvoke(action);
+                Wait(() =>
+                {
+                    if (done.IsCompleted) return true;
+                    string message = On(() =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
+                        if (box == null) return null;
+                        string text = string.Join(" ", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                        box.Close();
+                        return text;
+                    });
+                    Assert.True(message == null, "message box: " + message);
+                    return false;
+                });
+                Main.EndInvoke(done);
+            }
+
+            /// <summary>Selects the folder in the Explorer tree as a click would, through its group.</summary>
+            public F.Path Select<TFolder>() where TFolder : F.Path
+            {
+                F.Path folder = On(() =>
+                {
+                    TreeView tree = Field<TreeView>(Explorer, "TreeView");
+                    foreach (TreeNode group in tree.Nodes)
+                    {
+                        ((IView)Explorer).Node = (F.Path)group.Tag;
+                        TreeNode node = group.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Tag is TFolder);
+                        if (node == null) continue;
+                        ((IView)Explorer).Node = (F.Path)node.Tag;
+                        return (F.Path)node.Tag;
+                    }
+                    return null;
+                });
+                Assert.NotNull(folder);
+                return folder;
+            }
+
+            /// <summary>新建 in the folder's selector: the editor window it opens.</summary>
+            public Editor Create<TFolder>() where TFolder : F.Path
+            {
+                F.Path folder = Select<TFolder>();
+                return Opened(() => Field<ToolStripButton>(folder.Panel, "btnCreateNew").PerformClick());
+            }
+
+            /// <summary>The record searched by name in the folder's selector (null when not found).</summary>
+            public System.Entity.General Search<TFolder>(string name) where TFolder : F.Path
+            {
+                return Search(Select<TFolder>().Panel, name);
+            }
+
+            System.Entity.General Search(Control panel, string name)
+            {
+                On(() =>
+                {
+                    Field<ToolStripTextBox>(panel, "txtKeyword").Text = name;
+                    Field<ToolStripButton>(panel, "btnSearch").PerformClick();
+                });
+                return On(() => Field<ListView>(panel, "lvwData").Items.Cast<ListViewItem>().Select(i => i.Tag).OfType<System.Entity.General>().FirstOrDefault(e => e.Name == name));
+            }
+
+            /// <summary>
+            /// The record found by name in the selector and double-clicked: the folder reads it
+            /// and opens it through the selector's ShowEntity.
+            /// </summary>
+            public Editor Reopen<TFolder>(string name) where TFolder : F.Path
+            {
+                Control panel = Select<TFolder>().Panel;
+                System.Entity.General entity = Search(panel, name);
+                Assert.True(entity != null, name + " is not in the list: " + On(() => string.Join(",", Field<ListView>(panel, "lvwData").Items.Cast<ListViewItem>().Select(i => i.Text + "/" + i.Tag))));
+                return Opened(() =>
+                {
+                    ListView list = Field<ListView>(panel, "lvwData");
+                    foreach (ListViewItem item in list.Items) item.Selected = item.Tag == entity;
+                    panel.GetType().GetMethod("lvwData_DoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { list, EventArgs.Empty });
+                });
+            }
+
+            /// <summary>删除 through the folder's handler (the context menu's command, without its question).</summary>
+            public void Delete<TFolder>(string name) where TFolder : F.Path
+            {
+                System.Entity.General entity = Search<TFolder>(name);
+                Assert.NotNull(entity);
+                F.Path folder = Select<TFolder>();
+                Context deleted = On(() => ((IHandler)folder).Execute(new Context { Command = CommandType.Delete, Entity = entity }));
+                Assert.True(deleted.Result == CommandResult.Success, "" + deleted.Exception);
+                Assert.Null(Search<TFolder>(name));
+            }
+
+            /// <summary>The editor window the action opens.</summary>
+            public Editor Opened(Action action)
+            {
+                UI.Win.Forms.Entity[] before = On(() => Application.OpenForms.OfType<UI.Win.Forms.Entity>().ToArray());
+                On(action);
+                UI.Win.Forms.Entity form = null;
+                Wait(() => (form = On(() => Application.OpenForms.OfType<UI.Win.Forms.Entity>().FirstOrDefault(f => !before.Contains(f)))) != null);
+                return new Editor(this, form);
+            }
+        }
+
+        /// <summary>One editor in its host window.</summary>
+        public class Editor
+        {
+            readonly StartedApp app;
+            public readonly UI.Win.Forms.Entity Form;
+            public readonly Control Control;
+
+            public Editor(StartedApp app, UI.Win.Forms.Entity form)
+            {
+                this.app = app;
+                Form = form;
+                Control = form.Editor;
+            }
+
+            public object Current
+            {
+                get { return app.On(() => Control.GetType().GetProperty("Current").GetValue(Control, null)); }
+            }
+
+            public T Get<T>(string name)
+            {
+                return Field<T>(Control, name);
+            }
+
+            /// <summary>
+            /// The control's page is brought to the front (its panel loads), then its text typed
+            /// (a text box gets a key press first: the price panels take only typed text).
+            /// </summary>
+            public void Type(string name, string text)
+            {
+                Control control = Get<Control>(name);
+                app.On(() =>
+                {
+                    for (Control c = control; c != null; c = c.Parent)
+                    {
+                        if (c is TabPage && c.Parent is TabControl) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+                    }
+                });
+                app.On(() =>
+                {
+                    if (control is TextBox) typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new KeyEventArgs(Keys.Space) });
+                    control.Text = text;
+                });
+            }
+
+            public string Text(string name)
+            {
+                return app.On(() => { object item = Get<object>(name); return item is ToolStripItem ? ((ToolStripItem)item).Text : ((Control)item).Text; });
+            }
+
+            public void Click(string name)
+            {
+                app.On(() =>
+                {
+                    object item = Get<object>(name);
+                    if (item is ToolStripSplitButton) ((ToolStripSplitButton)item).PerformButtonClick();
+                    else ((ToolStripItem)item).PerformClick();
+                });
+            }
+
+            /// <summary>保存: the editor saves and closes with its window.</summary>
+            public void Save()
+            {
+                Assert.True(app.On(() => Get<ToolStripSplitButton>("btnSave").Enabled), "保存 is disabled: " + Info());
+                Click("btnSave");
+                Wait(() => Control.IsDisposed && Form.IsDisposed, Info);
+            }
+
+            string Info()
+            {
+                if (Control.IsDisposed) return "closed";
+                try { return Text("lblInfo"); } catch (Exception) { return string.Empty; } // the older editors have none
+            }
+        }
+
+        #endregion
+    }
+}
