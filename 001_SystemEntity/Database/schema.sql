@@ -61,6 +61,17 @@ create table "system.entity"."visibility" (
   userid varchar(38) not null
 );
 
+-- custom properties of an entity (System.Entity.General.PropertyEntry, edited in 自定义属性); id numbers them in order
+create table "system.entity"."property" (
+  entityid varchar(38) not null,
+  id integer not null,
+  category varchar(200) not null default '',
+  name varchar(200) not null default '',
+  type varchar(20) not null default '',
+  value text not null default '',
+  primary key (entityid, id)
+);
+
 -- list-column definitions (System.Entity.General.FieldEntry) read by the base handler's LoadFields
 create table "system.entity"."field" (
   id varchar(200) not null,

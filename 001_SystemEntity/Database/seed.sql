@@ -67,3 +67,15 @@ insert into "system.entity.user"."general" (id, username, password, employee, or
 insert into "system.entity"."field" (id, namespace, name, width, "index", visible, type) values
 ('Name', 'System.Entity.Repertory', '名称', 3900, 0, true, 'S'),
 ('Inventory', 'System.Entity.Repertory', '库存金额', 1300, 1, true, 'N');
+
+-- the schedule and task lists' columns (OA → 日程, 任务)
+insert into "system.entity"."field" (id, namespace, name, width, "index", visible, type) values
+('Name', 'System.Entity.Schedule', '主题', 3900, 0, true, 'S'),
+('Date', 'System.Entity.Schedule', '日期', 1300, 1, true, 'S'),
+('BeginTime', 'System.Entity.Schedule', '开始时间', 1000, 2, true, 'N'),
+('EndTime', 'System.Entity.Schedule', '结束时间', 1000, 3, true, 'N'),
+('Name', 'System.Entity.Task', '主题', 3900, 0, true, 'S'),
+('BeginDate', 'System.Entity.Task', '开始日期', 1300, 1, true, 'S'),
+('EndDate', 'System.Entity.Task', '结束日期', 1300, 2, true, 'S'),
+('Status', 'System.Entity.Task', '状态', 1000, 3, true, 'S'),
+('Progress', 'System.Entity.Task', '进度', 1000, 4, true, 'S');

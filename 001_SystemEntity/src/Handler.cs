@@ -75,6 +75,12 @@ namespace System.Entity
                 case CommandType.RestoreFromRecycle:
                     context = OnGeneral(context);
                     break;
+                case CommandType.Update:
+                    // 自定义属性 (EntityProperty) sends Update for any record: where the record's
+                    // own handler does not answer it, the common record is saved with its
+                    // properties.
+                    context = OnUpdate(context);
+                    break;
             }
             return context;
         }
@@ -120,6 +126,41 @@ namespace System.Entity
             }
             return context;
         }
+
+        /// <summary>
+        /// Saves the common record (with its visibility and properties) in one transaction.
+        /// </summary>
+        private Context OnUpdate(Context context)
+        {
+            SqlConnection connection = null;
+            SqlTransaction transaction = null;
+            try
+            {
+                connection = OpenConnection(context);
+                General entity = (General)context.Entity;
+                if (context.User != null)
+                {
+                    entity.Editor = context.User.ID;
+                    entity.EditorName = context.User.Name;
+                }
+                transaction = connection.BeginTransaction();
+                Save(connection, entity, transaction);
+                transaction.Commit();
+                context.Data = entity;
+                context.Result = CommandResult.Success;
+            }
+            catch (Exception ex)
+            {
+                if (transaction != null && transaction.Connection != null) transaction.Rollback();
+                context.Result = CommandResult.Failure;
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
+            }
+            return context;
+        }
         #endregion
 
         #region 连接
@@ -143,7 +184,8 @@ namespace System.Entity
 
         #region 公共记录
         /// <summary>
-        /// Reads the common record of the entity's ID into it; false when there is none.
+        /// Reads the common record of the entity's ID (with its visibility and properties) into it;
+        /// false when there is none.
         /// </summary>
         public bool Load(SqlConnection connection, General entity)
         {
@@ -188,12 +230,26 @@ namespace System.Entity
                         new KeyValuePair<string, string>((string)reader["userid"], (reader["username"] as string) ?? string.Empty), true));
                 }
             }
+            entity.Properties = new List<General.PropertyEntry>();
+            command.CommandText = "select * from [system.entity].[property] where [entityid]=@id order by [id]";
+            using (SqlDataReader reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    entity.Properties.Add(new General.PropertyEntry
+                    {
+                        ID = (string)reader["entityid"], Category = (string)reader["category"], Name = (string)reader["name"],
+                        Type = (string)reader["type"], Value = (string)reader["value"],
+                    });
+                }
+            }
             entity.Dirty = 0;
             return true;
         }
 
         /// <summary>
-        /// Writes the common record (a new one when Dirty is below 0) and its visibility inside the transaction.
+        /// Writes the common record (a new one when Dirty is below 0), its visibility and its
+        /// properties inside the transaction.
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction)
         {
@@ -249,6 +305,29 @@ namespace System.Entity
                     user.Value = item.Key.Key;
                     command.ExecuteNonQuery();
                 }
+            }
+
+            // 自定义属性: written anew, numbered in their order.
+            command.Parameters.Clear();
+            command.CommandText = "delete from [system.entity].[property] where [entityid]=@id";
+            command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
+            command.ExecuteNonQuery();
+            command.CommandText = "insert into [system.entity].[property]([entityid],[id],[category],[name],[type],[value])"
+                + " values(@id,@index,@category,@name,@type,@value)";
+            SqlParameter index = command.Parameters.Add("@index", SqlDbType.Int);
+            SqlParameter category = command.Parameters.Add("@category", SqlDbType.NVarChar, 200);
+            SqlParameter name = command.Parameters.Add("@name", SqlDbType.NVarChar, 200);
+            SqlParameter type = command.Parameters.Add("@type", SqlDbType.NVarChar, 20);
+            SqlParameter value = command.Parameters.Add("@value", SqlDbType.NVarChar, -1);
+            for (int i = 0; i < entity.Properties.Count; i++)
+            {
+                General.PropertyEntry property = entity.Properties[i];
+                index.Value = i;
+                category.Value = property.Category ?? string.Empty;
+                name.Value = property.Name ?? string.Empty;
+                type.Value = property.Type ?? string.Empty;
+                value.Value = property.Value ?? string.Empty;
+                command.ExecuteNonQuery();
             }
             entity.Dirty = 0;
             return true;

@@ -97,6 +97,47 @@ namespace UITests
         }
 
         [Fact]
+        public void AFinanceBillGetsTheCompanysPendingSaleDocumentsIsSavedPostedAndReopened()
+        {
+            string tag = Unique();
+            System.Entity.Company.General company = Saved(new System.Entity.Company.General { ID = "" }, tag + "客户");
+            Saved(new System.Entity.ChartOfAccount.Account.General { ID = "" }, tag + "现金");
+            foreach (decimal amount in new[] { 35m, 20m }) Posted(Saved(new System.Entity.Transaction.Trade.General { ID = "", Namespace = System.Entity.Transaction.Trade.General.NS_SD }, tag + "销售",
+                d => { d.Company = company.ID; d.CompanyName = company.Name; d.Currency = company.Currency == null ? string.Empty : company.Currency.ID; d.Amount = amount; }));
+
+            Document document = app.Create<F.EntityTransactionFinanceBill>();
+            document.Pick("ShowCompanySelector", tag + "客户", 1);
+            app.On(() => { Field<ComboBox>(document.Editor, "cboType").SelectedItem = System.Entity.Transaction.Bill.Type.销应收; Field<CheckBox>(document.Editor, "chkWriteOff").Checked = true; });
+            document.Pick("ShowAccountSelector", tag + "现金", 1);
+            document.Pick("btnAddItem", tag + "销售", 1);          // 选择未结账交易: one sale document's row
+            Wait(() => document.Rows == 1);
+            document.Click("btnLoadAll");                           // 全部加入: both
+            Assert.Equal(55m, decimal.Parse(app.On(() => Field<Control>(document.Editor, "txtAmount").Text)));
+            document.SaveAndPost("往来账单");
+            document.Reopen(2, true);
+        }
+
+        [Fact]
+        public void AnInventoryByDocumentTakesThePendingStockNoticesRowsIsSavedPostedAndReopened()
+        {
+            string tag = Unique();
+            System.Entity.Repertory.General warehouse = Saved(new System.Entity.Repertory.General { ID = "" }, tag + "仓");
+            string[] items = { Item(tag + "甲", 10).ID, Item(tag + "乙", 20).ID };
+            Posted(Saved(new System.Entity.Transaction.Stock.General { ID = "" }, tag + "通知", d =>
+            {
+                d.Repertory = warehouse.ID; d.RepertoryName = warehouse.Name;
+                foreach (string item in items) d.List.Add(new System.Entity.Transaction.Stock.General.StockRow { ID = Infrastructure.Utility.NewGUID(), Transaction = d.ID, Item = item, DC = 1, Quantity = 3 });
+            }));
+
+            Document document = app.Create<F.EntityTransactionWarehouseInventory>();
+            app.On(() => { Field<ComboBox>(document.Editor, "cboType").SelectedIndex = 0; });   // 按单据
+            document.Pick("ShowWarehouseSelector", tag + "仓", 1);
+            document.Pick("btnTransaction", null, 1);               // the warehouse's pending notice: Browse
+            document.SaveAndPost("收发货单");
+            document.Reopen(2, true);
+        }
+
+        [Fact]
         public void ASaveWithoutRowsIsRefusedWithTheEditorsMessage()
         {
             Document document = app.Create<F.EntityTransactionPurchaseOrder>();
@@ -125,6 +166,12 @@ namespace UITests
             Context saved = Client.Global.Execute(new Context { ActiveHandler = Client.Global.Handler, Command = CommandType.Save, Entity = entity });
             Assert.True(saved.Result == CommandResult.Success, "" + saved.Exception);
             return entity;
+        }
+
+        static void Posted(System.Entity.Transaction.General document)
+        {
+            Context posted = Client.Global.Execute(new Context { Command = CommandType.Posting, Entity = document }); // straight to the service
+            Assert.True(posted.Result == CommandResult.Success, "" + posted.Exception);
         }
 
         static System.Entity.Item.General Item(string name, decimal price)

@@ -108,7 +108,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job14ScheduleIsCreatedFromTheOAFoldersMenuSavedReadBackAndDeletedTasksOnlyThroughTheirClientHandler()
+        public void Job14ScheduleAndTaskAreCreatedSavedListedReopenedFromTheirSelectorsAndDeleted()
         {
             // OA → 日程: the folder's menu 新建日程 opens the schedule editor on a new entry
             F.Path folder = app.Select<F.OASchedule>();
@@ -117,53 +117,48 @@ namespace UITests
             editor.Type("txtName", name);
             editor.Type("cboBeginTime", "9");
             editor.Type("txtContent", "会议");
-            System.Entity.Schedule.General schedule = (System.Entity.Schedule.General)editor.Current;
             editor.Save();
 
-            // no selector lists schedules: read back through the client handler, shown in the same editor
-            Context loaded = Client.Global.Execute(new Context { ActiveHandler = new Client.Entity.Schedule.Handler(), Command = CommandType.Load, Entity = new System.Entity.Schedule.General { ID = schedule.ID } });
-            Assert.True(loaded.Result == CommandResult.Success, "" + loaded.Exception);
-            Editor reopened = app.Opened(() =>
-            {
-                UI.Win.Forms.EntitySchedule control = new UI.Win.Forms.EntitySchedule();
-                new UI.Win.Forms.Entity(control).Show();
-                control.Current = (System.Entity.Schedule.General)loaded.Data;
-            });
+            // listed under today's date, then found, reopened, checked and deleted in the selector
+            F.Path listed = app.Select<F.OASchedule>();
+            Assert.Contains(name, app.On(() => Field<ListView>(listed.Panel, "lvwData").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()));
+            Editor reopened = app.Reopen<F.OASchedule>(name);
             Assert.Equal(name, reopened.Text("txtName"));
             Assert.Equal("9", reopened.Text("cboBeginTime"));
             Assert.Equal("会议", reopened.Text("txtContent"));
             reopened.Click("btnClose");
-            Context deleted = Client.Global.Execute(new Context { ActiveHandler = new Client.Entity.Schedule.Handler(), Command = CommandType.Delete, Entity = loaded.Data });
-            Assert.True(deleted.Result == CommandResult.Success, "" + deleted.Exception);
+            app.Delete<F.OASchedule>(name);
 
-            // 任务: no folder content, selector or editor in the program; the client handler works
-            Cycle(new Client.Entity.Task.Handler(), new System.Entity.Task.General { ID = "" }, CommandType.Create, Unique("任务"),
-                t => { t.Content = "写报告"; t.BeginDate = DateTime.Today; t.EndDate = DateTime.Today.AddDays(1); }, t => Assert.Equal("写报告", t.Content));
+            // OA → 任务: 新建 in its selector opens the task editor (EntityTask)
+            RoundTrip<F.OATask>("任务", new Dictionary<string, string> { { "cboStatus", "进行中" }, { "cboPrior", "高" }, { "cboProgress", "50%" }, { "txtContent", "写报告" } });
         }
 
         [Fact]
-        public void Job15CustomPropertiesOpenFromARecordsContextMenuAndSaveThroughItsHandler()
+        public void Job15CustomPropertiesAreSavedFromARecordsContextMenuAndShownAgainWhenReopened()
         {
-            string name = Unique("货币");
-            Editor editor = app.Create<F.EntityBasisCurrency>();
+            // a currency (its own handler answers the dialog's Update) and an item size (the root does)
+            Properties<F.EntityBasisCurrency>(Unique("货币"), new Dictionary<string, string> { { "txtCode", "UIT" }, { "txtSymbol", "¤" } });
+            Properties<F.EntityBasisItemSize>(Unique("尺寸"), new Dictionary<string, string> { { "txtCode", "XL" } });
+        }
+
+        #region 帮助
+
+        /// <summary>
+        /// A record created in the folder's selector; its 自定义属性 (the menu item tagged with
+        /// the record, as the selector tags it) gets a row and is saved; opened again the dialog
+        /// shows the row; the record is deleted.
+        /// </summary>
+        void Properties<TFolder>(string name, Dictionary<string, string> fields) where TFolder : F.Path
+        {
+            Editor editor = app.Create<TFolder>();
             editor.Type("txtName", name);
-            editor.Type("txtCode", "UIT");
-            editor.Type("txtSymbol", "¤");
+            foreach (KeyValuePair<string, string> field in fields) editor.Type(field.Key, field.Value);
             editor.Save();
 
-            // right-click on the record in the list: its menu items carry the record (as the selector tags them)
-            System.Entity.General record = app.Search<F.EntityBasisCurrency>(name);
-            F.Path folder = app.Select<F.EntityBasisCurrency>();
-            UI.Win.Forms.EntityProperty dialog = null;
-            app.On(() =>
-            {
-                MenuItem item = folder.ContextMenu.MenuItems.Cast<MenuItem>().Single(i => i.Text == "自定义属性");
-                item.Tag = record;
-                item.PerformClick();
-            });
-            Wait(() => (dialog = app.On(() => Application.OpenForms.OfType<UI.Win.Forms.EntityProperty>().FirstOrDefault())) != null);
+            System.Entity.General record = app.Search<TFolder>(name);
+            UI.Win.Forms.EntityProperty dialog = OpenProperties<TFolder>(record);
             Assert.Equal(record.ID, app.On(() => Field<System.Entity.General>(dialog, "_Entity").ID));
-            Assert.Equal("UIT", app.On(() => ((System.Entity.Currency.General)Field<System.Entity.General>(dialog, "_Entity")).Code));
+            Assert.Equal(0, app.On(() => Field<UI.Win.Controls.XPTable.Models.Table>(dialog, "grdList").TableModel.Rows.Count));
 
             // 添加 a row, type it, 保存: the record is saved through its handler and the dialog closes
             app.On(() => Field<ToolStripButton>(dialog, "btnAddItem").PerformClick());
@@ -177,10 +172,30 @@ namespace UITests
             app.On(() => Field<ToolStripButton>(dialog, "btnSave").PerformClick());
             Wait(() => dialog.IsDisposed);
             Assert.True(app.Main.IsHandleCreated, "main: disposed=" + app.Main.IsDisposed + " visible=" + app.Main.Visible);
-            app.Delete<F.EntityBasisCurrency>(name);
+
+            // opened again: the row read back from the server
+            dialog = OpenProperties<TFolder>(record);
+            string[] cells = app.On(() => Field<UI.Win.Controls.XPTable.Models.Table>(dialog, "grdList").TableModel.Rows
+                .Select(r => string.Join("|", Enumerable.Range(0, 4).Select(i => r.Cells[i].Text))).ToArray());
+            Assert.Equal(new[] { "规格|产地|文字|上海" }, cells);
+            app.On(() => Field<ToolStripButton>(dialog, "btnClose").PerformClick());
+            Wait(() => dialog.IsDisposed);
+            app.Delete<TFolder>(name);
         }
 
-        #region 帮助
+        UI.Win.Forms.EntityProperty OpenProperties<TFolder>(System.Entity.General record) where TFolder : F.Path
+        {
+            F.Path folder = app.Select<TFolder>();
+            app.On(() =>
+            {
+                MenuItem item = folder.ContextMenu.MenuItems.Cast<MenuItem>().Single(i => i.Text == "自定义属性");
+                item.Tag = record;
+                item.PerformClick();
+            });
+            UI.Win.Forms.EntityProperty dialog = null;
+            Wait(() => (dialog = app.On(() => Application.OpenForms.OfType<UI.Win.Forms.EntityProperty>().FirstOrDefault(f => !f.IsDisposed))) != null);
+            return dialog;
+        }
 
         /// <summary>Create, save, load (checked), delete of one record through a client handler (no editor).</summary>
         static void Cycle<T>(IHandler handler, T template, CommandType create, string name, Action<T> fill, Action<T> check) where T : System.Entity.General, new()

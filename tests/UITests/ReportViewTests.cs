@@ -83,8 +83,10 @@ namespace UITests
             Post(Inventory(item, -1, 4, 5));
 
             UI.Win.Reports.ReportView view = app.Show<F.EntityReportWarehouse>();
-            var detail = app.Run(view, "InventoryDetail", c => ((System.Entity.Report.Inventory.Detail)c).Item = item);
+            // the item picked through the dialog's 产品 box, as a click on it opens the selector
+            var detail = app.Run(view, "InventoryDetail", c => { }, dialog => app.Pick(dialog, "cboItem", Name(item)));
             Assert.Equal(new[] { "10.00", "4.00" }, detail.Column("数量").OrderByDescending(q => decimal.Parse(q)).ToArray());
+            Assert.All(detail.Column("产品"), name => Assert.Equal(Name(item), name));
             var gather = app.Run(view, "ICGather", c => ((System.Entity.Report.ICGather)c).Item = item);
             Assert.Equal("10.00", gather.Single("收入数量"));
             Assert.Equal("4.00", gather.Single("发出数量"));
@@ -311,13 +313,14 @@ namespace UITests
 
             /// <summary>
             /// Clicks the shape, sets the criteria in the dialog it opens (as its selectors and boxes
-            /// would) and clicks 确定: the rows of the report table.
+            /// would, or picks them through its boxes) and clicks 确定: the rows of the report table.
             /// </summary>
-            public Grid Run(UI.Win.Reports.ReportView view, string key, Action<object> criteria)
+            public Grid Run(UI.Win.Reports.ReportView view, string key, Action<object> criteria, Action<Form> pick = null)
             {
                 Form dialog = Click(view, key);
                 Assert.NotNull(dialog);
                 Assert.Equal(UI.Win.Reports.ReportEntry.Entries[key].Dialog, dialog.GetType());
+                if (pick != null) pick(dialog);
                 On(() =>
                 {
                     criteria(dialog.GetType().GetProperty("Current").GetValue(dialog, null));
@@ -351,6 +354,37 @@ namespace UITests
                     }
                     return view.Dialog;
                 });
+            }
+
+            /// <summary>
+            /// A click on the dialog's selector box, as Mono delivers it (down and up on its text), and
+            /// in the selector it opens: the record of that name searched, picked and 确定.
+            /// </summary>
+            public void Pick(Form dialog, string box, string name)
+            {
+                On(() =>
+                {
+                    ComboBox combo = Field<ComboBox>(dialog, box);
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 10, combo.Height / 2, 0);
+                    foreach (string method in new[] { "OnMouseDown", "OnMouseUp" })
+                        typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(combo, new object[] { click });
+                });
+                UI.Win.Forms.Popup.Selector popup = null;
+                Wait(() => (popup = On(() => Application.OpenForms.OfType<UI.Win.Forms.Popup.Selector>().LastOrDefault(f => f.Visible))) != null);
+                Control panel = On(() => popup.Controls[0]);
+                On(() =>
+                {
+                    Field<ToolStripTextBox>(panel, "txtKeyword").Text = name;
+                    Field<ToolStripButton>(panel, "btnSearch").PerformClick();
+                });
+                ListView list = Field<ListView>(panel, "lvwData");
+                Wait(() => On(() => list.Items.Cast<ListViewItem>().Any(i => i.Text == name)));
+                On(() =>
+                {
+                    list.Items.Cast<ListViewItem>().First(i => i.Text == name).Selected = true;
+                    Field<ToolStripButton>(panel, "btnOK").PerformClick();
+                });
+                Assert.Equal(name, On(() => Field<ComboBox>(dialog, box).Text));
             }
 
             public T On<T>(Func<T> action)

@@ -1111,11 +1111,17 @@ namespace UI.Win.Folders
     }
 
     /// <summary>
-    /// OA: Schedule. No selector lists the schedule; the folder's menu 新建日程 opens the schedule
-    /// editor (EntitySchedule) on a new entry.
+    /// OA: Schedule. Selectors.Schedule, System.Entity.Schedule.General; its 新建 button sends New.
+    /// The server lists the entries of one date (the Date filter: today); 搜索 finds them all.
+    /// The folder's menu names its 新建 新建日程.
     /// </summary>
-    public class OASchedule : ReportFolder
+    public class OASchedule : EntityFolder<Selectors.Schedule, System.Entity.Schedule.General>
     {
+        public OASchedule()
+        {
+            this.Filter.Add(new KeyValuePair<string, object>("Date", DateTime.Today));
+        }
+
         protected override Client.Registry.IEntity Registry
         {
             get { return Global.Registry.OA.Schedule; }
@@ -1126,42 +1132,57 @@ namespace UI.Win.Folders
             return new Client.Entity.Schedule.Handler();
         }
 
+        protected override bool IsCreateCommand(CommandType command)
+        {
+            return command == CommandType.New;
+        }
+
         public override ContextMenu ContextMenu
         {
             get
             {
-                ContextMenu menu = new ContextMenu();
-                MenuItem item = new MenuItem("新建日程", this.MenuCreate_Click);
-                item.Name = CommandType.Create.ToString();
-                menu.MenuItems.Add(item);
+                ContextMenu menu = base.ContextMenu;
+                foreach (MenuItem item in menu.MenuItems)
+                {
+                    if (item.Name == CommandType.New.ToString()) item.Text = "新建日程";
+                }
                 return menu;
             }
-        }
-
-        private void MenuCreate_Click(object sender, EventArgs e)
-        {
-            System.Entity.Schedule.General entity = new System.Entity.Schedule.General();
-            entity.ID = string.Empty;
-            Context context = this.Run(CommandType.Create, entity, false);
-            if (context.Result != CommandResult.Success)
-            {
-                Program.ShowException(context.Exception);
-                return;
-            }
-            UI.Win.Forms.EntitySchedule editor = new UI.Win.Forms.EntitySchedule();
-            new UI.Win.Forms.Entity(editor).Show();
-            editor.Current = (System.Entity.Schedule.General)context.Data;
         }
     }
 
     /// <summary>
-    /// OA: Task
+    /// OA: Task. Selectors.Task, System.Entity.Task.General; its 新建 button sends New. The
+    /// folder's menu names its 新建 新建任务.
     /// </summary>
-    public class OATask : ReportFolder
+    public class OATask : EntityFolder<Selectors.Task, System.Entity.Task.General>
     {
         protected override Client.Registry.IEntity Registry
         {
             get { return Global.Registry.OA.Task; }
+        }
+
+        protected override IHandler CreateHandler()
+        {
+            return new Client.Entity.Task.Handler();
+        }
+
+        protected override bool IsCreateCommand(CommandType command)
+        {
+            return command == CommandType.New;
+        }
+
+        public override ContextMenu ContextMenu
+        {
+            get
+            {
+                ContextMenu menu = base.ContextMenu;
+                foreach (MenuItem item in menu.MenuItems)
+                {
+                    if (item.Name == CommandType.New.ToString()) item.Text = "新建任务";
+                }
+                return menu;
+            }
         }
     }
 

@@ -842,6 +842,7 @@ namespace UI.Win.Folders
             // Before Show: the dialog sets it in its Load, and Mono then makes its window anew,
             // which closes the main window with it.
             form.ShowInTaskbar = false;
+            UI.Win.Forms.Entity.ShowToolBars(form);
             form.Show();
             form.Entity = (System.Entity.General)loaded.Data;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace UI.Win.Forms
@@ -50,6 +51,7 @@ namespace UI.Win.Forms
             Controls.Add(_Editor);
             ResumeLayout(false);
             ShowToolBars(_Editor);
+            OpenSelectorBoxes(_Editor);
 
             // Editors close themselves by calling Dispose (Close, Save); the window goes with them.
             _Editor.Disposed += Editor_Disposed;
@@ -69,7 +71,7 @@ namespace UI.Win.Forms
         /// Mono's system renderer paints a transparent tool bar black, hiding its buttons: such bars
         /// are drawn with the professional renderer instead.
         /// </summary>
-        private static void ShowToolBars(Control parent)
+        internal static void ShowToolBars(Control parent)
         {
             foreach (Control control in parent.Controls)
             {
@@ -78,6 +80,27 @@ namespace UI.Win.Forms
                     bar.RenderMode = ToolStripRenderMode.Professional;
                 ShowToolBars(control);
             }
+        }
+
+        /// <summary>
+        /// Mono's ComboBox raises Click but never MouseClick, and its arrow drops no list while it has
+        /// no items: the selector boxes (DropDownHeight 1), which open their selector on MouseClick or
+        /// on a Click while DroppedDown, stay shut. Under Mono their arrow (the right 18 pixels) drops
+        /// the empty list till the button is up, as on Windows, and their Click raises MouseClick;
+        /// boxes added later (pages set with Current) are covered too.
+        /// </summary>
+        internal static void OpenSelectorBoxes(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            parent.ControlAdded += delegate(object sender, ControlEventArgs e) { OpenSelectorBoxes(e.Control); };
+            ComboBox box = parent as ComboBox;
+            if (box != null)
+            {
+                box.MouseDown += delegate(object sender, MouseEventArgs e) { if (box.DropDownHeight == 1 && e.X >= box.Width - 18) box.DroppedDown = true; };
+                box.Click += delegate { if (box.DropDownHeight == 1) typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) }); };
+                box.MouseUp += delegate { if (box.DropDownHeight == 1) box.DroppedDown = false; };
+            }
+            foreach (Control control in parent.Controls) OpenSelectorBoxes(control);
         }
 
         #region Public Properties

@@ -1559,7 +1559,8 @@ namespace UI.Win.Forms
                 lp.Add(new KeyValuePair<string, object>("Pend", true));
                 lp.Add(new KeyValuePair<string, object>("Currency", this._Current.Currency));
 
-                UI.Win.Forms.Popup.Selector selector = new UI.Win.Forms.Popup.Selector(typeof(EntityTransactionPurchaseDoc), lp);
+                // AR bills write off sale documents, the others purchase documents.
+                UI.Win.Forms.Popup.Selector selector = new UI.Win.Forms.Popup.Selector(strType == "AR" ? typeof(EntityTransactionSaleDoc) : typeof(EntityTransactionPurchaseDoc), lp);
                 selector.ItemSelected += new ItemSelectedHandler(TradeSelector_ItemSelected);
 
                 Program.PopupWindowHelper().ClosePopup();

@@ -300,6 +300,7 @@ namespace UI.Win.Reports
         {
             if (this.Dialog != null) _Dialog.Close();
             Form dialog = (Form)Activator.CreateInstance(entry.Dialog);
+            Forms.Entity.OpenSelectorBoxes(dialog);
             // Reading Current creates the criteria, so the dialog's change handlers find it.
             GetCurrent(dialog);
             if (entry.Dialog == typeof(Forms.Popup.ReportSetting.ReportSettingForm) && entry.Tag != "ReportCA" && entry.Tag != "ReportCAGather")

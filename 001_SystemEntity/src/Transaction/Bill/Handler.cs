@@ -69,6 +69,10 @@ namespace System.Entity.Transaction.Bill
                     case CommandType.Delete:
                         context = OnDelete(context);
                         break;
+                    // 选择未结账交易 (TradeID) and 全部加入 (Company, Type, Currency): the trades' rows.
+                    case CommandType.Request:
+                        context = OnRequest(context);
+                        break;
                     default:
                         break;
                 }
@@ -117,6 +121,91 @@ namespace System.Entity.Transaction.Bill
                     }
                     context.Result = CommandResult.Succeed;
                 }
+            }
+            catch (Exception ex)
+            {
+                context.Result = CommandResult.Failed;
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
+            }
+            return context;
+        }
+        /// <summary>
+        /// Data = a bill whose rows are the write-off rows of the posted trade TradeID names, or of
+        /// every posted trade of Company (AR or AP as Type, in Currency, when given) with something
+        /// left to write off. WriteOff is what the other posted bills wrote off, Amount the rest.
+        /// </summary>
+        private Context OnRequest(Context context)
+        {
+            SqlConnection connection = null;
+            try
+            {
+                connection = OpenConnection(context);
+                General entity = context.Entity as General;
+                List<KeyValuePair<string, object>> parameters = context.Parameter as List<KeyValuePair<string, object>>;
+                KeyValuePair<string, object> inTradeID = parameters.Find(i => i.Key == "TradeID");
+                KeyValuePair<string, object> inCompany = parameters.Find(i => i.Key == "Company");
+                KeyValuePair<string, object> inType = parameters.Find(i => i.Key == "Type");
+                KeyValuePair<string, object> inCurrency = parameters.Find(i => i.Key == "Currency");
+                // 全部加入 sends the currency as a Currency.General, the picker as its id.
+                string currency = inCurrency.Value is System.Entity.Currency.General ? ((System.Entity.Currency.General)inCurrency.Value).ID : inCurrency.Value as string;
+
+                SqlCommand command = connection.CreateCommand();
+                command.CommandText = "select a.[id],a.[no],a.[name],a.[type],a.[flag],a.[amount],coalesce((select sum(l.[amount])";
+                command.CommandText += " from [system.entity.transaction.writeoff].[list] l join [system.entity.transaction].[general] t on t.[id]=l.[transaction]";
+                command.CommandText += " where t.[posting]=1 and l.[reference]=a.[id] and l.[transaction]<>@id),0) as [writeoff]";
+                command.CommandText += " from [system.entity.transaction.trade].[view] a where a.[deleted]=0 and a.[posting]=1";
+                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID ?? string.Empty;
+                if (inTradeID.Value != null)
+                {
+                    command.CommandText += " and a.[id]=@trade";
+                    command.Parameters.Add("@trade", SqlDbType.NVarChar, 38).Value = inTradeID.Value;
+                }
+                else
+                {
+                    command.CommandText += " and a.[company]=@company";
+                    command.Parameters.Add("@company", SqlDbType.NVarChar, 38).Value = inCompany.Value ?? entity.Company;
+                    if (inType.Value != null)
+                    {
+                        command.CommandText += " and a.[type]=@type";
+                        command.Parameters.Add("@type", SqlDbType.NVarChar, 10).Value = inType.Value;
+                    }
+                    if (!string.IsNullOrEmpty(currency))
+                    {
+                        // A trade without a currency is not in another one.
+                        command.CommandText += " and (a.[currency]=@currency or a.[currency]='')";
+                        command.Parameters.Add("@currency", SqlDbType.NVarChar, 38).Value = currency;
+                    }
+                }
+                command.CommandText += " order by a.[datetime],a.[sn]";
+
+                General data = new General();
+                using (SqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        General.WriteOffRow row = new General.WriteOffRow();
+                        row.ID = Utility.NewGUID();
+                        row.Transaction = entity.ID;
+                        row.Reference = (string)reader["id"];
+                        row.Type = (string)reader["type"];
+                        row.Explanation = (string)reader["name"] + " No." + (string)reader["no"];
+                        row.Flag = (int)reader["flag"];
+                        row.AMT = (decimal)reader["amount"];
+                        row.WriteOff = (decimal)reader["writeoff"];
+                        row.Net = row.AMT - row.WriteOff;
+                        row.Amount = row.Net;
+                        // A trade asked for by id comes even when nothing is left on it.
+                        if (row.Net == 0 && inTradeID.Value == null) continue;
+                        row.RowNo = data.List.Count + 1;
+                        data.List.Add(row);
+                    }
+                }
+                context.Data = data;
+                context.Result = CommandResult.Succeed;
             }
             catch (Exception ex)
             {

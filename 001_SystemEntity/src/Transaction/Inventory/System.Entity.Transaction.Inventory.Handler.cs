@@ -57,6 +57,8 @@ namespace System.Entity.Transaction.Inventory
                     case Infrastructure.CommandType.Instance:
                     case Infrastructure.CommandType.Load:
                     case Infrastructure.CommandType.Refresh:
+                    // 按单据: Browse with TransactionID reads that pending document's open lines.
+                    case Infrastructure.CommandType.Browse:
                         context = OnLoad(context);
                         break;
                     case Infrastructure.CommandType.Delete:

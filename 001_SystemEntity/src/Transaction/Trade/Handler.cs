@@ -300,6 +300,7 @@ namespace System.Entity.Transaction.Trade
             KeyValuePair<string, object> inWithFields = Params.Find(i => i.Key == "WithFields");
             KeyValuePair<string, object> inCompany = Params.Find(i => i.Key == "Company");
             KeyValuePair<string, object> inPend = Params.Find(i => i.Key == "Pend");
+            KeyValuePair<string, object> inCurrency = Params.Find(i => i.Key == "Currency");
 
             if (Microsoft.VisualBasic.Conversion.Val(inPageIndex.Value) == 1)
             {
@@ -325,6 +326,8 @@ namespace System.Entity.Transaction.Trade
             // not yet fully invoiced.
             if (inCompany.Value != null) sqltext += " and a.[company]=@company";
             if (inPend.Value is bool && (bool)inPend.Value) sqltext += " and a.[posting]=1 and a.[amount]<>a.[invoiced]";
+            // The bill's picker: the documents in the bill's currency (or in none).
+            if (!string.IsNullOrEmpty(inCurrency.Value as string)) sqltext += " and (a.[currency]=@currency or a.[currency]='')";
             sqltext += DataScopeFilter(context);
             return Page(connection, context, sqltext, " order by a.[datetime] desc,a.sn,a.[grouping] desc,a.[index]", Params, inPageIndex, inPageSize, inWithFields, inData.Value, null);
         }
@@ -384,6 +387,8 @@ namespace System.Entity.Transaction.Trade
                 if (keyword != null) command.Parameters.Add("@keyword", SqlDbType.NVarChar, -1).Value = keyword;
                 KeyValuePair<string, object> company = parameters.Find(i => i.Key == "Company");
                 if (company.Value != null) command.Parameters.Add("@company", SqlDbType.NVarChar, 38).Value = company.Value;
+                KeyValuePair<string, object> currency = parameters.Find(i => i.Key == "Currency");
+                if (currency.Value is string) command.Parameters.Add("@currency", SqlDbType.NVarChar, 38).Value = currency.Value;
                 if (context.User.DataScope == User.DataScope.Organization)
                 {
                     command.Parameters.Add("@organization", SqlDbType.NVarChar, 38).Value = context.User.Organization;

@@ -61,9 +61,11 @@ namespace Client.Entity.Transaction.Bill
                     case CommandType.Create:
                         result = this.Create(context);
                         break;
-                    // Instance shares the read permission with Load.
+                    // Instance shares the read permission with Load; so does Request, the editor
+                    // asking for the trades' rows to write off.
                     case CommandType.Load:
                     case CommandType.Instance:
+                    case CommandType.Request:
                         result = this.Load(context);
                         break;
                     case CommandType.Save:

@@ -60,9 +60,11 @@ namespace Client.Entity.Transaction.Inventory
                     case CommandType.Create:
                         result = this.Create(context);
                         break;
-                    // Instance shares the read permission with Load.
+                    // Instance shares the read permission with Load; so does Browse, the editor's
+                    // 按单据 reading a pending document's lines.
                     case CommandType.Load:
                     case CommandType.Instance:
+                    case CommandType.Browse:
                         result = this.Load(context);
                         break;
                     case CommandType.Save:
