@@ -71,5 +71,30 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public void AReportRunsThroughItsClientHandlerAgainstTheServiceHost()
+        {
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Services.Host.exe");
+            using (Process service = Process.Start(new ProcessStartInfo("mono", "\"" + host + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                try
+                {
+                    Assert.Contains("service.svc", service.StandardOutput.ReadLine());
+                    Client.Global.Context.Client.StandAlone = false;
+                    Context login = Login("admin");
+                    Assert.True(login.Result == CommandResult.Success, "network login " + login.Exception);
+                    // the criteria travel as a data contract (ICGather is none of the Letter's known types), the answer as the DataTable "Data"
+                    Context report = Client.Global.Execute(new Context { ActiveHandler = new Client.Entity.Report.Handler(), Command = CommandType.Cross, Tag = "ReportICGather", Entity = new System.Entity.Report.ICGather { ByItem = true } });
+                    Assert.True(report.Result == CommandResult.Success, "report " + report.Result + report.Exception);
+                    Assert.Equal("Data", Assert.IsType<System.Data.DataTable>(report.Data).TableName);
+                }
+                finally
+                {
+                    service.Kill();
+                    Client.Global.Context.Client.StandAlone = true;
+                }
+            }
+        }
     }
 }

@@ -59,7 +59,7 @@ namespace UITests
 
                 // 基础资料 → 货币: the folder lists its first page in the currency selector
                 Select(main, explorer, tree, "基础资料");
-                Assert.Equal(13, On(main, () => tree.Nodes.Cast<TreeNode>().First(n => n.Text == "基础资料").Nodes.Count));
+                Assert.Equal(14, On(main, () => tree.Nodes.Cast<TreeNode>().First(n => n.Text == "基础资料").Nodes.Count));
                 UI.Win.Folders.Path folder = Select(main, explorer, tree, "基础资料", "货币");
                 UI.Win.Folders.Selectors.Currency selector = (UI.Win.Folders.Selectors.Currency)folder.Panel;
                 ListView list = Field<ListView>(selector, "lvwData");

@@ -101,10 +101,14 @@ namespace UITests
         }
 
         [Fact]
-        public void Job13MallHasNoFolderOrEditorInTheProgramItsClientHandlerCreatesSavesLoadsAndDeletes()
+        public void Job13MallIsCreatedSavedReopenedAndDeleted()
         {
-            Assert.DoesNotContain(typeof(F.Path).Assembly.GetTypes(), t => t.Name.Contains("Mall"));
-            Cycle(new Client.Entity.Mall.Handler(), new System.Entity.Mall.General { ID = "" }, CommandType.New, Unique("商城"), m => m.Description = "d", m => Assert.Equal("d", m.Description));
+            // a new mall takes its currency from the type's root record (人民币)
+            Editor reopened = RoundTrip<F.EntityBasisMall>("商城", new Dictionary<string, string> { { "txtDatabase", "mall01" }, { "txtRegion", "SH" }, { "txtRegionName", "上海" },
+                { "txtVocation", "R" }, { "txtVocationName", "零售" }, { "txtLanguage", "zh-CN" }, { "txtLanguageName", "中文" } }, keep: true);
+            Assert.Equal("人民币", reopened.Text("cboCurrency"));
+            reopened.Click("btnClose");
+            app.Delete<F.EntityBasisMall>(((System.Entity.General)reopened.Current).Name);
         }
 
         [Fact]
@@ -195,24 +199,6 @@ namespace UITests
             UI.Win.Forms.EntityProperty dialog = null;
             Wait(() => (dialog = app.On(() => Application.OpenForms.OfType<UI.Win.Forms.EntityProperty>().FirstOrDefault(f => !f.IsDisposed))) != null);
             return dialog;
-        }
-
-        /// <summary>Create, save, load (checked), delete of one record through a client handler (no editor).</summary>
-        static void Cycle<T>(IHandler handler, T template, CommandType create, string name, Action<T> fill, Action<T> check) where T : System.Entity.General, new()
-        {
-            Context created = Client.Global.Execute(new Context { ActiveHandler = handler, Command = create, Entity = template, Parameter = false });
-            Assert.True(created.Result == CommandResult.Success, "" + created.Exception);
-            T entity = (T)created.Data;
-            entity.Name = name;
-            fill(entity);
-            Context saved = Client.Global.Execute(new Context { ActiveHandler = handler, Command = CommandType.Save, Entity = entity });
-            Assert.True(saved.Result == CommandResult.Success, "" + saved.Exception);
-            Context loaded = Client.Global.Execute(new Context { ActiveHandler = handler, Command = CommandType.Load, Entity = new T { ID = entity.ID } });
-            Assert.True(loaded.Result == CommandResult.Success, "" + loaded.Exception);
-            Assert.Equal(name, ((T)loaded.Data).Name);
-            check((T)loaded.Data);
-            Context deleted = Client.Global.Execute(new Context { ActiveHandler = handler, Command = CommandType.Delete, Entity = loaded.Data });
-            Assert.True(deleted.Result == CommandResult.Success, "" + deleted.Exception);
         }
 
         static string Unique(string prefix)

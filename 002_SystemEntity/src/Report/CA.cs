@@ -1,9 +1,12 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Search criteria with company, repertory, item and type filters. Empty strings are the
     /// starting values.
     /// </summary>
+    [DataContractAttribute]
     public class CA : General
     {
         public CA()
@@ -14,16 +17,24 @@ namespace System.Entity.Report
             this.Item = string.Empty;
             this.Type = string.Empty;
         }
+        [DataMemberAttribute()]
         public string Company;
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string Item;
         /// <summary>
         /// The *Name fields are left null by the constructor. Only the code fields start empty.
         /// </summary>
+        [DataMemberAttribute()]
         public string CompanyName;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string Type;
+        [DataMemberAttribute()]
         public string TypeName;
         /// <summary>
         /// Shallow copy of all fields, including those inherited from the report base.

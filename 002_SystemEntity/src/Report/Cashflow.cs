@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Cash flow criteria: the report base's date range, organization, employee and auditor.
     /// </summary>
+    [DataContractAttribute]
     public class Cashflow : General
     {
         public Cashflow()

@@ -1,9 +1,12 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Base for all report criteria: a date range plus user, auditor, employee and organization
     /// filters, each starting as an empty string.
     /// </summary>
+    [DataContractAttribute]
     public class General : System.Entity.General
     {
         public General()
@@ -36,13 +39,18 @@ namespace System.Entity.Report
         /// The display names are public fields with no backing field. They are not tied to the
         /// matching code properties, so the two can drift apart.
         /// </summary>
+        [DataMemberAttribute()]
         public string UserName;
+        [DataMemberAttribute()]
         public string AuditorName;
+        [DataMemberAttribute()]
         public string EmployeeName;
+        [DataMemberAttribute()]
         public string OrganizationName;
         /// <summary>
         /// The properties only wrap private fields. Assigning null is accepted and stored as null.
         /// </summary>
+        [DataMemberAttribute()]
         public string Type
         {
             get
@@ -54,6 +62,7 @@ namespace System.Entity.Report
                 this.m_strType = value;
             }
         }
+        [DataMemberAttribute()]
         public string User
         {
             get
@@ -65,6 +74,7 @@ namespace System.Entity.Report
                 this.m_strUser = value;
             }
         }
+        [DataMemberAttribute()]
         public string Auditor
         {
             get
@@ -76,6 +86,7 @@ namespace System.Entity.Report
                 this.m_strAuditor = value;
             }
         }
+        [DataMemberAttribute()]
         public string Employee
         {
             get
@@ -87,6 +98,7 @@ namespace System.Entity.Report
                 this.m_strEmployee = value;
             }
         }
+        [DataMemberAttribute()]
         public string Organization
         {
             get
@@ -102,6 +114,7 @@ namespace System.Entity.Report
         /// BeginDate and EndDate keep any time of day they are given. The defaults carry midnight
         /// from DateTime.Today.
         /// </summary>
+        [DataMemberAttribute()]
         public System.DateTime BeginDate
         {
             get
@@ -113,6 +126,7 @@ namespace System.Entity.Report
                 this.m_dtmF = value;
             }
         }
+        [DataMemberAttribute()]
         public System.DateTime EndDate
         {
             get

@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Inventory criteria. Rows with zero quantity are hidden unless HideWhenZero is cleared.
     /// </summary>
+    [DataContractAttribute]
     public class Inv : General
     {
         public Inv()
@@ -16,11 +19,17 @@ namespace System.Entity.Report
             // flag.
             HideWhenZero = true;
         }
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool HideWhenZero;
         /// <summary>
         /// Shallow copy that keeps HideWhenZero as set.

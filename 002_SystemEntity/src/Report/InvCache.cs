@@ -1,9 +1,12 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Same filter set as Inv but without HideWhenZero. Repertory, item and PN start empty, and the
     /// name fields start null.
     /// </summary>
+    [DataContractAttribute]
     public class InvCache : General
     {
         public InvCache()
@@ -14,10 +17,15 @@ namespace System.Entity.Report
             this.Item = string.Empty;
             this.PN = string.Empty;
         }
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
         /// <summary>
         /// Shallow copy of all filters and the inherited date range.

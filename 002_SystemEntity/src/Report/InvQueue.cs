@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Same filter set as InvCache. Filters start as empty strings and the name fields as null.
     /// </summary>
+    [DataContractAttribute]
     public class InvQueue : General
     {
         public InvQueue()
@@ -13,10 +16,15 @@ namespace System.Entity.Report
             this.Item = string.Empty;
             this.PN = string.Empty;
         }
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
         /// <summary>
         /// Shallow copy of all filters and the inherited date range.

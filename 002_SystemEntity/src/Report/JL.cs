@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report
 {
     /// <summary>
     /// Criteria filtered by chart-of-account code, which starts empty.
     /// </summary>
+    [DataContractAttribute]
     public class JL : General
     {
         public JL()
@@ -10,7 +13,9 @@ namespace System.Entity.Report
             Namespace = this.GetType().Namespace;
             this.ChartOfAccount = string.Empty;
         }
+        [DataMemberAttribute()]
         public string ChartOfAccount;
+        [DataMemberAttribute()]
         public string ChartOfAccountName;
     }
 }

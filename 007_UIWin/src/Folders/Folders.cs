@@ -575,7 +575,7 @@ namespace UI.Win.Folders
 
         protected override IEnumerable<Path> CreateChildren()
         {
-            return new Path[] { new EntityBasisAccount(), new EntityBasisChartOfAccount(), new EntityBasisCompany(), new EntityBasisCurrency(), new EntityBasisEmployee(), new EntityBasisExpense(), new EntityBasisItem(), new EntityBasisItemBrand(), new EntityBasisItemColor(), new EntityBasisItemSize(), new EntityBasisOrganization(), new EntityBasisUser(), new EntityBasisWarehouse() };
+            return new Path[] { new EntityBasisAccount(), new EntityBasisChartOfAccount(), new EntityBasisCompany(), new EntityBasisCurrency(), new EntityBasisEmployee(), new EntityBasisExpense(), new EntityBasisItem(), new EntityBasisItemBrand(), new EntityBasisItemColor(), new EntityBasisItemSize(), new EntityBasisMall(), new EntityBasisOrganization(), new EntityBasisUser(), new EntityBasisWarehouse() };
         }
     }
 
@@ -786,6 +786,35 @@ namespace UI.Win.Folders
         protected override bool IsCreateCommand(CommandType command)
         {
             return command == CommandType.New;
+        }
+    }
+
+    /// <summary>
+    /// EntityBasisMall: Selectors.Mall, System.Entity.Mall.General; its 新建 button sends New.
+    /// Client.Registry has no mall node: the folder takes its name from the type's root record
+    /// (商城) and, like a folder without a registry node, is always allowed; its handler
+    /// (Client.Entity.Mall.Handler) checks no right and takes New where the others take Create.
+    /// </summary>
+    public class EntityBasisMall : EntityFolder<Selectors.Mall, System.Entity.Mall.General>
+    {
+        public EntityBasisMall()
+        {
+            this.Name = "商城";
+        }
+
+        protected override IHandler CreateHandler()
+        {
+            return new Client.Entity.Mall.Handler();
+        }
+
+        protected override bool IsCreateCommand(CommandType command)
+        {
+            return command == CommandType.New;
+        }
+
+        protected override CommandType NewCommand
+        {
+            get { return CommandType.New; }
         }
     }
 

@@ -166,6 +166,15 @@ namespace UI.Win.Folders
         }
 
         /// <summary>
+        /// The command that asks the client handler for a new record or sub-folder (the mall's
+        /// handler takes New).
+        /// </summary>
+        protected virtual CommandType NewCommand
+        {
+            get { return CommandType.Create; }
+        }
+
+        /// <summary>
         /// The Client.Registry node of this folder (its name and rights), or null.
         /// </summary>
         protected virtual Client.Registry.IEntity Registry
@@ -569,7 +578,7 @@ namespace UI.Win.Folders
         {
             System.Entity.General entity = this.NewEntity();
             entity.ID = this.EntityID;
-            Context created = this.Run(CommandType.Create, entity, false);
+            Context created = this.Run(this.NewCommand, entity, false);
             context.Result = created.Result;
             context.Exception = created.Exception;
             context.Data = created.Data;
@@ -581,7 +590,7 @@ namespace UI.Win.Folders
         {
             System.Entity.General entity = this.NewEntity();
             entity.ID = this.EntityID;
-            Context created = this.Run(CommandType.Create, entity, true);
+            Context created = this.Run(this.NewCommand, entity, true);
             if (created.Result != CommandResult.Success || !(created.Data is System.Entity.General))
             {
                 context.Result = CommandResult.Failure;

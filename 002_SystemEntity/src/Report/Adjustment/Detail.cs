@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Adjustment
 {
     /// <summary>
     /// Adjustment detail criteria. The filters match Adjustment Gather, with no grouping flags.
     /// </summary>
+    [DataContractAttribute]
     public class Detail : General
     {
         public Detail()
@@ -14,11 +17,17 @@ namespace System.Entity.Report.Adjustment
             // Posting defaults to true.
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool Posting;
         public Gather Copy()
         {

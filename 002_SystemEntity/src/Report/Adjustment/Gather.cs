@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Adjustment
 {
     /// <summary>
     /// Adjustment totals criteria. Repertory, item and PN start empty, and Posting starts true.
     /// </summary>
+    [DataContractAttribute]
     public class Gather : General
     {
         public Gather()
@@ -13,19 +16,30 @@ namespace System.Entity.Report.Adjustment
             this.PN = string.Empty;
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool Posting;
         /// <summary>
         /// All grouping flags start false.
         /// </summary>
+        [DataMemberAttribute()]
         public bool ByOrganization;
+        [DataMemberAttribute()]
         public bool ByAuditor;
+        [DataMemberAttribute()]
         public bool ByEmployee;
+        [DataMemberAttribute()]
         public bool ByRepertory;
+        [DataMemberAttribute()]
         public bool ByItem;
         /// <summary>
         /// Shallow copy of all filters and flags.

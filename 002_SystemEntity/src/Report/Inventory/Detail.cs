@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Inventory
 {
     /// <summary>
     /// Inventory detail criteria. The int Type starts at 2, the same as Inventory Gather.
     /// </summary>
+    [DataContractAttribute]
     public class Detail : General
     {
         public Detail()
@@ -15,12 +18,19 @@ namespace System.Entity.Report.Inventory
             // Posting defaults to true, and the filters start empty.
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public int Type;
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool Posting;
         public Gather Copy()
         {

@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Inventory
 {
     /// <summary>
     /// Inventory totals criteria. The int Type hides the base string Type and starts at 2.
     /// </summary>
+    [DataContractAttribute]
     public class Gather : General
     {
         public Gather()
@@ -15,17 +18,29 @@ namespace System.Entity.Report.Inventory
             // Posting starts true. Repertory, item and PN start empty.
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public int Type;
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool Posting;
+        [DataMemberAttribute()]
         public bool ByOrganization;
+        [DataMemberAttribute()]
         public bool ByEmployee;
+        [DataMemberAttribute()]
         public bool ByAuditor;
+        [DataMemberAttribute()]
         public bool ByItem;
+        [DataMemberAttribute()]
         public bool ByRepertory;
         /// <summary>
         /// Shallow copy, including the int Type.

@@ -1,8 +1,11 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Payment
 {
     /// <summary>
     /// Payment detail criteria with the same defaults as Payment Gather.
     /// </summary>
+    [DataContractAttribute]
     public class Detail : General
     {
         public Detail()
@@ -14,10 +17,15 @@ namespace System.Entity.Report.Payment
             TypeName = "全部";
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public string Account;
+        [DataMemberAttribute()]
         public string AccountName;
+        [DataMemberAttribute()]
         public int Type;
+        [DataMemberAttribute()]
         public string TypeName;
+        [DataMemberAttribute()]
         public bool Posting;
         public Gather Copy()
         {

@@ -1,9 +1,12 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Stock
 {
     /// <summary>
     /// Stock detail criteria. This Type is an int field that hides the inherited string Type
     /// property.
     /// </summary>
+    [DataContractAttribute]
     public class Detail : General
     {
         public Detail()
@@ -19,14 +22,23 @@ namespace System.Entity.Report.Stock
             // Posting defaults to true. Repertory, company, item and PN start empty.
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public int Type;
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Company;
+        [DataMemberAttribute()]
         public string CompanyName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool Posting;
         public Gather Copy()
         {

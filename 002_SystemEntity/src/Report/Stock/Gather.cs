@@ -1,9 +1,12 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Stock
 {
     /// <summary>
     /// Stock totals criteria. The int Type hides the base string Type, and a reference typed as the
     /// base reads the string one.
     /// </summary>
+    [DataContractAttribute]
     public class Gather : General
     {
         public Gather()
@@ -17,23 +20,38 @@ namespace System.Entity.Report.Stock
             this.PN = string.Empty;
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public int Type;
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string Company;
+        [DataMemberAttribute()]
         public string CompanyName;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public bool Posting;
         /// <summary>
         /// Grouping flags start false. Repertory, company and item are available as dimensions.
         /// </summary>
+        [DataMemberAttribute()]
         public bool ByOrganization;
+        [DataMemberAttribute()]
         public bool ByEmployee;
+        [DataMemberAttribute()]
         public bool ByAuditor;
+        [DataMemberAttribute()]
         public bool ByItem;
+        [DataMemberAttribute()]
         public bool ByRepertory;
+        [DataMemberAttribute()]
         public bool ByCompany;
         /// <summary>
         /// Shallow copy, including the int Type field.

@@ -1,9 +1,12 @@
+using System.Runtime.Serialization;
+
 namespace System.Entity.Report.Trade
 {
     /// <summary>
     /// Trade detail criteria. The filter defaults match Trade Gather, and there are no dimension
     /// flags.
     /// </summary>
+    [DataContractAttribute]
     public class Detail : General
     {
         public Detail()
@@ -19,22 +22,36 @@ namespace System.Entity.Report.Trade
             this.Flag = false;
             this.Posting = true;
         }
+        [DataMemberAttribute()]
         public string Company;
+        [DataMemberAttribute()]
         public string Repertory;
+        [DataMemberAttribute()]
         public string Item;
+        [DataMemberAttribute()]
         public string CompanyName;
+        [DataMemberAttribute()]
         public string RepertoryName;
+        [DataMemberAttribute()]
         public string ItemName;
+        [DataMemberAttribute()]
         public string PN;
+        [DataMemberAttribute()]
         public int TaxCode;
+        [DataMemberAttribute()]
         public bool Posting;
+        [DataMemberAttribute()]
         public bool Flag;
+        [DataMemberAttribute()]
         public int Delivered;
         /// <summary>
         /// ByWriteOffDate starts false.
         /// </summary>
+        [DataMemberAttribute()]
         public bool ByWriteOffDate;
+        [DataMemberAttribute()]
         public int BillType = -1;
+        [DataMemberAttribute()]
         public int Invoiced = -1;
         public Gather Copy()
         {

@@ -1,0 +1,440 @@
+namespace UI.Win.Forms
+{
+    partial class EntityMall
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            pgGeneral = new System.Windows.Forms.TabPage();
+            txtName = new System.Windows.Forms.TextBox();
+            lblName = new System.Windows.Forms.Label();
+            lblDatabase = new System.Windows.Forms.Label();
+            txtDatabase = new System.Windows.Forms.TextBox();
+            lblRegion = new System.Windows.Forms.Label();
+            txtRegion = new System.Windows.Forms.TextBox();
+            txtRegionName = new System.Windows.Forms.TextBox();
+            lblVocation = new System.Windows.Forms.Label();
+            txtVocation = new System.Windows.Forms.TextBox();
+            txtVocationName = new System.Windows.Forms.TextBox();
+            lblCurrency = new System.Windows.Forms.Label();
+            cboCurrency = new System.Windows.Forms.ComboBox();
+            lblLanguage = new System.Windows.Forms.Label();
+            txtLanguage = new System.Windows.Forms.TextBox();
+            txtLanguageName = new System.Windows.Forms.TextBox();
+            pgSystem = new System.Windows.Forms.TabPage();
+            tabLayout = new UI.Win.Controls.TabControl.FlatTabControl();
+            pnlLayout = new System.Windows.Forms.Panel();
+            lblCaption = new System.Windows.Forms.Label();
+            ToolBar = new System.Windows.Forms.ToolStrip();
+            toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
+            btnClose = new System.Windows.Forms.ToolStripButton();
+            btnAction = new System.Windows.Forms.ToolStripDropDownButton();
+            mnuLog = new System.Windows.Forms.ToolStripMenuItem();
+            mnuVisibility = new System.Windows.Forms.ToolStripMenuItem();
+            btnSave = new System.Windows.Forms.ToolStripSplitButton();
+            miSave = new System.Windows.Forms.ToolStripMenuItem();
+            miSaveAndNew = new System.Windows.Forms.ToolStripMenuItem();
+            lblInfo = new System.Windows.Forms.ToolStripLabel();
+            ToolBar.SuspendLayout();
+            pgGeneral.SuspendLayout();
+            tabLayout.SuspendLayout();
+            pnlLayout.SuspendLayout();
+            SuspendLayout();
+            // 
+            // lblName
+            // 
+            lblName.AutoSize = true;
+            lblName.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblName.Location = new System.Drawing.Point(18, 20);
+            lblName.Name = "lblName";
+            lblName.Size = new System.Drawing.Size(85, 12);
+            lblName.TabIndex = 100;
+            lblName.Text = "名称(*):";
+            // 
+            // txtName
+            // 
+            txtName.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtName.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtName.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtName.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtName.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtName.Location = new System.Drawing.Point(109, 20);
+            txtName.Name = "txtName";
+            txtName.Size = new System.Drawing.Size(282, 14);
+            txtName.TabIndex = 0;
+            // 
+            // lblDatabase
+            // 
+            lblDatabase.AutoSize = true;
+            lblDatabase.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblDatabase.Location = new System.Drawing.Point(18, 48);
+            lblDatabase.Name = "lblDatabase";
+            lblDatabase.Size = new System.Drawing.Size(85, 12);
+            lblDatabase.TabIndex = 101;
+            lblDatabase.Text = "数据库:";
+            // 
+            // txtDatabase
+            // 
+            txtDatabase.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtDatabase.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtDatabase.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtDatabase.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtDatabase.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtDatabase.Location = new System.Drawing.Point(109, 48);
+            txtDatabase.Name = "txtDatabase";
+            txtDatabase.Size = new System.Drawing.Size(282, 14);
+            txtDatabase.TabIndex = 1;
+            // 
+            // lblRegion
+            // 
+            lblRegion.AutoSize = true;
+            lblRegion.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblRegion.Location = new System.Drawing.Point(18, 76);
+            lblRegion.Name = "lblRegion";
+            lblRegion.Size = new System.Drawing.Size(85, 12);
+            lblRegion.TabIndex = 102;
+            lblRegion.Text = "地区:";
+            // 
+            // txtRegion
+            // 
+            txtRegion.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            txtRegion.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtRegion.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtRegion.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtRegion.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtRegion.Location = new System.Drawing.Point(109, 76);
+            txtRegion.Name = "txtRegion";
+            txtRegion.Size = new System.Drawing.Size(80, 14);
+            txtRegion.TabIndex = 2;
+            // 
+            // txtRegionName
+            // 
+            txtRegionName.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtRegionName.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtRegionName.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtRegionName.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtRegionName.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtRegionName.Location = new System.Drawing.Point(195, 76);
+            txtRegionName.Name = "txtRegionName";
+            txtRegionName.Size = new System.Drawing.Size(196, 14);
+            txtRegionName.TabIndex = 3;
+            // 
+            // lblVocation
+            // 
+            lblVocation.AutoSize = true;
+            lblVocation.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblVocation.Location = new System.Drawing.Point(18, 104);
+            lblVocation.Name = "lblVocation";
+            lblVocation.Size = new System.Drawing.Size(85, 12);
+            lblVocation.TabIndex = 103;
+            lblVocation.Text = "行业:";
+            // 
+            // txtVocation
+            // 
+            txtVocation.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            txtVocation.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtVocation.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtVocation.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtVocation.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtVocation.Location = new System.Drawing.Point(109, 104);
+            txtVocation.Name = "txtVocation";
+            txtVocation.Size = new System.Drawing.Size(80, 14);
+            txtVocation.TabIndex = 4;
+            // 
+            // txtVocationName
+            // 
+            txtVocationName.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtVocationName.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtVocationName.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtVocationName.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtVocationName.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtVocationName.Location = new System.Drawing.Point(195, 104);
+            txtVocationName.Name = "txtVocationName";
+            txtVocationName.Size = new System.Drawing.Size(196, 14);
+            txtVocationName.TabIndex = 5;
+            // 
+            // lblCurrency
+            // 
+            lblCurrency.AutoSize = true;
+            lblCurrency.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblCurrency.Location = new System.Drawing.Point(18, 132);
+            lblCurrency.Name = "lblCurrency";
+            lblCurrency.Size = new System.Drawing.Size(85, 12);
+            lblCurrency.TabIndex = 104;
+            lblCurrency.Text = "货币:";
+            // 
+            // cboCurrency
+            // 
+            cboCurrency.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            cboCurrency.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            cboCurrency.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            cboCurrency.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            cboCurrency.FormattingEnabled = true;
+            cboCurrency.Location = new System.Drawing.Point(109, 128);
+            cboCurrency.Name = "cboCurrency";
+            cboCurrency.Size = new System.Drawing.Size(282, 20);
+            cboCurrency.TabIndex = 6;
+            // 
+            // lblLanguage
+            // 
+            lblLanguage.AutoSize = true;
+            lblLanguage.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblLanguage.Location = new System.Drawing.Point(18, 160);
+            lblLanguage.Name = "lblLanguage";
+            lblLanguage.Size = new System.Drawing.Size(85, 12);
+            lblLanguage.TabIndex = 105;
+            lblLanguage.Text = "语言:";
+            // 
+            // txtLanguage
+            // 
+            txtLanguage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
+            txtLanguage.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtLanguage.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtLanguage.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtLanguage.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtLanguage.Location = new System.Drawing.Point(109, 160);
+            txtLanguage.Name = "txtLanguage";
+            txtLanguage.Size = new System.Drawing.Size(80, 14);
+            txtLanguage.TabIndex = 7;
+            // 
+            // txtLanguageName
+            // 
+            txtLanguageName.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            txtLanguageName.BackColor = System.Drawing.SystemColors.InactiveBorder;
+            txtLanguageName.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            txtLanguageName.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            txtLanguageName.ForeColor = System.Drawing.SystemColors.MenuText;
+            txtLanguageName.Location = new System.Drawing.Point(195, 160);
+            txtLanguageName.Name = "txtLanguageName";
+            txtLanguageName.Size = new System.Drawing.Size(196, 14);
+            txtLanguageName.TabIndex = 8;
+            // 
+            // pgGeneral
+            // 
+            pgGeneral.BackColor = System.Drawing.SystemColors.Window;
+            pgGeneral.Controls.Add(lblName);
+            pgGeneral.Controls.Add(txtName);
+            pgGeneral.Controls.Add(lblDatabase);
+            pgGeneral.Controls.Add(txtDatabase);
+            pgGeneral.Controls.Add(lblRegion);
+            pgGeneral.Controls.Add(txtRegion);
+            pgGeneral.Controls.Add(txtRegionName);
+            pgGeneral.Controls.Add(lblVocation);
+            pgGeneral.Controls.Add(txtVocation);
+            pgGeneral.Controls.Add(txtVocationName);
+            pgGeneral.Controls.Add(lblCurrency);
+            pgGeneral.Controls.Add(cboCurrency);
+            pgGeneral.Controls.Add(lblLanguage);
+            pgGeneral.Controls.Add(txtLanguage);
+            pgGeneral.Controls.Add(txtLanguageName);
+            pgGeneral.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            pgGeneral.Location = new System.Drawing.Point(4, 34);
+            pgGeneral.Name = "pgGeneral";
+            pgGeneral.Size = new System.Drawing.Size(431, 259);
+            pgGeneral.TabIndex = 0;
+            pgGeneral.Text = "常规";
+            // 
+            // pgSystem
+            // 
+            pgSystem.BackColor = System.Drawing.SystemColors.Window;
+            pgSystem.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            pgSystem.Location = new System.Drawing.Point(4, 34);
+            pgSystem.Name = "pgSystem";
+            pgSystem.Size = new System.Drawing.Size(431, 259);
+            pgSystem.TabIndex = 1;
+            pgSystem.Text = "系统信息";
+            // 
+            // tabLayout
+            // 
+            tabLayout.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            tabLayout.Controls.Add(pgGeneral);
+            tabLayout.Controls.Add(pgSystem);
+            tabLayout.Font = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            tabLayout.HotTrack = true;
+            tabLayout.ItemSize = new System.Drawing.Size(80, 30);
+            tabLayout.Location = new System.Drawing.Point(2, 7);
+            tabLayout.myBackColor = System.Drawing.SystemColors.Window;
+            tabLayout.Name = "tabLayout";
+            tabLayout.SelectedIndex = 0;
+            tabLayout.Size = new System.Drawing.Size(439, 297);
+            tabLayout.TabIndex = 6;
+            // 
+            // btnSave
+            // 
+            btnSave.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            btnSave.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            btnSave.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { miSave, miSaveAndNew });
+            btnSave.Name = "btnSave";
+            btnSave.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
+            btnSave.Size = new System.Drawing.Size(63, 30);
+            btnSave.Text = "保存";
+            btnSave.ToolTipText = "保存并关闭本窗口";
+            // 
+            // miSave
+            // 
+            miSave.Name = "miSave";
+            miSave.Size = new System.Drawing.Size(134, 22);
+            miSave.Text = "保存不关闭";
+            // 
+            // miSaveAndNew
+            // 
+            miSaveAndNew.Name = "miSaveAndNew";
+            miSaveAndNew.Size = new System.Drawing.Size(134, 22);
+            miSaveAndNew.Text = "保存并新建";
+            // 
+            // btnAction
+            // 
+            btnAction.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            btnAction.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { mnuLog, mnuVisibility });
+            btnAction.Name = "btnAction";
+            btnAction.Size = new System.Drawing.Size(84, 30);
+            btnAction.Text = "关联操作";
+            btnAction.Visible = false;
+            // 
+            // mnuLog
+            // 
+            mnuLog.Name = "mnuLog";
+            mnuLog.Size = new System.Drawing.Size(158, 22);
+            mnuLog.Text = "查看操作日志";
+            // 
+            // mnuVisibility
+            // 
+            mnuVisibility.Name = "mnuVisibility";
+            mnuVisibility.Size = new System.Drawing.Size(158, 22);
+            mnuVisibility.Text = "指定用户可见";
+            // 
+            // btnClose
+            // 
+            btnClose.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            btnClose.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            btnClose.Name = "btnClose";
+            btnClose.Size = new System.Drawing.Size(51, 30);
+            btnClose.Text = "关闭";
+            btnClose.ToolTipText = "关闭";
+            // 
+            // toolStripLabel1
+            // 
+            toolStripLabel1.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            toolStripLabel1.Name = "toolStripLabel1";
+            toolStripLabel1.Size = new System.Drawing.Size(16, 30);
+            toolStripLabel1.Text = "   ";
+            // 
+            // lblInfo
+            // 
+            lblInfo.ForeColor = System.Drawing.Color.Red;
+            lblInfo.Name = "lblInfo";
+            lblInfo.Size = new System.Drawing.Size(0, 30);
+            // 
+            // ToolBar
+            // 
+            ToolBar.AutoSize = false;
+            ToolBar.BackColor = System.Drawing.Color.Transparent;
+            ToolBar.Dock = System.Windows.Forms.DockStyle.Bottom;
+            ToolBar.Font = new System.Drawing.Font("Segoe UI", 9F);
+            ToolBar.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            ToolBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { toolStripLabel1, btnClose, btnAction, btnSave, lblInfo });
+            ToolBar.Location = new System.Drawing.Point(0, 307);
+            ToolBar.Name = "ToolBar";
+            ToolBar.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            ToolBar.Size = new System.Drawing.Size(444, 33);
+            ToolBar.Stretch = true;
+            ToolBar.TabIndex = 5;
+            // 
+            // pnlLayout
+            // 
+            pnlLayout.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            pnlLayout.BackColor = System.Drawing.SystemColors.Window;
+            pnlLayout.Controls.Add(tabLayout);
+            pnlLayout.Controls.Add(ToolBar);
+            pnlLayout.Location = new System.Drawing.Point(12, 49);
+            pnlLayout.Name = "pnlLayout";
+            pnlLayout.Size = new System.Drawing.Size(444, 340);
+            pnlLayout.TabIndex = 12;
+            // 
+            // lblCaption
+            // 
+            lblCaption.AutoSize = true;
+            lblCaption.Font = new System.Drawing.Font("SimSun", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            lblCaption.Location = new System.Drawing.Point(8, 12);
+            lblCaption.Margin = new System.Windows.Forms.Padding(6, 0, 6, 0);
+            lblCaption.Name = "lblCaption";
+            lblCaption.Size = new System.Drawing.Size(89, 19);
+            lblCaption.TabIndex = 11;
+            lblCaption.Text = "商城";
+            // 
+            // EntityMall
+            // 
+            AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            Controls.Add(pnlLayout);
+            Controls.Add(lblCaption);
+            Name = "EntityMall";
+            Size = new System.Drawing.Size(465, 400);
+            Load += UserControl_Load;
+            ToolBar.ResumeLayout(false);
+            ToolBar.PerformLayout();
+            pgGeneral.ResumeLayout(false);
+            pgGeneral.PerformLayout();
+            tabLayout.ResumeLayout(false);
+            pnlLayout.ResumeLayout(false);
+            ResumeLayout(false);
+            PerformLayout();
+        }
+
+        #endregion
+
+        private System.Windows.Forms.TabPage pgGeneral;
+        private System.Windows.Forms.TextBox txtName;
+        private System.Windows.Forms.Label lblName;
+        private System.Windows.Forms.Label lblDatabase;
+        private System.Windows.Forms.TextBox txtDatabase;
+        private System.Windows.Forms.Label lblRegion;
+        private System.Windows.Forms.TextBox txtRegion;
+        private System.Windows.Forms.TextBox txtRegionName;
+        private System.Windows.Forms.Label lblVocation;
+        private System.Windows.Forms.TextBox txtVocation;
+        private System.Windows.Forms.TextBox txtVocationName;
+        private System.Windows.Forms.Label lblCurrency;
+        private System.Windows.Forms.ComboBox cboCurrency;
+        private System.Windows.Forms.Label lblLanguage;
+        private System.Windows.Forms.TextBox txtLanguage;
+        private System.Windows.Forms.TextBox txtLanguageName;
+        private System.Windows.Forms.TabPage pgSystem;
+        private UI.Win.Controls.TabControl.FlatTabControl tabLayout;
+        private System.Windows.Forms.Panel pnlLayout;
+        private System.Windows.Forms.Label lblCaption;
+        private System.Windows.Forms.ToolStrip ToolBar;
+        private System.Windows.Forms.ToolStripLabel toolStripLabel1;
+        private System.Windows.Forms.ToolStripButton btnClose;
+        private System.Windows.Forms.ToolStripDropDownButton btnAction;
+        private System.Windows.Forms.ToolStripMenuItem mnuLog;
+        private System.Windows.Forms.ToolStripMenuItem mnuVisibility;
+        private System.Windows.Forms.ToolStripSplitButton btnSave;
+        private System.Windows.Forms.ToolStripMenuItem miSave;
+        private System.Windows.Forms.ToolStripMenuItem miSaveAndNew;
+        private System.Windows.Forms.ToolStripLabel lblInfo;
+    }
+}

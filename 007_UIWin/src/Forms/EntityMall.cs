@@ -1,0 +1,500 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infrastructure;
+using UI.Win.Folders;
+using UI.Win.Forms.Panels;
+using UI.Win.Forms.Popup;
+using CommandType = Infrastructure.CommandType;
+
+namespace UI.Win.Forms
+{
+    /// <summary>
+    /// 商城: creates or edits one System.Entity.Mall.General (name, database, region, vocation,
+    /// currency and language). The currency is picked in the 货币 selector; the other codes and
+    /// their names are typed.
+    /// </summary>
+    [ToolboxItem(false), DesignTimeVisible(false)]
+    public partial class EntityMall : UserControl
+    {
+        #region Event Declare
+
+        /// <summary>
+        ///     反馈给前端表格或列表的事件Handler(主要用于新建一条记录显示在前端之用)
+        /// </summary>
+        public event Client.Interface.ExecuteEventHandler Execute;
+
+        #endregion
+
+        #region Private Properties
+
+        private System.Entity.Mall.General _Current;
+        private System.Entity.Mall.General _Original;
+        private bool _Dirty;
+        /// <summary>
+        /// 不能保存的原因，显示在工具栏上
+        /// </summary>
+        private string _Warning = string.Empty;
+        /// <summary>
+        /// True between KeyDown and KeyUp in the currency box: only typed text opens its selector.
+        /// </summary>
+        private bool _Typing;
+
+        private readonly pnlEntity _pgEntity = new pnlEntity();
+        private readonly pnlWorklog _pgWorklog = new pnlWorklog();
+        private TabPage pgWorklog = new TabPage();
+        private readonly pnlVisibility _pgVisibility = new pnlVisibility();
+        private TabPage pgVisibility = new TabPage();
+
+        #endregion
+
+        #region Constructor, Private Function
+
+        public EntityMall()
+        {
+            InitializeComponent();
+        }
+
+        private void _pgEntity_AutoValidateChanged(object sender, EventArgs e)
+        {
+            UpdateUI();
+        }
+
+        private void _pgVisibility_AutoValidateChanged(object sender, EventArgs e)
+        {
+            _Dirty = true;
+            UpdateUI();
+        }
+
+        #endregion
+
+        #region Properties 设置与读取
+
+        public System.Entity.Mall.General Current
+        {
+            get { return _Current; }
+            set
+            {
+                _Current = value;
+                // The snapshot is taken before the boxes are filled; filling them runs the
+                // TextChanged handlers, which write the trimmed text back into _Current.
+                _Original = _Current.Copy();
+                _Dirty = false;
+                //以下显示此Entity的基础属性
+                _pgEntity.Parent = pgSystem;
+                _pgEntity.Dock = DockStyle.Fill;
+                _pgEntity.EntityData = _Current;
+                _pgEntity.AutoValidateChanged -= _pgEntity_AutoValidateChanged;
+                _pgEntity.AutoValidateChanged += _pgEntity_AutoValidateChanged;
+                _pgVisibility.AutoValidateChanged -= _pgVisibility_AutoValidateChanged;
+                _pgVisibility.AutoValidateChanged += _pgVisibility_AutoValidateChanged;
+                txtName.Text = _Current.Name;
+                txtDatabase.Text = _Current.Database;
+                txtRegion.Text = _Current.Region;
+                txtRegionName.Text = _Current.RegionName;
+                txtVocation.Text = _Current.Vocation;
+                txtVocationName.Text = _Current.VocationName;
+                cboCurrency.Text = _Current.CurrencyName;
+                txtLanguage.Text = _Current.Language;
+                txtLanguageName.Text = _Current.LanguageName;
+                UpdateUI();
+            }
+        }
+
+        #endregion
+
+        #region Public Properties
+
+        private bool Valid
+        {
+            get
+            {
+                _Warning = string.Empty;
+                if (_Original == null || _Current == null) return false;
+                //名称合法有效性验证
+                if (string.IsNullOrEmpty(_Current.Name))
+                {
+                    _Warning = "请输入商城名称";
+                    return false;
+                }
+                return true;
+            }
+        }
+
+        public bool Dirty
+        {
+            get
+            {
+                if (_Dirty) return true;
+                if (_Current.Name != _Original.Name) return true;
+                if (_Current.Database != _Original.Database) return true;
+                if (_Current.Region != _Original.Region) return true;
+                if (_Current.RegionName != _Original.RegionName) return true;
+                if (_Current.Vocation != _Original.Vocation) return true;
+                if (_Current.VocationName != _Original.VocationName) return true;
+                if (_Current.Currency != _Original.Currency) return true;
+                if (_Current.CurrencyName != _Original.CurrencyName) return true;
+                if (_Current.Language != _Original.Language) return true;
+                if (_Current.LanguageName != _Original.LanguageName) return true;
+                if (_Current.Namespace != _Original.Namespace) return true;
+                if (_Current.Index != _Original.Index) return true;
+                if (_Current.Dirty != _Original.Dirty) return true;
+                if (_Current.Locked != _Original.Locked) return true;
+                if (_Current.Enable != _Original.Enable) return true;
+                if (_Current.Description != _Original.Description) return true;
+                return false;
+            }
+            set
+            {
+                _Dirty = value;
+                UpdateUI();
+            }
+        }
+
+        #endregion
+
+        #region 以下是私有函数
+
+        /// <summary>
+        ///     对界面的控件的可视状态进行更新
+        /// </summary>
+        private void UpdateUI()
+        {
+            if (_Current == null) return;
+            //保存按钮是否显示
+            btnSave.Enabled = Valid && Dirty;
+            lblInfo.Text = _Warning;
+            //显示实体的文字描述
+            lblCaption.Text = "商城";
+            //缺省情况下隐藏关联操作的按钮
+            btnAction.Visible = false;
+            if (_Current.Dirty < 0)
+            {
+                lblCaption.Text = "新建 - " + lblCaption.Text;
+            }
+            else
+            {
+                lblCaption.Text = "编辑 - " + lblCaption.Text;
+                btnAction.Visible = true;
+            }
+        }
+
+        private void UserControl_Load(object sender, EventArgs e)
+        {
+            //建立事件联结
+            btnSave.MouseHover += btnSave_MouseHover;
+            btnSave.ButtonClick += btnSave_ButtonClick;
+            miSave.Click += miSave_Click;
+            miSaveAndNew.Click += miSaveAndNew_Click;
+            btnClose.Click += btnClose_Click;
+            txtName.TextChanged += txtName_TextChanged;
+            txtDatabase.TextChanged += txtDatabase_TextChanged;
+            txtRegion.TextChanged += txtRegion_TextChanged;
+            txtRegionName.TextChanged += txtRegionName_TextChanged;
+            txtVocation.TextChanged += txtVocation_TextChanged;
+            txtVocationName.TextChanged += txtVocationName_TextChanged;
+            txtLanguage.TextChanged += txtLanguage_TextChanged;
+            txtLanguageName.TextChanged += txtLanguageName_TextChanged;
+            //货币选择框: 没有下拉列表, 由选择器代替
+            cboCurrency.DropDownHeight = 1;
+            cboCurrency.Click += cboCurrency_Click;
+            cboCurrency.KeyDown += cboCurrency_KeyDown;
+            cboCurrency.KeyUp += cboCurrency_KeyUp;
+            cboCurrency.TextChanged += cboCurrency_TextChanged;
+            //事件
+            mnuLog.Click += mnuLog_Click;
+            mnuVisibility.Click += mnuVisibility_Click;
+            tabLayout.Selected += tabLayout_Selected;
+        }
+
+        private void txtName_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.Name = txtName.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtDatabase_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.Database = txtDatabase.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtRegion_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.Region = txtRegion.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtRegionName_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.RegionName = txtRegionName.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtVocation_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.Vocation = txtVocation.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtVocationName_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.VocationName = txtVocationName.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtLanguage_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.Language = txtLanguage.Text.Trim();
+            UpdateUI();
+        }
+
+        private void txtLanguageName_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            _Current.LanguageName = txtLanguageName.Text.Trim();
+            UpdateUI();
+        }
+
+        #region 货币选择
+
+        /// <summary>
+        /// The selector opens only when the click has left the box dropped down (its arrow).
+        /// </summary>
+        private void cboCurrency_Click(object sender, EventArgs e)
+        {
+            if (cboCurrency.DroppedDown)
+            {
+                ShowCurrencySelector();
+            }
+        }
+
+        private void cboCurrency_KeyDown(object sender, KeyEventArgs e)
+        {
+            _Typing = true;
+        }
+
+        private void cboCurrency_KeyUp(object sender, KeyEventArgs e)
+        {
+            _Typing = false;
+        }
+
+        /// <summary>
+        /// A blanked box clears the currency; typed text opens the selector on it.
+        /// </summary>
+        private void cboCurrency_TextChanged(object sender, EventArgs e)
+        {
+            if (_Current == null) return;
+            if (string.IsNullOrEmpty(cboCurrency.Text.Trim()))
+            {
+                _Current.Currency = string.Empty;
+                _Current.CurrencyName = string.Empty;
+            }
+            UpdateUI();
+            if (!_Typing) return;
+            cboCurrency.DroppedDown = true;
+        }
+
+        /// <summary>
+        /// 选择货币: the currency picked sets the code and the name.
+        /// </summary>
+        private void ShowCurrencySelector()
+        {
+            cboCurrency.DropDownHeight = 1;
+
+            Popup.Selector selector = new Popup.Selector(typeof(EntityBasisCurrency), cboCurrency.Text.Trim(), false);
+
+            Point pWindowPoint = PointToScreen(new Point(Left, Top));
+            pWindowPoint.X += cboCurrency.Left + cboCurrency.Width - selector.Width;
+            pWindowPoint.Y += cboCurrency.Top + cboCurrency.Height + pnlLayout.Top + tabLayout.Top + 40;
+
+            selector.ItemSelected += new ItemSelectedHandler(delegate(ListView.SelectedListViewItemCollection selected)
+            {
+                foreach (ListViewItem item in selected)
+                {
+                    if (item.Tag != null && item.Tag.GetType() == typeof(System.Entity.Currency.General))
+                    {
+                        System.Entity.Currency.General currency = (System.Entity.Currency.General)item.Tag;
+                        _Current.Currency = currency.ID;
+                        _Current.CurrencyName = currency.Name;
+                        cboCurrency.Text = currency.Name;
+                        UpdateUI();
+                    }
+                }
+                Program.PopupWindowHelper().ClosePopup();
+            });
+
+            Program.PopupWindowHelper().ShowPopup(Program.GetOwnerForm(this), selector, pWindowPoint);
+        }
+
+        #endregion
+
+        #region 扩展操作按钮菜单
+
+        private void mnuVisibility_Click(object sender, EventArgs e)
+        {
+            if (!tabLayout.TabPages.Contains(pgVisibility))
+                tabLayout.TabPages.Add(pgVisibility);
+            pgVisibility.BackColor = SystemColors.Window;
+            pgVisibility.Text = "指定用户可见";
+            tabLayout.SelectedTab = pgVisibility;
+        }
+
+        private void mnuLog_Click(object sender, EventArgs e)
+        {
+            if (!tabLayout.TabPages.Contains(pgWorklog))
+                tabLayout.TabPages.Add(pgWorklog);
+            pgWorklog.BackColor = SystemColors.Window;
+            pgWorklog.Text = "日志";
+            tabLayout.SelectedTab = pgWorklog;
+        }
+
+        /// <summary>
+        /// The log and visibility panels are bound when their page is selected.
+        /// </summary>
+        private void tabLayout_Selected(object sender, TabControlEventArgs e)
+        {
+            if (tabLayout.SelectedTab == pgWorklog)
+            {
+                _pgWorklog.Parent = pgWorklog;
+                _pgWorklog.Dock = DockStyle.Fill;
+                _pgWorklog.EntityData = _Current;
+            }
+            if (tabLayout.SelectedTab == pgVisibility)
+            {
+                _pgVisibility.Parent = pgVisibility;
+                _pgVisibility.Dock = DockStyle.Fill;
+                _pgVisibility.EntityData = _Current;
+            }
+        }
+
+        #endregion
+
+        #region 工具栏操作
+
+        private void btnSave_MouseHover(object sender, EventArgs e)
+        {
+            btnSave.ShowDropDown();
+        }
+
+        /// <summary>
+        ///     按钮单击后执行保存并关闭子窗口
+        /// </summary>
+        private void btnSave_ButtonClick(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Save().Result == CommandResult.Success)
+                {
+                    Dispose();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        ///     单击菜单 菜单项  【保存 不关闭本窗口】
+        /// </summary>
+        private void miSave_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                var context = Save();
+                if (context.Result == CommandResult.Success)
+                {
+                    // The saved record, as the service returned it, is the new baseline.
+                    Current = (context.Entity as System.Entity.Mall.General) ?? _Current;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void miSaveAndNew_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Save().Result == CommandResult.Success)
+                {
+                    //新建一个新的实体对象，继承上一个实体的上级; 商城的Handler以New新建
+                    var entity = new System.Entity.Mall.General();
+                    entity.ID = _Current.Parent;
+                    var context = new Context
+                    {
+                        Entity = entity,
+                        ActiveHandler = new Client.Entity.Mall.Handler(),
+                        Command = CommandType.New,
+                        Parameter = false //不需要弹出窗口中设置
+                    };
+                    context = Client.Global.Execute(context);
+                    if (context.Result == CommandResult.Success)
+                    {
+                        Current = context.Data as System.Entity.Mall.General;
+                    }
+                    else
+                        Program.ShowException(context.Exception);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Dispose();
+        }
+
+        #endregion
+
+        #region 保存数据
+
+        /// <summary>
+        ///     保存数据<br />
+        ///     如果保存成功,当前界面的数据对象与数据库中的数据完全一致。
+        /// </summary>
+        private Context Save()
+        {
+            var context = new Context();
+            if (!Valid)
+            {
+                // Refused here, with the reason on the toolbar; nothing is sent.
+                lblInfo.Text = _Warning;
+                context.Result = CommandResult.Failure;
+                return context;
+            }
+            try
+            {
+                context.ActiveHandler = new Client.Entity.Mall.Handler();
+                context.Command = CommandType.Save;
+                context.Entity = _Current;
+                context = Client.Global.Execute(context);
+                if (context.Result == CommandResult.Success)
+                {
+                    if (Execute != null) Execute(context);
+                }
+                else
+                    Program.ShowException(context.Exception);
+            }
+            catch
+            {
+            }
+            return context;
+        }
+
+        #endregion
+
+        #endregion
+    }
+}
