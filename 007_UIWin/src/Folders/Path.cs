@@ -111,6 +111,7 @@ namespace UI.Win.Folders
                     Hook(_Panel, "Search", "Panel_Search");
                     Hook(_Panel, "Paging", "Panel_Paging");
                     Hook(_Panel, "ItemSelected", "Panel_ItemSelected");
+                    SizeKeywordBoxes(_Panel);
                 }
                 if (_Panel == null && this.SelectorType == null)
                 {
@@ -118,6 +119,28 @@ namespace UI.Win.Folders
                     _Panel = Reports.ReportView.Create(this);
                 }
                 return _Panel;
+            }
+        }
+
+        /// <summary>
+        /// Mono lays a tool bar text box out by its text box's preferred width, which is none: a
+        /// selector's keyword box gets the width the selectors are designed with.
+        /// </summary>
+        private static void SizeKeywordBoxes(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip bar = control as ToolStrip;
+                if (bar != null)
+                {
+                    foreach (ToolStripItem item in bar.Items)
+                    {
+                        ToolStripTextBox box = item as ToolStripTextBox;
+                        if (box != null && box.Width == 0) box.Control.MinimumSize = new System.Drawing.Size(240, 0);
+                    }
+                    bar.PerformLayout();
+                }
+                SizeKeywordBoxes(control);
             }
         }
 
