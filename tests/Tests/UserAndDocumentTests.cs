@@ -88,6 +88,21 @@ namespace Tests
         }
 
         [Fact]
+        public void RightsSavedWithTheUserComeBackAtLoginAndCanBeRestored()
+        {
+            U.General user = NewUser("pw");
+            Client.Registry.Registry rights = new Client.Registry.Registry();
+            foreach (bool allow in new[] { false, true })
+            {
+                rights.Basis.Item.AllowCreate.Value = allow;
+                user.Registry = rights.Recordset;
+                Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, user).Result);
+                U.General login = Server.Login(user.UserName, "pw").User;
+                Assert.Equal(allow, new Client.Registry.Registry().Load(login.Registry).Basis.Item.AllowCreate.Value);
+            }
+        }
+
+        [Fact]
         public void EmployeeIsCreatedSavedLoadedListedFoundAndRemoved()
         {
             string name = Server.Unique("员工");

@@ -658,7 +658,8 @@ namespace System.Entity.User
         }
 
         /// <summary>
-        /// Writes the common record and the user's row. A blank password keeps the stored one.
+        /// Writes the common record, the user's row and its registry records (the rights). A blank
+        /// password keeps the stored one.
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
@@ -687,6 +688,7 @@ namespace System.Entity.User
                 command.Parameters.Add("@startup", SqlDbType.NVarChar, 100).Value = entity.StartUp ?? string.Empty;
                 command.Parameters.Add("@comment", SqlDbType.NVarChar, -1).Value = entity.Comment ?? string.Empty;
                 command.ExecuteNonQuery();
+                this.SaveRegistry(connection, entity.ID, entity.Registry, transaction);
 
                 if (owner) transaction.Commit();
                 return true;
