@@ -82,7 +82,7 @@ namespace IM {
                             }
                         });
 
-                    Delegate.BeginInvoke(connection, Employee, EmployeeName, Organization, OrganizationName, item as System.Entity.Transaction.General,
+                    Delegate.BeginInvoke(Utility.OpenConnection(DB, false), Employee, EmployeeName, Organization, OrganizationName, item as System.Entity.Transaction.General,
                         delegate(IAsyncResult r) {
                             try {
                                 Delegate.EndInvoke(r);

@@ -138,32 +138,37 @@ namespace Tests
         }
 
         [Fact]
-        public void ADocumentHandedToAUserTakesTheirEmployeeAndOrganization()
+        public void TwoDocumentsHandedToAUserBothTakeTheirEmployeeAndOrganization()
         {
             U.General bob = NewUser("pw", "entity.employee.default", "entity.organization.default");
             Assert.Equal(CommandResult.Success, Server.Login(bob.UserName, "pw").Result);
 
-            T.Trade.General document = (T.Trade.General)Server.Run(CommandType.Create, new T.Trade.General { ID = "", Namespace = T.Trade.General.NS_PD }).Data;
-            document.Name = Server.Unique("转交");
-            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, document).Result);
-
-            Letter letter = new Letter("转交单据 " + document.Name, "admin@Default", bob.UserName + "@Default", Letter.MSG_TRANSMIT);
-            letter.Attachments.Add(document);
+            Letter letter = new Letter("转交单据", "admin@Default", bob.UserName + "@Default", Letter.MSG_TRANSMIT);
+            for (int i = 0; i < 2; i++)
+            {
+                T.Trade.General document = (T.Trade.General)Server.Run(CommandType.Create, new T.Trade.General { ID = "", Namespace = T.Trade.General.NS_PD }).Data;
+                document.Name = Server.Unique("转交");
+                Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, document).Result);
+                letter.Attachments.Add(document);
+            }
             Context sent = Services.Global.Execute(new Context { Command = CommandType.Chat, Tag = "Send", Data = letter, User = Server.Admin, Database = "Default" });
             Assert.Equal(true, sent.Value);
             Assert.Equal(Letter.MSG_TRANSMIT, Services.Global.Receive(bob.UserName + "@Default").Type);
 
-            T.Trade.General handed = null;
-            for (int i = 0; i < 50; i++)
+            foreach (T.Trade.General document in letter.Attachments)
             {
-                handed = (T.Trade.General)Server.Run(CommandType.Load, new T.Trade.General { ID = document.ID }).Data;
-                if (handed.Employee == "entity.employee.default") break;
-                Thread.Sleep(100);
+                T.Trade.General handed = null;
+                for (int i = 0; i < 50; i++)
+                {
+                    handed = (T.Trade.General)Server.Run(CommandType.Load, new T.Trade.General { ID = document.ID }).Data;
+                    if (handed.Employee == "entity.employee.default") break;
+                    Thread.Sleep(100);
+                }
+                Assert.Equal("entity.employee.default", handed.Employee);
+                Assert.Equal("默认员工", handed.EmployeeName);
+                Assert.Equal("entity.organization.default", handed.Organization);
+                Assert.Equal("总部", handed.OrganizationName);
             }
-            Assert.Equal("entity.employee.default", handed.Employee);
-            Assert.Equal("默认员工", handed.EmployeeName);
-            Assert.Equal("entity.organization.default", handed.Organization);
-            Assert.Equal("总部", handed.OrganizationName);
         }
     }
 }
