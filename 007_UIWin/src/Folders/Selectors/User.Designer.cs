@@ -445,6 +445,13 @@ namespace UI.Win.Folders.Selectors
                         }
                         Program.UpdateContextMenu(mi,lvi.Text);
                     }
+                    if(lvi.Tag.GetType() ==entity.GetType())
+                    {
+                        string contact =entity.UserName+"@"+Client.Global.Context.Database;
+                        ctmMenu.MenuItems.Add("-");
+                        ctmMenu.MenuItems.Add("发送消息",delegate{Program.OpenThread(contact);});
+                        ctmMenu.MenuItems.Add("添加联系人",delegate{Client.Global.Messenger.AddContact(contact);});
+                    }
                 }
                 if(ctmMenu.MenuItems.Count >0){ctmMenu.Show(this,new System.Drawing.Point(e.X,e.Y));}
             }
