@@ -234,7 +234,7 @@ namespace UI.Win.Forms.Popup.ReportSetting {
         }
 
         private void ShowAccountSelector() {
-            Type type                               = typeof(EntityBasisItem);
+            Type type                               = typeof(EntityBasisChartOfAccount);
             Selector selector                       = new Selector(type, cboChartOfAccount.Text.Trim(), true);
             Point point                             = this.PointToScreen(new Point(this.Left, this.Top));
             point.Y                                 = this.Top + cboChartOfAccount.Top + cboChartOfAccount.Height;
