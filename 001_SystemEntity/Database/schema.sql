@@ -834,7 +834,9 @@ from "system.entity.item"."view" v
 where v.id = pickitembylasttime.id
 $$;
 
--- [system.entity.transaction].[posting]: return_value 1 = posted, else 0 and message says why.
+-- [system.entity.transaction].[posting]: return_value 1 = posted (or un-posted), else 0 and message says why.
+-- A posted document is un-posted (反审核): everything its posting did is applied again with the opposite sign
+-- (k = -1) and it is marked unposted, so it can be edited and posted again.
 -- Stock (inventory, transfer, adjustment, transform, trade lines via "movement"): @inventory and the
 -- item/repertory/organization running quantity/inventory; accounts (voucher, expense, payment lines via
 -- "ledger"): chart-of-account debit/credit/balance; trade (.SD/.SR/.PD/.PR): company ar/ap, sale/purchase,
@@ -848,6 +850,7 @@ declare
   ns varchar;
   posted boolean;
   tx varchar := posting.transaction;
+  k integer;
 begin
   select g.namespace, t.posting into ns, posted
   from "system.entity"."general" g join "system.entity.transaction"."general" t on t.id = g.id
@@ -855,15 +858,13 @@ begin
   if not found then
     return_value := 0; message := '单据不存在: ' || coalesce(tx, ''); return;
   end if;
-  if posted then
-    return_value := 0; message := '单据已过账'; return;
-  end if;
+  k := case when posted then -1 else 1 end;
 
   insert into "system.entity.item"."@inventory" as s
     (organization, repertory, item, pn, organizationname, repertoryname, itemname, quantity, amount, price)
   select m.organization, m.repertory, m.item, m.pn, coalesce(o.name, ''), coalesce(r.name, ''), coalesce(i.name, ''),
     m.quantity, m.amount, case when m.quantity <> 0 then m.amount / m.quantity else 0 end
-  from (select organization, repertory, item, coalesce(pn, '') as pn, sum(quantity) as quantity, sum(amount) as amount
+  from (select organization, repertory, item, coalesce(pn, '') as pn, k * sum(quantity) as quantity, k * sum(amount) as amount
         from "system.entity.transaction"."movement" where transaction = tx
         group by organization, repertory, item, coalesce(pn, '')) m
   left join "system.entity"."general" o on o.id = m.organization
@@ -874,35 +875,36 @@ begin
     amount = s.amount + excluded.amount,
     price = case when s.quantity + excluded.quantity <> 0 then (s.amount + excluded.amount) / (s.quantity + excluded.quantity) else s.price end;
 
-  update "system.entity.item"."general" x set quantity = x.quantity + m.q, inventory = x.inventory + m.a
+  update "system.entity.item"."general" x set quantity = x.quantity + k * m.q, inventory = x.inventory + k * m.a
   from (select item, sum(quantity) q, sum(amount) a from "system.entity.transaction"."movement"
         where transaction = tx group by item) m where x.id = m.item;
-  update "system.entity.repertory"."general" x set inventory = x.inventory + m.a
+  update "system.entity.repertory"."general" x set inventory = x.inventory + k * m.a
   from (select repertory, sum(amount) a from "system.entity.transaction"."movement"
         where transaction = tx group by repertory) m where x.id = m.repertory;
-  update "system.entity.organization"."general" x set inventory = x.inventory + m.a
+  update "system.entity.organization"."general" x set inventory = x.inventory + k * m.a
   from (select organization, sum(amount) a from "system.entity.transaction"."movement"
         where transaction = tx group by organization) m where x.id = m.organization;
 
-  update "system.entity.chartofaccount"."general" x set debit = x.debit + m.d, credit = x.credit + m.c,
-    balance = x.balance + (m.d - m.c) * case when x.dc < 0 then -1 else 1 end
+  update "system.entity.chartofaccount"."general" x set debit = x.debit + k * m.d, credit = x.credit + k * m.c,
+    balance = x.balance + k * (m.d - m.c) * case when x.dc < 0 then -1 else 1 end
   from (select account, sum(debit) d, sum(credit) c from "system.entity.transaction"."ledger"
         where transaction = tx group by account) m where x.id = m.account;
 
   if ns similar to '%.(SD|SR|PD|PR)%' then
     update "system.entity.company"."general" x set
-      ar = x.ar + case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
-      sale = x.sale + case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
-      ap = x.ap + case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
-      purchase = x.purchase + case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
-      lts = case when ns like '%.SD%' then t.datetime else x.lts end,
-      ltp = case when ns like '%.PD%' then t.datetime else x.ltp end
+      ar = x.ar + k * case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
+      sale = x.sale + k * case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
+      ap = x.ap + k * case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
+      purchase = x.purchase + k * case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
+      lts = case when ns like '%.SD%' and not posted then t.datetime else x.lts end,
+      ltp = case when ns like '%.PD%' and not posted then t.datetime else x.ltp end
     from "system.entity.transaction.trade"."general" h, "system.entity.transaction"."general" t
     where h.id = tx and t.id = tx and x.id = h.company;
   end if;
 
-  update "system.entity.transaction"."general" set posting = true, auditor = posting.auditor,
-    auditorname = coalesce((select name from "system.entity"."general" where id = posting.auditor), '')
+  update "system.entity.transaction"."general" set posting = not posted,
+    auditor = case when posted then '' else posting.auditor end,
+    auditorname = case when posted then '' else coalesce((select name from "system.entity"."general" where id = posting.auditor), '') end
   where id = tx;
   update "system.entity"."general" set updatetime = now() where id = tx;
   return_value := 1; message := '';

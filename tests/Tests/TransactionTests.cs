@@ -136,5 +136,48 @@ namespace Tests
             Assert.Equal(9m, after.Debit);
             Assert.Equal(9m, after.Balance);
         }
+
+        /// <summary>A new item and a new company, saved.</summary>
+        static Tuple<System.Entity.Item.General, System.Entity.Company.General> ItemAndCompany()
+        {
+            var item = (System.Entity.Item.General)Server.Run(CommandType.Create, new System.Entity.Item.General { ID = "" }, false).Data;
+            item.Name = Server.Unique("商品");
+            Server.Run(CommandType.Save, item);
+            var company = (System.Entity.Company.General)Server.Run(CommandType.Create, new System.Entity.Company.General { ID = "" }, false).Data;
+            company.Name = Server.Unique("单位");
+            Server.Run(CommandType.Save, company);
+            return Tuple.Create(item, company);
+        }
+
+        /// <summary>A trade document of the namespace with one row of the item, saved and posted.</summary>
+        static T.Trade.General Trade(string ns, string company, string item, decimal quantity, decimal price)
+        {
+            var document = (T.Trade.General)Server.Run(CommandType.Create, new T.Trade.General { ID = "", Namespace = ns }).Data;
+            document.Name = Server.Unique("单据"); document.Company = company; document.Amount = quantity * price;
+            document.List.Add(new T.Trade.General.TradeRow { ID = Utility.NewGUID(), Item = item, Quantity = quantity, Price = price, Amount = quantity * price });
+            Server.Run(CommandType.Save, document);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, document).Result);
+            return document;
+        }
+
+        static System.Entity.Item.General Item(string id) => (System.Entity.Item.General)Server.Run(CommandType.Load, new System.Entity.Item.General { ID = id }).Data;
+        static System.Entity.Company.General Company(string id) => (System.Entity.Company.General)Server.Run(CommandType.Load, new System.Entity.Company.General { ID = id }).Data;
+
+        [Fact]
+        public void PostingAPostedDocumentUnPostsItSoItCanBeChangedAndPostedAgain()
+        {
+            var x = ItemAndCompany();
+            Trade(T.Trade.General.NS_PD, x.Item2.ID, x.Item1.ID, 10, 5);
+            var sale = Trade(T.Trade.General.NS_SD, x.Item2.ID, x.Item1.ID, 4, 8);
+            var unposted = (T.Trade.General)Server.Run(CommandType.Posting, sale).Data;
+            Assert.False(unposted.Posting);
+            Assert.Equal(new[] { 10m, 50m }, new[] { Item(x.Item1.ID).Quantity, Item(x.Item1.ID).Inventory });
+            Assert.Equal(0m, Company(x.Item2.ID).AR);
+            unposted.List[0].Quantity = 3; unposted.List[0].Amount = 24; unposted.Amount = 24;
+            Server.Run(CommandType.Save, unposted);
+            Assert.True(((T.Trade.General)Server.Run(CommandType.Posting, unposted).Data).Posting);
+            Assert.Equal(7m, Item(x.Item1.ID).Quantity);
+            Assert.Equal(24m, Company(x.Item2.ID).AR);
+        }
     }
 }
