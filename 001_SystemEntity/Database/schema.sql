@@ -679,7 +679,8 @@ select * from "system.entity.transaction"."view" join "system.entity.transaction
 ------------------------------------------------------------------------------------------------
 -- derived relations
 
--- item movements of every document, signed (+ into stock, - out of stock); read by posting
+-- item movements of every document, signed (+ into stock, - out of stock); read by posting. Sales, sale returns
+-- and purchase returns move stock at the line's cost (filled by posting), purchases at the line's amount
 create view "system.entity.transaction"."movement" as
 select l.transaction, t.organization, h.repertory, l.item, l.pn,
   case when l.dc < 0 then -l.quantity else l.quantity end as quantity,
@@ -710,7 +711,7 @@ join "system.entity.transaction"."general" t on t.id = l.transaction
 union all
 select l.transaction, t.organization, case when l.repertory = '' then h.repertory else l.repertory end, l.item, l.pn,
   case when g.namespace similar to '%.(SD|PR)%' then -l.quantity else l.quantity end,
-  case when g.namespace similar to '%.(SD|PR)%' then -l.amount else l.amount end
+  case when g.namespace similar to '%.(SD|PR)%' then -l.cost when g.namespace like '%.SR%' then l.cost else l.amount end
 from "system.entity.transaction.trade"."list" l
 join "system.entity.transaction.trade"."general" h on h.id = l.transaction
 join "system.entity.transaction"."general" t on t.id = l.transaction
@@ -860,6 +861,20 @@ begin
   end if;
   k := case when posted then -1 else 1 end;
 
+  -- the cost of outgoing lines (sale, purchase return): the stock's average price before the document; of a
+  -- sale return: the unit cost of the sale line it refers to (the line, or the document's line of the item)
+  if not posted and ns similar to '%.(SD|SR|PR)%' then
+    update "system.entity.transaction.trade"."list" l set cost = round(l.quantity * coalesce(
+      case when ns like '%.SR%' then (select o.cost / o.quantity from "system.entity.transaction.trade"."list" o
+        where (o.id = l.reference or o.transaction = l.reference) and o.item = l.item and o.quantity <> 0
+        order by o.id = l.reference desc limit 1) end,
+      (select s.price from "system.entity.item"."@inventory" s
+        where s.organization = t.organization and s.repertory = case when l.repertory = '' then h.repertory else l.repertory end
+          and s.item = l.item and s.pn = coalesce(l.pn, '')), 0), 2)
+    from "system.entity.transaction.trade"."general" h, "system.entity.transaction"."general" t
+    where l.transaction = tx and h.id = tx and t.id = tx;
+  end if;
+
   insert into "system.entity.item"."@inventory" as s
     (organization, repertory, item, pn, organizationname, repertoryname, itemname, quantity, amount, price)
   select m.organization, m.repertory, m.item, m.pn, coalesce(o.name, ''), coalesce(r.name, ''), coalesce(i.name, ''),
@@ -906,6 +921,9 @@ begin
     auditor = case when posted then '' else posting.auditor end,
     auditorname = case when posted then '' else coalesce((select name from "system.entity"."general" where id = posting.auditor), '') end
   where id = tx;
+  if posted and ns similar to '%.(SD|SR|PR)%' then
+    update "system.entity.transaction.trade"."list" set cost = 0 where transaction = tx;
+  end if;
   update "system.entity"."general" set updatetime = now() where id = tx;
   return_value := 1; message := '';
 end

@@ -179,5 +179,17 @@ namespace Tests
             Assert.Equal(7m, Item(x.Item1.ID).Quantity);
             Assert.Equal(24m, Company(x.Item2.ID).AR);
         }
+
+        [Fact]
+        public void ASaleMovesStockAtTheAveragePriceAndPostingFillsItsCost()
+        {
+            var x = ItemAndCompany();
+            Trade(T.Trade.General.NS_PD, x.Item2.ID, x.Item1.ID, 10, 5);
+            var sale = Trade(T.Trade.General.NS_SD, x.Item2.ID, x.Item1.ID, 4, 8);
+            Assert.Equal(new[] { 6m, 30m }, new[] { Item(x.Item1.ID).Quantity, Item(x.Item1.ID).Inventory });
+            Assert.Equal(20m, ((T.Trade.General)Server.Run(CommandType.Load, new T.Trade.General { ID = sale.ID }).Data).List[0].Cost);
+            var report = (System.Data.DataTable)Server.Run(CommandType.Gather, new System.Entity.Report.Trade.Gather { Type = "AR", Company = x.Item2.ID, ByItem = true }).Data;
+            Assert.Equal(20m, (decimal)report.Rows[0]["cost"]);
+        }
     }
 }
