@@ -841,8 +841,9 @@ $$;
 -- Stock (inventory, transfer, adjustment, transform, trade lines via "movement"): @inventory and the
 -- item/repertory/organization running quantity/inventory; accounts (voucher, expense, payment lines via
 -- "ledger"): chart-of-account debit/credit/balance; trade (.SD/.SR/.PD/.PR): company ar/ap, sale/purchase,
--- lts/ltp. Orders and stock notices only become open lines in @cache; invoices and payments show up in
--- the computed invoiced (trade view) and paid (write-off detail).
+-- lts/ltp; payments to or from a company (type <> 0): its ar (received) or ap (paid out) less the payment's lines,
+-- as the company accounts report ("system.entity.report"."ca") counts them. Orders and stock notices only become
+-- open lines in @cache; invoices and payments show up in the computed invoiced (trade view) and paid (write-off detail).
 create function "system.entity.transaction"."posting"(transaction varchar, auditor varchar,
   out return_value integer, out message varchar)
 language plpgsql as $$
@@ -916,6 +917,12 @@ begin
     from "system.entity.transaction.trade"."general" h, "system.entity.transaction"."general" t
     where h.id = tx and t.id = tx and x.id = h.company;
   end if;
+  update "system.entity.company"."general" x set
+    ar = x.ar - k * case when p.type > 0 then l.amount else 0 end,
+    ap = x.ap - k * case when p.type < 0 then l.amount else 0 end
+  from "system.entity.transaction.payment"."general" p,
+    (select coalesce(sum(amount), 0) as amount from "system.entity.transaction.payment"."list" where transaction = tx) l
+  where p.id = tx and p.type <> 0 and x.id = p.company;
 
   update "system.entity.transaction"."general" set posting = not posted,
     auditor = case when posted then '' else posting.auditor end,

@@ -150,10 +150,10 @@ namespace Tests
         }
 
         /// <summary>A trade document of the namespace with one row of the item, saved and posted.</summary>
-        static T.Trade.General Trade(string ns, string company, string item, decimal quantity, decimal price)
+        static T.Trade.General Trade(string ns, System.Entity.Company.General company, string item, decimal quantity, decimal price)
         {
             var document = (T.Trade.General)Server.Run(CommandType.Create, new T.Trade.General { ID = "", Namespace = ns }).Data;
-            document.Name = Server.Unique("单据"); document.Company = company; document.Amount = quantity * price;
+            document.Name = Server.Unique("单据"); document.Company = company.ID; document.CompanyName = company.Name; document.Amount = quantity * price;
             document.List.Add(new T.Trade.General.TradeRow { ID = Utility.NewGUID(), Item = item, Quantity = quantity, Price = price, Amount = quantity * price });
             Server.Run(CommandType.Save, document);
             Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, document).Result);
@@ -167,8 +167,8 @@ namespace Tests
         public void PostingAPostedDocumentUnPostsItSoItCanBeChangedAndPostedAgain()
         {
             var x = ItemAndCompany();
-            Trade(T.Trade.General.NS_PD, x.Item2.ID, x.Item1.ID, 10, 5);
-            var sale = Trade(T.Trade.General.NS_SD, x.Item2.ID, x.Item1.ID, 4, 8);
+            Trade(T.Trade.General.NS_PD, x.Item2, x.Item1.ID, 10, 5);
+            var sale = Trade(T.Trade.General.NS_SD, x.Item2, x.Item1.ID, 4, 8);
             var unposted = (T.Trade.General)Server.Run(CommandType.Posting, sale).Data;
             Assert.False(unposted.Posting);
             Assert.Equal(new[] { 10m, 50m }, new[] { Item(x.Item1.ID).Quantity, Item(x.Item1.ID).Inventory });
@@ -184,12 +184,30 @@ namespace Tests
         public void ASaleMovesStockAtTheAveragePriceAndPostingFillsItsCost()
         {
             var x = ItemAndCompany();
-            Trade(T.Trade.General.NS_PD, x.Item2.ID, x.Item1.ID, 10, 5);
-            var sale = Trade(T.Trade.General.NS_SD, x.Item2.ID, x.Item1.ID, 4, 8);
+            Trade(T.Trade.General.NS_PD, x.Item2, x.Item1.ID, 10, 5);
+            var sale = Trade(T.Trade.General.NS_SD, x.Item2, x.Item1.ID, 4, 8);
             Assert.Equal(new[] { 6m, 30m }, new[] { Item(x.Item1.ID).Quantity, Item(x.Item1.ID).Inventory });
             Assert.Equal(20m, ((T.Trade.General)Server.Run(CommandType.Load, new T.Trade.General { ID = sale.ID }).Data).List[0].Cost);
             var report = (System.Data.DataTable)Server.Run(CommandType.Gather, new System.Entity.Report.Trade.Gather { Type = "AR", Company = x.Item2.ID, ByItem = true }).Data;
             Assert.Equal(20m, (decimal)report.Rows[0]["cost"]);
+        }
+
+        [Fact]
+        public void APostedPaymentSettlesTheCompanysPayableAsTheCompanyAccountsReportCountsIt()
+        {
+            var x = ItemAndCompany();
+            Trade(T.Trade.General.NS_PD, x.Item2, x.Item1.ID, 10, 6);
+            var payment = (T.Payment.General)Server.Run(CommandType.Create, new T.Payment.General { ID = "" }).Data;
+            payment.Name = Server.Unique("付款"); payment.Company = x.Item2.ID; payment.CompanyName = x.Item2.Name; payment.Type = -1; payment.Amount = 60;
+            payment.List.Add(new T.Payment.General.PaymentRow { ID = Utility.NewGUID(), Transaction = payment.ID, Account = System.Entity.ChartOfAccount.Account.General.ROOT, DC = -1, Amount = 60, ExchangeRate = 1, RowNo = 1 });
+            Server.Run(CommandType.Save, payment);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, payment).Result);
+            Assert.Equal(0m, Company(x.Item2.ID).AP);
+            var ap = new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>("Type", "AP") };
+            var report = (System.Data.DataTable)Server.Run(CommandType.Cross, new System.Entity.Report.CAGather { Company = x.Item2.ID, ByCompany = true }, ap, "ReportCAGather").Data;
+            Assert.Equal(0m, (decimal)report.Rows[0]["closing"]);
+            Server.Run(CommandType.Posting, payment);
+            Assert.Equal(60m, Company(x.Item2.ID).AP);
         }
     }
 }
