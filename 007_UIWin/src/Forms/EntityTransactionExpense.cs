@@ -241,7 +241,8 @@ namespace UI.Win.Forms
                 _pgEntityTransaction.AutoValidateChanged -= new EventHandler(_pgEntityTransaction_AutoValidateChanged);
                 _pgEntityTransaction.AutoValidateChanged += new EventHandler(_pgEntityTransaction_AutoValidateChanged);
 
-                // The paying account is not initialised by the entity; the server writes it as it is.
+                // The paying account is not initialised by the entity; the server keeps it only while the
+                // allocated amount (Assign, set to the total in Calculate) is not 0.
                 if (_Current.AssignAccount == null) _Current.AssignAccount = string.Empty;
                 if (_Current.AssignAccountName == null) _Current.AssignAccountName = string.Empty;
                 if (_Current.AssignList == null) _Current.AssignList = new List<System.Entity.Transaction.Expense.General.AssignRow>();
@@ -1040,6 +1041,7 @@ namespace UI.Win.Forms
 
             this.lblAmount.Text = amount.ToString();
             _Current.Amount = amount;
+            _Current.Assign = amount;
 
             // Reading Current is what pushes grid edits into _Current.List. Without it, Valid
             // would keep looking at the old list.
