@@ -679,7 +679,8 @@ select * from "system.entity.transaction"."view" join "system.entity.transaction
 ------------------------------------------------------------------------------------------------
 -- derived relations
 
--- item movements of every document, signed (+ into stock, - out of stock); read by posting
+-- item movements of every document, signed (+ into stock, - out of stock); read by posting. Sales, sale returns
+-- and purchase returns move stock at the line's cost (filled by posting), purchases at the line's amount
 create view "system.entity.transaction"."movement" as
 select l.transaction, t.organization, h.repertory, l.item, l.pn,
   case when l.dc < 0 then -l.quantity else l.quantity end as quantity,
@@ -710,7 +711,7 @@ join "system.entity.transaction"."general" t on t.id = l.transaction
 union all
 select l.transaction, t.organization, case when l.repertory = '' then h.repertory else l.repertory end, l.item, l.pn,
   case when g.namespace similar to '%.(SD|PR)%' then -l.quantity else l.quantity end,
-  case when g.namespace similar to '%.(SD|PR)%' then -l.amount else l.amount end
+  case when g.namespace similar to '%.(SD|PR)%' then -l.cost when g.namespace like '%.SR%' then l.cost else l.amount end
 from "system.entity.transaction.trade"."list" l
 join "system.entity.transaction.trade"."general" h on h.id = l.transaction
 join "system.entity.transaction"."general" t on t.id = l.transaction
@@ -834,12 +835,15 @@ from "system.entity.item"."view" v
 where v.id = pickitembylasttime.id
 $$;
 
--- [system.entity.transaction].[posting]: return_value 1 = posted, else 0 and message says why.
+-- [system.entity.transaction].[posting]: return_value 1 = posted (or un-posted), else 0 and message says why.
+-- A posted document is un-posted (反审核): everything its posting did is applied again with the opposite sign
+-- (k = -1) and it is marked unposted, so it can be edited and posted again.
 -- Stock (inventory, transfer, adjustment, transform, trade lines via "movement"): @inventory and the
 -- item/repertory/organization running quantity/inventory; accounts (voucher, expense, payment lines via
 -- "ledger"): chart-of-account debit/credit/balance; trade (.SD/.SR/.PD/.PR): company ar/ap, sale/purchase,
--- lts/ltp. Orders and stock notices only become open lines in @cache; invoices and payments show up in
--- the computed invoiced (trade view) and paid (write-off detail).
+-- lts/ltp; payments to or from a company (type <> 0): its ar (received) or ap (paid out) less the payment's lines,
+-- as the company accounts report ("system.entity.report"."ca") counts them. Orders and stock notices only become
+-- open lines in @cache; invoices and payments show up in the computed invoiced (trade view) and paid (write-off detail).
 create function "system.entity.transaction"."posting"(transaction varchar, auditor varchar,
   out return_value integer, out message varchar)
 language plpgsql as $$
@@ -848,6 +852,7 @@ declare
   ns varchar;
   posted boolean;
   tx varchar := posting.transaction;
+  k integer;
 begin
   select g.namespace, t.posting into ns, posted
   from "system.entity"."general" g join "system.entity.transaction"."general" t on t.id = g.id
@@ -855,15 +860,27 @@ begin
   if not found then
     return_value := 0; message := '单据不存在: ' || coalesce(tx, ''); return;
   end if;
-  if posted then
-    return_value := 0; message := '单据已过账'; return;
+  k := case when posted then -1 else 1 end;
+
+  -- the cost of outgoing lines (sale, purchase return): the stock's average price before the document; of a
+  -- sale return: the unit cost of the sale line it refers to (the line, or the document's line of the item)
+  if not posted and ns similar to '%.(SD|SR|PR)%' then
+    update "system.entity.transaction.trade"."list" l set cost = round(l.quantity * coalesce(
+      case when ns like '%.SR%' then (select o.cost / o.quantity from "system.entity.transaction.trade"."list" o
+        where (o.id = l.reference or o.transaction = l.reference) and o.item = l.item and o.quantity <> 0
+        order by o.id = l.reference desc limit 1) end,
+      (select s.price from "system.entity.item"."@inventory" s
+        where s.organization = t.organization and s.repertory = case when l.repertory = '' then h.repertory else l.repertory end
+          and s.item = l.item and s.pn = coalesce(l.pn, '')), 0), 2)
+    from "system.entity.transaction.trade"."general" h, "system.entity.transaction"."general" t
+    where l.transaction = tx and h.id = tx and t.id = tx;
   end if;
 
   insert into "system.entity.item"."@inventory" as s
     (organization, repertory, item, pn, organizationname, repertoryname, itemname, quantity, amount, price)
   select m.organization, m.repertory, m.item, m.pn, coalesce(o.name, ''), coalesce(r.name, ''), coalesce(i.name, ''),
     m.quantity, m.amount, case when m.quantity <> 0 then m.amount / m.quantity else 0 end
-  from (select organization, repertory, item, coalesce(pn, '') as pn, sum(quantity) as quantity, sum(amount) as amount
+  from (select organization, repertory, item, coalesce(pn, '') as pn, k * sum(quantity) as quantity, k * sum(amount) as amount
         from "system.entity.transaction"."movement" where transaction = tx
         group by organization, repertory, item, coalesce(pn, '')) m
   left join "system.entity"."general" o on o.id = m.organization
@@ -874,36 +891,46 @@ begin
     amount = s.amount + excluded.amount,
     price = case when s.quantity + excluded.quantity <> 0 then (s.amount + excluded.amount) / (s.quantity + excluded.quantity) else s.price end;
 
-  update "system.entity.item"."general" x set quantity = x.quantity + m.q, inventory = x.inventory + m.a
+  update "system.entity.item"."general" x set quantity = x.quantity + k * m.q, inventory = x.inventory + k * m.a
   from (select item, sum(quantity) q, sum(amount) a from "system.entity.transaction"."movement"
         where transaction = tx group by item) m where x.id = m.item;
-  update "system.entity.repertory"."general" x set inventory = x.inventory + m.a
+  update "system.entity.repertory"."general" x set inventory = x.inventory + k * m.a
   from (select repertory, sum(amount) a from "system.entity.transaction"."movement"
         where transaction = tx group by repertory) m where x.id = m.repertory;
-  update "system.entity.organization"."general" x set inventory = x.inventory + m.a
+  update "system.entity.organization"."general" x set inventory = x.inventory + k * m.a
   from (select organization, sum(amount) a from "system.entity.transaction"."movement"
         where transaction = tx group by organization) m where x.id = m.organization;
 
-  update "system.entity.chartofaccount"."general" x set debit = x.debit + m.d, credit = x.credit + m.c,
-    balance = x.balance + (m.d - m.c) * case when x.dc < 0 then -1 else 1 end
+  update "system.entity.chartofaccount"."general" x set debit = x.debit + k * m.d, credit = x.credit + k * m.c,
+    balance = x.balance + k * (m.d - m.c) * case when x.dc < 0 then -1 else 1 end
   from (select account, sum(debit) d, sum(credit) c from "system.entity.transaction"."ledger"
         where transaction = tx group by account) m where x.id = m.account;
 
   if ns similar to '%.(SD|SR|PD|PR)%' then
     update "system.entity.company"."general" x set
-      ar = x.ar + case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
-      sale = x.sale + case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
-      ap = x.ap + case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
-      purchase = x.purchase + case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
-      lts = case when ns like '%.SD%' then t.datetime else x.lts end,
-      ltp = case when ns like '%.PD%' then t.datetime else x.ltp end
+      ar = x.ar + k * case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
+      sale = x.sale + k * case when ns like '%.SD%' then h.amount when ns like '%.SR%' then -h.amount else 0 end,
+      ap = x.ap + k * case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
+      purchase = x.purchase + k * case when ns like '%.PD%' then h.amount when ns like '%.PR%' then -h.amount else 0 end,
+      lts = case when ns like '%.SD%' and not posted then t.datetime else x.lts end,
+      ltp = case when ns like '%.PD%' and not posted then t.datetime else x.ltp end
     from "system.entity.transaction.trade"."general" h, "system.entity.transaction"."general" t
     where h.id = tx and t.id = tx and x.id = h.company;
   end if;
+  update "system.entity.company"."general" x set
+    ar = x.ar - k * case when p.type > 0 then l.amount else 0 end,
+    ap = x.ap - k * case when p.type < 0 then l.amount else 0 end
+  from "system.entity.transaction.payment"."general" p,
+    (select coalesce(sum(amount), 0) as amount from "system.entity.transaction.payment"."list" where transaction = tx) l
+  where p.id = tx and p.type <> 0 and x.id = p.company;
 
-  update "system.entity.transaction"."general" set posting = true, auditor = posting.auditor,
-    auditorname = coalesce((select name from "system.entity"."general" where id = posting.auditor), '')
+  update "system.entity.transaction"."general" set posting = not posted,
+    auditor = case when posted then '' else posting.auditor end,
+    auditorname = case when posted then '' else coalesce((select name from "system.entity"."general" where id = posting.auditor), '') end
   where id = tx;
+  if posted and ns similar to '%.(SD|SR|PR)%' then
+    update "system.entity.transaction.trade"."list" set cost = 0 where transaction = tx;
+  end if;
   update "system.entity"."general" set updatetime = now() where id = tx;
   return_value := 1; message := '';
 end
