@@ -79,3 +79,32 @@ insert into "system.entity"."field" (id, namespace, name, width, "index", visibl
 ('EndDate', 'System.Entity.Task', '结束日期', 1300, 2, true, 'S'),
 ('Status', 'System.Entity.Task', '状态', 1000, 3, true, 'S'),
 ('Progress', 'System.Entity.Task', '进度', 1000, 4, true, 'S');
+
+-- the document lists' columns: caption, number, date, amount and posted for every document type, then each
+-- type's company or warehouse (the stock list has no amount)
+insert into "system.entity"."field" (id, namespace, name, width, "index", visible, type)
+select f.id, n.namespace, f.name, f.width, f."index", true, f.type
+from (values ('System.Entity.Transaction.Order.PO'), ('System.Entity.Transaction.Order.SO'),
+  ('System.Entity.Transaction.Trade.PD'), ('System.Entity.Transaction.Trade.PR'), ('System.Entity.Transaction.Trade.SD'),
+  ('System.Entity.Transaction.Trade.SR'), ('System.Entity.Transaction.Invoice'), ('System.Entity.Transaction.Bill'),
+  ('System.Entity.Transaction.Payment'), ('System.Entity.Transaction.Expense'), ('System.Entity.Transaction.Voucher'),
+  ('System.Entity.Transaction.Adjustment'), ('System.Entity.Transaction.Inventory'), ('System.Entity.Transaction.Stock'),
+  ('System.Entity.Transaction.Transfer'), ('System.Entity.Transaction.Transform')) as n(namespace)
+cross join (values ('Name', '名称', 2600, 0, 'S'), ('SN', '编号', 800, 1, 'N'), ('Datetime', '日期', 2600, 2, 'S'),
+  ('Amount', '金额', 1300, 5, 'N'), ('Approved', '已审核', 800, 6, 'S')) as f(id, name, width, "index", type)
+where not (n.namespace = 'System.Entity.Transaction.Stock' and f.id = 'Amount');
+insert into "system.entity"."field" (id, namespace, name, width, "index", visible, type) values
+('CompanyName', 'System.Entity.Transaction.Order.PO', '供应商', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Order.SO', '客户', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Trade.PD', '供应商', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Trade.PR', '供应商', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Trade.SD', '客户', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Trade.SR', '客户', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Invoice', '往来单位', 2600, 3, true, 'S'),
+('CompanyName', 'System.Entity.Transaction.Bill', '往来单位', 2600, 3, true, 'S'),
+('RepertoryName', 'System.Entity.Transaction.Adjustment', '仓库', 2000, 3, true, 'S'),
+('RepertoryName', 'System.Entity.Transaction.Inventory', '仓库', 2000, 3, true, 'S'),
+('RepertoryName', 'System.Entity.Transaction.Stock', '仓库', 2000, 3, true, 'S'),
+('RepertoryName', 'System.Entity.Transaction.Transform', '仓库', 2000, 3, true, 'S'),
+('SourceRepertoryName', 'System.Entity.Transaction.Transfer', '调出仓库', 2000, 3, true, 'S'),
+('TargetRepertoryName', 'System.Entity.Transaction.Transfer', '调入仓库', 2000, 4, true, 'S');
