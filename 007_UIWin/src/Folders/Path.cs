@@ -723,7 +723,7 @@ namespace UI.Win.Folders
                 owner._Children.RemoveAll(i => i.Entity != null && i.Entity.ID == entity.ID);
                 if (this.Deleted != null) this.Deleted(entity);
                 if (owner.Deleted != null && owner != this) owner.Deleted(entity);
-                owner.RefreshPanel();
+                if (owner != this && this.Current == this) owner.Page(1, null); else owner.RefreshPanel();
             }
             return context;
         }

@@ -332,9 +332,9 @@ namespace UI.Win.Views
 
             foreach (TreeNode treenode in nodes)
             {
-                // Nodes whose Tag is not an INode are skipped, but their children are still
-                // searched.
-                if (treenode.Tag is Client.Interface.INode && ((Client.Interface.INode)treenode.Tag).Entity.ID == ID)
+                // Nodes whose Tag is not an INode, or an INode without an entity (the top group
+                // folders), are skipped, but their children are still searched.
+                if (treenode.Tag is Client.Interface.INode && ((Client.Interface.INode)treenode.Tag).Entity != null && ((Client.Interface.INode)treenode.Tag).Entity.ID == ID)
                 {
                     return treenode;
                 }
