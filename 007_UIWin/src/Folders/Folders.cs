@@ -1182,13 +1182,19 @@ namespace UI.Win.Folders
 
     /// <summary>
     /// OA: Task. Selectors.Task, System.Entity.Task.General; its 新建 button sends New. The
-    /// folder's menu names its 新建 新建任务.
+    /// folder's menu names its 新建 新建任务. The server keeps no task folders, so neither the
+    /// menu nor the Explorer offers 新建文件夹 here.
     /// </summary>
     public class OATask : EntityFolder<Selectors.Task, System.Entity.Task.General>
     {
         protected override Client.Registry.IEntity Registry
         {
             get { return Global.Registry.OA.Task; }
+        }
+
+        public override bool CreateFolder
+        {
+            get { return false; }
         }
 
         protected override IHandler CreateHandler()
@@ -1209,6 +1215,7 @@ namespace UI.Win.Folders
                 foreach (MenuItem item in menu.MenuItems)
                 {
                     if (item.Name == CommandType.New.ToString()) item.Text = "新建任务";
+                    if (item.Name == CommandType.Folder.ToString()) item.Visible = false;
                 }
                 return menu;
             }
