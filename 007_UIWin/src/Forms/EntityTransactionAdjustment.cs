@@ -538,6 +538,7 @@ namespace UI.Win.Forms
             cboWarehouse.TextChanged += cboWarehouse_TextChanged;
 
             btnAddItem.Click += btnAddItem_Click;
+            btnLoadFromWarehouse.Click += btnLoadFromWarehouse_Click;
             btnRemoveItem.Click += btnRemoveItem_Click;
 
             grdList.KeyDown += grdList_KeyDown;
@@ -1400,6 +1401,56 @@ namespace UI.Win.Forms
                                                 }));
                     }
                 }
+            } catch (Exception exp)
+            {
+                Program.ShowException(exp);
+            }
+        }
+
+        /// <summary>
+        /// Adds the chosen warehouse's stock (the stock tooltip's query, items in stock only) as
+        /// rows: one per item and PN with its book quantity and amount; the book price is derived
+        /// as the pick derives it.
+        /// </summary>
+        private void btnLoadFromWarehouse_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                var context = new Context
+                              {
+                                  Command = CommandType.Query,
+                                  Tag = "ReportInventory",
+                                  Entity = new System.Entity.Report.General(),
+                                  User = Global.Context.User,
+                                  Database = Global.Context.Database,
+                                  Client = Global.Context.Client
+                              };
+                var parameters = new List<KeyValuePair<string, object>>();
+                parameters.Add(new KeyValuePair<string, object>("Organization", _Current.Organization));
+                parameters.Add(new KeyValuePair<string, object>("Repertory", _Current.Repertory));
+                parameters.Add(new KeyValuePair<string, object>("HideWhenZero", true));
+                context.Parameter = parameters;
+                context = Global.Execute(context);
+                if (context.Result != CommandResult.Success)
+                {
+                    Program.ShowException(context.Exception);
+                    return;
+                }
+                foreach (DataRow d in ((DataTable) context.Data).Rows)
+                {
+                    var r = new AdjustmentEntity.AdjustmentRow();
+                    r.RowNo = grdList.TableModel.Rows.Count + 1;
+                    r.ID = "{" + Guid.NewGuid().ToString() + "}";
+                    r.Item = (string) d["item"];
+                    r.Explanation = (string) d["itemname"];
+                    r._Quantity = (decimal) d["quantity"];
+                    r._Amount = (decimal) d["amount"];
+                    r._Price = r._Quantity != decimal.Zero ? r._Amount / r._Quantity : r._Amount;
+                    r.PN = (string) d["pn"];
+                    AddRow(r);
+                }
+                _Dirty = true;
+                Calculate();
             } catch (Exception exp)
             {
                 Program.ShowException(exp);
