@@ -28,7 +28,7 @@ namespace UITests
         }
 
         [Fact]
-        public void APurchaseDocumentWithTwoRowsIsSavedPostedReopenedAndItsStockIsInTheWarehouseList()
+        public void APurchaseDocumentWithTwoRowsIsSavedPostedReopenedAndItsStockIsInTheWarehouseListAndLoadsIntoAnAdjustment()
         {
             string tag = Unique();
             System.Entity.Repertory.General warehouse = Saved(new System.Entity.Repertory.General { ID = "" }, tag + "仓");
@@ -45,6 +45,14 @@ namespace UITests
             app.On(() => { Field<ToolStripTextBox>(panel, "txtKeyword").Text = tag + "仓"; Field<ToolStripButton>(panel, "btnSearch").PerformClick(); });
             ListViewItem row = app.On(() => Field<ListView>(panel, "lvwData").Items.Cast<ListViewItem>().Single(i => i.Name == warehouse.ID));
             Assert.Equal(30m, decimal.Parse(app.On(() => row.SubItems[Field<ListView>(panel, "lvwData").Columns.IndexOfKey("Inventory")].Text)));
+
+            // 盘点调节单 → 从仓库中加载: a row per item in the warehouse, with its book quantity
+            Document adjustment = app.Create<F.EntityTransactionWarehouseAdjustment>();
+            adjustment.Pick("ShowWarehouseSelector", tag + "仓", 1);
+            adjustment.Click("btnLoadFromWarehouse");
+            int book = app.On(() => adjustment.Grid.ColumnModel.Columns.IndexOf(Field<UI.Win.Controls.XPTable.Models.Column>(adjustment.Editor, "COL_QUANTITY_")));
+            Assert.Equal(new[] { 1m, 1m }, app.On(() => adjustment.Grid.TableModel.Rows.Cast<UI.Win.Controls.XPTable.Models.Row>().Select(r => (decimal)r.Cells[book].Data).ToArray()));
+            adjustment.Click("btnClose");
         }
 
         [Fact]
