@@ -52,6 +52,7 @@ namespace UI.Win.Forms
             ResumeLayout(false);
             ShowToolBars(_Editor);
             OpenSelectorBoxes(_Editor);
+            ShowComboItems(_Editor);
 
             // Editors close themselves by calling Dispose (Close, Save); the window goes with them.
             _Editor.Disposed += Editor_Disposed;
@@ -101,6 +102,20 @@ namespace UI.Win.Forms
                 box.MouseUp += delegate { if (box.DropDownHeight == 1) box.DroppedDown = false; };
             }
             foreach (Control control in parent.Controls) OpenSelectorBoxes(control);
+        }
+
+        /// <summary>
+        /// Mono's combo list gives an item the font's height, but draws its text only where a whole
+        /// line fits: Chinese text, set in a taller fallback font, is left out and the list shows
+        /// blank items. Under Mono a list item gets the height of a line of Chinese text.
+        /// </summary>
+        internal static void ShowComboItems(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            ComboBox box = parent as ComboBox;
+            if (box != null && box.DrawMode == DrawMode.Normal)
+                box.ItemHeight = Math.Max(box.ItemHeight, TextRenderer.MeasureText("汉字", box.Font).Height);
+            foreach (Control control in parent.Controls) ShowComboItems(control);
         }
 
         #region Public Properties
