@@ -53,6 +53,7 @@ namespace UI.Win.Forms
             ShowToolBars(_Editor);
             OpenSelectorBoxes(_Editor);
             ShowComboItems(_Editor);
+            CloseDropDowns(_Editor);
 
             // Editors close themselves by calling Dispose (Close, Save); the window goes with them.
             _Editor.Disposed += Editor_Disposed;
@@ -116,6 +117,30 @@ namespace UI.Win.Forms
             if (box != null && box.DrawMode == DrawMode.Normal)
                 box.ItemHeight = Math.Max(box.ItemHeight, TextRenderer.MeasureText("汉字", box.Font).Height);
             foreach (Control control in parent.Controls) ShowComboItems(control);
+        }
+
+        /// <summary>
+        /// Mono keeps a tool bar button's drop-down when the button is disposed with its editor: the
+        /// save drop-down opened on hover stays on screen after a save closed the editor, and its next
+        /// paint throws (its button has no tool bar any more). Under Mono the drop-down goes with its
+        /// button, as on Windows.
+        /// </summary>
+        internal static void CloseDropDowns(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip bar = control as ToolStrip;
+                if (bar != null)
+                {
+                    foreach (ToolStripItem item in bar.Items)
+                    {
+                        ToolStripDropDownItem button = item as ToolStripDropDownItem;
+                        if (button != null && button.HasDropDownItems) button.Disposed += delegate { button.DropDown.Close(); };
+                    }
+                }
+                CloseDropDowns(control);
+            }
         }
 
         #region Public Properties
