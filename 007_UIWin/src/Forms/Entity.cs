@@ -52,6 +52,8 @@ namespace UI.Win.Forms
             ResumeLayout(false);
             ShowToolBars(_Editor);
             OpenSelectorBoxes(_Editor);
+            ShowComboItems(_Editor);
+            CloseDropDowns(_Editor);
 
             // Editors close themselves by calling Dispose (Close, Save); the window goes with them.
             _Editor.Disposed += Editor_Disposed;
@@ -101,6 +103,44 @@ namespace UI.Win.Forms
                 box.MouseUp += delegate { if (box.DropDownHeight == 1) box.DroppedDown = false; };
             }
             foreach (Control control in parent.Controls) OpenSelectorBoxes(control);
+        }
+
+        /// <summary>
+        /// Mono's combo list gives an item the font's height, but draws its text only where a whole
+        /// line fits: Chinese text, set in a taller fallback font, is left out and the list shows
+        /// blank items. Under Mono a list item gets the height of a line of Chinese text.
+        /// </summary>
+        internal static void ShowComboItems(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            ComboBox box = parent as ComboBox;
+            if (box != null && box.DrawMode == DrawMode.Normal)
+                box.ItemHeight = Math.Max(box.ItemHeight, TextRenderer.MeasureText("汉字", box.Font).Height);
+            foreach (Control control in parent.Controls) ShowComboItems(control);
+        }
+
+        /// <summary>
+        /// Mono keeps a tool bar button's drop-down when the button is disposed with its editor: the
+        /// save drop-down opened on hover stays on screen after a save closed the editor, and its next
+        /// paint throws (its button has no tool bar any more). Under Mono the drop-down goes with its
+        /// button, as on Windows.
+        /// </summary>
+        internal static void CloseDropDowns(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            foreach (Control control in parent.Controls)
+            {
+                ToolStrip bar = control as ToolStrip;
+                if (bar != null)
+                {
+                    foreach (ToolStripItem item in bar.Items)
+                    {
+                        ToolStripDropDownItem button = item as ToolStripDropDownItem;
+                        if (button != null && button.HasDropDownItems) button.Disposed += delegate { button.DropDown.Close(); };
+                    }
+                }
+                CloseDropDowns(control);
+            }
         }
 
         #region Public Properties
