@@ -603,6 +603,9 @@ namespace UI.Win.Views
             this.pnlSetting.Visible = !this.pnlSetting.Visible;
             if (this.pnlSetting.Visible)
             {
+                // Mono lays a hidden panel out by its design position, not its anchors: it is put above cmdSwitch, in front.
+                if (Type.GetType("Mono.Runtime") != null) this.pnlSetting.Location = new Point(this.cmdSwitch.Right - this.pnlSetting.Width, this.cmdSwitch.Top - this.pnlSetting.Height - this.cmdSwitch.Margin.Top);
+                this.pnlSetting.BringToFront();
                 this.cmdSwitch.Image = Properties.Resources.GoToPrevious;
             }
             else
