@@ -35,6 +35,7 @@ namespace UI.Win.Forms
         {
             if (editor == null) throw new ArgumentNullException("editor");
             _Editor = editor;
+            SizeTabPages(_Editor);
 
             SuspendLayout();
             AutoScaleMode = AutoScaleMode.None;
@@ -79,6 +80,27 @@ namespace UI.Win.Forms
                 if (bar != null && bar.BackColor == Color.Transparent && bar.RenderMode == ToolStripRenderMode.System)
                     bar.RenderMode = ToolStripRenderMode.Professional;
                 ShowToolBars(control);
+            }
+        }
+
+        /// <summary>
+        /// Mono sizes a tab page to its tab control only at the first layout, after the page's boxes
+        /// took their anchor distances from the page's smaller first size: boxes anchored right grow
+        /// past the page, their arrow off-screen. Under Mono each page takes its size first and its
+        /// boxes their distances from it.
+        /// </summary>
+        internal static void SizeTabPages(Control parent)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return;
+            foreach (Control control in parent.Controls)
+            {
+                if (control is TabPage)
+                {
+                    control.SuspendLayout();
+                    control.Bounds = control.Parent.DisplayRectangle;
+                    control.ResumeLayout(false);
+                }
+                SizeTabPages(control);
             }
         }
 
