@@ -109,6 +109,7 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             cboOrganization.DropDownHeight = 1;
             cboEmployee.DropDownHeight = 1;
             cboAuditor.DropDownHeight = 1;
+            cboCompany.DropDownHeight = 1;
             cboRepertory.DropDownHeight = 1;
             cboItem.DropDownHeight = 1;
 
