@@ -40,7 +40,8 @@ namespace UITests
             var detail = app.Run(view, "PODetail", c => ((System.Entity.Report.Order.Detail)c).Item = item);
             Assert.Equal(new[] { "7.00" }, detail.Column("数量"));
             Assert.Equal(new[] { "21.00" }, detail.Column("金额"));
-            var gather = app.Run(view, "POGather", c => ((System.Entity.Report.ReportEntity)c).Item = item);
+            // the company picked through the dialog's 往来单位 box
+            var gather = app.Run(view, "POGather", c => { }, dialog => app.Pick(dialog, "cboCompany", Name(company)));
             Assert.Equal("7.00", gather.Single("数量"));
             Assert.Equal("21.00", gather.Single("金额"));
             Assert.Equal(Name(company), gather.Single("往来单位"));
