@@ -86,6 +86,16 @@ create table "system.entity"."field" (
   primary key (namespace, id, "user", language)
 );
 
+-- work log of an entity (日志 tab): one entry per command that changed it, written by the root handler
+create table "system.entity"."worklog" (
+  sn serial primary key,
+  entityid varchar(38) not null,
+  datetime timestamp not null default now(),
+  "user" varchar(200) not null default '',
+  source varchar(200) not null default '',
+  description text not null default ''
+);
+
 -- general + names of creator, editor and parent
 create view "system.entity"."view" as
 select g.id, g.name, g.parent, g.namespace, g.type as entitytype, g."index", g.createtime, g.updatetime, g.creator,

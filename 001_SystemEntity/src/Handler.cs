@@ -50,15 +50,17 @@ namespace System.Entity
         }
 
         /// <summary>
-        /// Each child in turn, until one has set a result; then what belongs to every entity.
+        /// Each child in turn, until one has set a result; then what belongs to every entity. A
+        /// command that changed the entity and succeeded is written to its work log.
         /// </summary>
         Context IHandler.Execute(Context context)
         {
             if (m_IHandlerCollection == null) return context;
+            string action = Action(context);
             foreach (IHandler handler in m_IHandlerCollection)
             {
                 context = handler.Execute(context);
-                if (context.Result != CommandResult.None) return context;
+                if (context.Result != CommandResult.None) return Record(context, action);
             }
             if (!(context.Entity is General)) return context;
             switch (context.Command)
@@ -81,6 +83,114 @@ namespace System.Entity
                     // properties.
                     context = OnUpdate(context);
                     break;
+                case CommandType.Worklog:
+                    context = OnWorklog(context);
+                    break;
+            }
+            return Record(context, action);
+        }
+
+        /// <summary>
+        /// 日志: what a command that changes the entity does, taken before it runs (a save of a
+        /// record never saved creates it, a posting of a posted document un-posts it); null for
+        /// the others.
+        /// </summary>
+        private static string Action(Context context)
+        {
+            General entity = context.Entity as General;
+            if (entity == null) return null;
+            Transaction.General document = entity as Transaction.General;
+            switch (context.Command)
+            {
+                case CommandType.Posting:
+                case CommandType.Submit:
+                    if (document != null) return document.Posting ? "反审核" : "审核";
+                    return entity.Dirty == -1 ? "新建" : "保存";
+                case CommandType.Save:
+                case CommandType.Update:
+                    return entity.Dirty == -1 ? "新建" : "保存";
+                case CommandType.Delete:
+                case CommandType.Recycle:
+                    return "删除";
+                case CommandType.RestoreFromRecycle:
+                    return "恢复";
+                case CommandType.Move:
+                    return "移动";
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// 日志: one entry (time, user, source, what was done) when the command succeeded.
+        /// </summary>
+        private Context Record(Context context, string action)
+        {
+            if (action == null || context.Result != CommandResult.Success) return context;
+            SqlConnection connection = null;
+            try
+            {
+                connection = OpenConnection(context);
+                General entity = (General)context.Entity;
+                SqlCommand command = connection.CreateCommand();
+                command.CommandText = "insert into [system.entity].[worklog]([entityid],[datetime],[user],[source],[description])"
+                    + " values(@id,@datetime,@user,@source,@description)";
+                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
+                command.Parameters.Add("@datetime", SqlDbType.DateTime).Value = DateTime.Now;
+                command.Parameters.Add("@user", SqlDbType.NVarChar, 200).Value = context.User.Name ?? string.Empty;
+                command.Parameters.Add("@source", SqlDbType.NVarChar, 200).Value = context.Client.StandAlone ? "本机访问" : "网络访问";
+                command.Parameters.Add("@description", SqlDbType.NVarChar, -1).Value = (action + " " + entity.Name).Trim();
+                command.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
+            }
+            return context;
+        }
+
+        /// <summary>
+        /// 日志: a page of the entity's entries, newest first, in a table (Tag "List"); Tag
+        /// "Delete" (清除) removes them all.
+        /// </summary>
+        private Context OnWorklog(Context context)
+        {
+            SqlConnection connection = null;
+            try
+            {
+                connection = OpenConnection(context);
+                SqlCommand command = connection.CreateCommand();
+                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = ((General)context.Entity).ID;
+                if (string.Format("{0}", context.Tag) == "Delete")
+                {
+                    command.CommandText = "delete from [system.entity].[worklog] where [entityid]=@id";
+                    command.ExecuteNonQuery();
+                }
+                else
+                {
+                    List<KeyValuePair<string, object>> parameter = (List<KeyValuePair<string, object>>)context.Parameter;
+                    command.CommandText = "select * from (select [datetime],[user],[source],[description],"
+                        + "row_number() over(order by [datetime] desc,[sn] desc) [rownumber] from [system.entity].[worklog] where [entityid]=@id) a"
+                        + " where [rownumber]>(@pageindex-1)*@pagesize and [rownumber]<=@pageindex*@pagesize order by [rownumber]";
+                    command.Parameters.Add("@pageindex", SqlDbType.Int).Value = parameter.Find(i => i.Key == "PageIndex").Value;
+                    command.Parameters.Add("@pagesize", SqlDbType.Int).Value = parameter.Find(i => i.Key == "PageSize").Value;
+                    DataTable table = new DataTable("worklog");
+                    new SqlDataAdapter(command).Fill(table);
+                    context.Data = table;
+                }
+                context.Result = CommandResult.Success;
+            }
+            catch (Exception ex)
+            {
+                context.Result = CommandResult.Failure;
+                context.Exception = ex;
+            }
+            finally
+            {
+                CloseConnection(connection);
             }
             return context;
         }

@@ -125,5 +125,20 @@ namespace Tests
             Assert.Equal(CommandResult.Failure, again.Result);
             Assert.IsType<System.Data.SqlClient.SqlException>(again.Exception);
         }
+
+        [Fact]
+        public void SavesAreInTheWorkLogNewestFirstAndClearRemovesThem()
+        {
+            System.Entity.Currency.General currency = (System.Entity.Currency.General)Server.Run(CommandType.Create, new System.Entity.Currency.General { ID = "" }, false).Data;
+            string first = currency.Name = Server.Unique("币");
+            Server.Run(CommandType.Save, currency);
+            currency.Name = Server.Unique("币");
+            Server.Run(CommandType.Save, currency);
+            System.Data.DataTable log = (System.Data.DataTable)Server.Run(CommandType.CloudFramework, currency, Server.Page(1, 10), "List").Data;
+            Assert.Equal(new[] { "保存 " + currency.Name, "新建 " + first }, log.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["Description"]));
+            Assert.Equal(Server.Admin.Name, log.Rows[0]["User"]);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.CloudFramework, currency, null, "Delete").Result);
+            Assert.Empty(((System.Data.DataTable)Server.Run(CommandType.CloudFramework, currency, Server.Page(1, 10), "List").Data).Rows);
+        }
     }
 }
