@@ -69,10 +69,12 @@ namespace UI.Win.Forms
 
         /// <summary>
         /// Mono's system renderer paints a transparent tool bar black, hiding its buttons: such bars
-        /// are drawn with the professional renderer instead.
+        /// are drawn with the professional renderer instead; bars added later (the panels of the
+        /// 日志 and other pages) are covered too.
         /// </summary>
         internal static void ShowToolBars(Control parent)
         {
+            parent.ControlAdded += delegate(object sender, ControlEventArgs e) { ShowToolBars(e.Control); };
             foreach (Control control in parent.Controls)
             {
                 ToolStrip bar = control as ToolStrip;
