@@ -1,11 +1,13 @@
 using System;
+using System.IO;
+using System.Net;
 using System.ServiceModel;
-using System.Threading;
 
 namespace Services
 {
 	/// <summary>
-	/// 服务宿主: opens the service on the endpoint of its config file and runs until stopped.
+	/// 服务宿主: opens the service on the endpoint of its config file, serves the print templates
+	/// (Templates/) beside it, and runs until stopped.
 	/// </summary>
 	static class Program
 	{
@@ -16,7 +18,23 @@ namespace Services
 				host.Open();
 				foreach (var endpoint in host.Description.Endpoints)
 					Console.WriteLine("服务已启动: " + endpoint.Address);
-				Thread.Sleep(Timeout.Infinite);
+				// The print templates beside the exe answer at the service's /Templates/ address until stopped.
+				HttpListener templates = new HttpListener();
+				templates.Prefixes.Add(new Uri(host.Description.Endpoints[0].Address.Uri, "Templates/").ToString());
+				templates.Start();
+				while (true)
+				{
+					HttpListenerContext context = templates.GetContext();
+					string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", Path.GetFileName(context.Request.Url.LocalPath));
+					if (File.Exists(file))
+					{
+						byte[] data = File.ReadAllBytes(file);
+						context.Response.ContentType = "text/xsl";
+						context.Response.OutputStream.Write(data, 0, data.Length);
+					}
+					else context.Response.StatusCode = 404;
+					context.Response.Close();
+				}
 			}
 		}
 	}
