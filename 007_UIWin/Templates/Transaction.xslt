@@ -24,7 +24,7 @@
         <h3 style="text-align:center"><xsl:value-of select="$doc/*[local-name()='OwnerCompany']/*[local-name()='Name']" /></h3>
         <h2 style="text-align:center"><xsl:value-of select="$caption" /></h2>
         <p>
-          <span>单号: <xsl:value-of select="$doc/*[local-name()='NO']" /></span>
+          <span>单号: <xsl:value-of select="$doc/*[local-name()='NO']" />#<xsl:value-of select="format-number($doc/*[local-name()='SN'], '0000')" /></span>
           <xsl:text>&#160;&#160;&#160;</xsl:text>
           <span>日期: <xsl:value-of select="substring($doc/*[local-name()='Datetime'], 1, 10)" /></span>
           <xsl:call-template name="fields">

@@ -71,6 +71,8 @@ namespace UI.Win
         /// </summary>
         bool IApplication.Startup(IApplication iapplication, string CommandLine)
         {
+            // Stand-alone mode reads its print templates from Templates beside the exe.
+            AppDomain.CurrentDomain.SetData("ProjectDirectory", AppDomain.CurrentDomain.BaseDirectory);
             _MainWindow = new Forms.Main.MainWindow();
             ((IMainWindow)_MainWindow).Load(this);
             _MainWindow.Execute += new ExecuteEventHandler(MainWindow_Execute);

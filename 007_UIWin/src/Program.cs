@@ -41,8 +41,6 @@ namespace UI.Win
             // Must be called before any window is created, which is why it sits at the very top of
             // Main.
             Application.SetCompatibleTextRenderingDefault(false);
-            // Stand-alone mode reads its print templates from Templates beside the exe.
-            AppDomain.CurrentDomain.SetData("ProjectDirectory", AppDomain.CurrentDomain.BaseDirectory);
 
             // Held as IUnknown so the startup interface is only used if App actually exposes it.
             IUnknown app = null;

@@ -20,7 +20,7 @@ namespace Services
 					Console.WriteLine("服务已启动: " + endpoint.Address);
 				// The print templates beside the exe answer at the service's /Templates/ address until stopped.
 				HttpListener templates = new HttpListener();
-				templates.Prefixes.Add(new Uri(host.Description.Endpoints[0].Address.Uri, "Templates/").ToString());
+				templates.Prefixes.Add("http://+:" + host.Description.Endpoints[0].Address.Uri.Port + "/Templates/");
 				templates.Start();
 				while (true)
 				{
