@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
+using System.Xml.Xsl;
 using Client.Interface;
 using Infrastructure;
 using Xunit;
@@ -38,6 +42,16 @@ namespace UITests
             document.Pick("ShowWarehouseSelector", tag + "仓", 1);
             document.Pick("btnAddItem", tag, 2);
             document.SaveAndPost("采购");
+            // 打印预览 writes <ID>.xml (Program.GetTempFile); the template its stylesheet names gives the page
+            // (the test host's base folder has no trailing separator, so the template is taken by name)
+            app.On(() => { Field<TabControl>(document.Editor, "tabLayout").SelectedTab = Field<TabPage>(document.Editor, "pgPreview"); });
+            XmlDocument xml = new XmlDocument();
+            xml.Load(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + document.Entity.ID + ".xml");
+            XslCompiledTransform template = new XslCompiledTransform();
+            template.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", Path.GetFileName(Regex.Match(xml.SelectSingleNode("processing-instruction('xml-stylesheet')").Value, "href='([^']*)'").Groups[1].Value)));
+            StringWriter page = new StringWriter();
+            template.Transform(xml, null, page);
+            foreach (string text in new[] { document.Entity.NO, ((System.Entity.Transaction.Trade.General)document.Entity).CompanyName, tag + "甲", tag + "乙" }) Assert.Contains(text, page.ToString());
             document.Reopen(2, true);
 
             // 基础资料 → 仓库: the warehouse now holds the purchase's stock (10 + 20)
