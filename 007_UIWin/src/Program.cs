@@ -865,7 +865,7 @@ namespace UI.Win
             string Uri = Global.Context.Client.RemoteUri;
             if (Global.Context.Client.StandAlone)
             {
-                Uri = AppDomain.CurrentDomain.GetData("ProjectDirectory").ToString() + "Templates\\";
+                Uri = AppDomain.CurrentDomain.GetData("ProjectDirectory").ToString() + "Templates" + System.IO.Path.DirectorySeparatorChar;
             }
             else
             {
