@@ -847,7 +847,7 @@ $$;
 
 -- [system.entity.transaction].[posting]: return_value 1 = posted (or un-posted), else 0 and message says why.
 -- A posted document is un-posted (反审核): everything its posting did is applied again with the opposite sign
--- (k = -1) and it is marked unposted, so it can be edited and posted again.
+-- (k = -1) and it is marked unposted and unapproved, so it can be edited and posted again.
 -- Stock (inventory, transfer, adjustment, transform, trade lines via "movement"): @inventory and the
 -- item/repertory/organization running quantity/inventory; accounts (voucher, expense, payment lines via
 -- "ledger"): chart-of-account debit/credit/balance; trade (.SD/.SR/.PD/.PR): company ar/ap, sale/purchase,
@@ -934,7 +934,7 @@ begin
     (select coalesce(sum(amount), 0) as amount from "system.entity.transaction.payment"."list" where transaction = tx) l
   where p.id = tx and p.type <> 0 and x.id = p.company;
 
-  update "system.entity.transaction"."general" set posting = not posted,
+  update "system.entity.transaction"."general" set posting = not posted, approved = not posted,
     auditor = case when posted then '' else posting.auditor end,
     auditorname = case when posted then '' else coalesce((select name from "system.entity"."general" where id = posting.auditor), '') end
   where id = tx;

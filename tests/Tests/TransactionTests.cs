@@ -169,13 +169,16 @@ namespace Tests
             var x = ItemAndCompany();
             Trade(T.Trade.General.NS_PD, x.Item2, x.Item1.ID, 10, 5);
             var sale = Trade(T.Trade.General.NS_SD, x.Item2, x.Item1.ID, 4, 8);
+            Assert.True(sale.Approved);
             var unposted = (T.Trade.General)Server.Run(CommandType.Posting, sale).Data;
-            Assert.False(unposted.Posting);
+            Assert.False(unposted.Posting || unposted.Approved);
             Assert.Equal(new[] { 10m, 50m }, new[] { Item(x.Item1.ID).Quantity, Item(x.Item1.ID).Inventory });
             Assert.Equal(0m, Company(x.Item2.ID).AR);
             unposted.List[0].Quantity = 3; unposted.List[0].Amount = 24; unposted.Amount = 24;
             Server.Run(CommandType.Save, unposted);
-            Assert.True(((T.Trade.General)Server.Run(CommandType.Posting, unposted).Data).Posting);
+            Assert.False(((T.Trade.General)Server.Run(CommandType.Load, new T.Trade.General { ID = unposted.ID }).Data).Approved);
+            var posted = (T.Trade.General)Server.Run(CommandType.Posting, unposted).Data;
+            Assert.True(posted.Posting && posted.Approved);
             Assert.Equal(7m, Item(x.Item1.ID).Quantity);
             Assert.Equal(24m, Company(x.Item2.ID).AR);
         }
