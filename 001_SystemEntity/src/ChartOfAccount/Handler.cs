@@ -213,7 +213,7 @@ namespace System.Entity.ChartOfAccount
                 connection = OpenConnection(context);
                 System.Entity.ChartOfAccount.General entity = (System.Entity.ChartOfAccount.General)context.Entity;
                 // A blank or whitespace ID opens the root node.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
                 if (Load(connection, entity))
                 {
                     context.Data = entity;
@@ -336,7 +336,7 @@ namespace System.Entity.ChartOfAccount
                 // so rows 21 to 30 are kept.
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + rawsql + ") a ";
+                command.CommandText += "insert into @indextable (id) " + rawsql + " order by a.[grouping] desc,a.[index],a.id ";
                 // This is the first result set: the total number of matching rows before the table
                 // is cut down to one page. The page count is read from it.
                 command.CommandText += " select @@rowcount ";
@@ -443,7 +443,7 @@ namespace System.Entity.ChartOfAccount
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + rawsql + ") a ";
+                command.CommandText += "insert into @indextable (id) " + rawsql + " order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [system.entity.chartofaccount].[view] a,@indextable idx ";

@@ -234,9 +234,8 @@ namespace System.Entity.Company
             {
                 connection = this.OpenConnection(context);
                 General entity = (General)context.Entity;
-                // Whitespace-only IDs are treated as empty and fall back to the root record. A
-                // null ID throws here, before Trim, and is reported as an error.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) { entity.ID = General.ROOT; }
+                // Null and whitespace-only IDs are treated as empty and fall back to the root record.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) { entity.ID = General.ROOT; }
                 //判断内容对象并提供默认加载
                 if (this.Load(connection, entity))
                 {

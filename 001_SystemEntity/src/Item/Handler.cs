@@ -224,9 +224,8 @@ namespace System.Entity.Item
             {
                 connection = this.OpenConnection(context);
                 General entity = (General) context.Entity;
-                // The ID must not be null here, because Trim is called on it. An empty or blank ID
-                // means the root.
-                if (string.IsNullOrEmpty(entity.ID.Trim()))
+                // A null, empty or blank ID means the root.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim()))
                 {
                     entity.ID = General.ROOT;
                 }
@@ -489,7 +488,7 @@ namespace System.Entity.Item
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText = command.CommandText + " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText = command.CommandText + " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText = command.CommandText + "insert into @indextable (id) select id " + $" from ({str}) a ";
+                command.CommandText = command.CommandText + "insert into @indextable (id) " + str + " order by a.[grouping] desc,a.[index],a.id ";
                 // @@rowcount is read straight after the insert, so it counts every match before
                 // paging. Putting a statement between the two would change this count.
                 command.CommandText = command.CommandText + " select @@rowcount ";
@@ -1149,7 +1148,7 @@ namespace System.Entity.Item
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText = command.CommandText + " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText = command.CommandText + " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText = command.CommandText + "insert into @indextable (id) select id " + $" from ({str}) a ";
+                command.CommandText = command.CommandText + "insert into @indextable (id) " + str + " order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText = command.CommandText + " select @@rowcount ";
                 command.CommandText = command.CommandText + " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText = command.CommandText + " select a.* from  [system.entity.Item].[view] a,@indextable idx ";

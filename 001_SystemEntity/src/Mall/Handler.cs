@@ -228,9 +228,8 @@ namespace System.Entity.Mall
             {
                 connection = OpenConnection(context);
                 General entity = (General)context.Entity;
-                // A null ID throws on Trim and is reported as Failed. An empty or blank ID loads
-                // the root.
-                if (String.IsNullOrEmpty(entity.ID.Trim()))
+                // A null, empty or blank ID loads the root.
+                if (String.IsNullOrEmpty(entity.ID) || String.IsNullOrEmpty(entity.ID.Trim()))
                 {
                     entity.ID = General.ROOT;
                 }

@@ -215,9 +215,8 @@ namespace System.Entity.Organization
             {
                 connection = OpenConnection(context);
                 General entity = (General)context.Entity;
-                // A blank or whitespace id loads the root unit. A null id throws, and the call
-                // reports Fail.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
+                // A null, blank or whitespace id loads the root unit.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
                 {
                     if (Load(connection, entity))
                     {

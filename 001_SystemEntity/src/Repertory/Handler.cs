@@ -191,9 +191,8 @@ namespace System.Entity.Repertory
             {
                 connection = OpenConnection(context);
                 General entity = (General)context.Entity;
-                // Trim is called before the null check, so a null ID throws here and the command
-                // is reported as Fail.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
+                // A null, empty or blank ID loads the root.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
                 // If Load returns false the result stays Unknow and no exception is recorded.
                 if (Load(connection, entity))
                 {

@@ -184,9 +184,8 @@ namespace System.Entity.Task
             {
                 connection = OpenConnection(context);
                 General entity = (General)context.Entity;
-                // A blank or whitespace id loads the root record. A null id throws before this
-                // check and is reported as Failed.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
+                // A null, blank or whitespace id loads the root record.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
                 if (Load(connection, entity))
                 {
                     context.Data = entity;
@@ -409,7 +408,7 @@ namespace System.Entity.Task
                 countCommand.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
                 // The keyword text is part of the id query above, so total count and page both use
                 // the same filtered set.
-                countCommand.CommandText += "insert into @indextable (id) select id  from (" + condition + ") a ";
+                countCommand.CommandText += "insert into @indextable (id) select b.id from [system.entity.task].[view] b where b.id in (" + condition + ") order by b.[grouping] desc,b.[index],b.id ";
                 countCommand.CommandText += " select @@rowcount ";
                 countCommand.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 countCommand.CommandText += " select a.* from  [system.entity.task].[view] a,@indextable idx ";

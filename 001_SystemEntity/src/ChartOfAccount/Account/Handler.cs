@@ -193,7 +193,7 @@ namespace System.Entity.ChartOfAccount.Account
             {
                 connection = this.OpenConnection(context);
                 General entity = (General)context.Entity;
-                if (string.IsNullOrEmpty(entity.ID.Trim()))
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim()))
                     entity.ID = General.ROOT;
                 if (Load(connection, entity))
                 {
@@ -324,7 +324,7 @@ namespace System.Entity.ChartOfAccount.Account
                 // keeps only row numbers 11 to 20. @pageindex is taken as 1-based.
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a ";
+                command.CommandText += "insert into @indextable (id) " + sql + " order by a.[grouping] desc,a.[index],a.id ";
                 // This is the first result set the reader sees. It holds the count of all matching
                 // rows, taken from the insert before the rows outside the page are deleted, so it
                 // gives the total and not the page size.
@@ -436,7 +436,7 @@ namespace System.Entity.ChartOfAccount.Account
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a ";
+                command.CommandText += "insert into @indextable (id) " + sql + " order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [System.Entity.ChartOfAccount.Account].[view] a,@indextable idx ";

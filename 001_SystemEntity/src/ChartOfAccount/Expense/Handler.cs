@@ -229,9 +229,8 @@ namespace System.Entity.ChartOfAccount.Expense
                 con = this.OpenConnection(context);
                 General entity = context.Entity as General;
 
-                // Calls Trim on the ID, so a null ID throws and the result becomes Fail. A blank
-                // or all-space ID loads the root.
-                if (string.IsNullOrEmpty(entity.ID.Trim()))
+                // A null, blank or all-space ID loads the root.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim()))
                 {
                     entity.ID = General.ROOT;
                 }

@@ -368,7 +368,7 @@ namespace System.Entity.Transaction.Transfer
                             AuditorName = (string)reader["AuditorName"],
                             Auditor = (string)reader["Auditor"],
                             Creator = (string)reader["Creator"],
-                            Employee = (string)reader["EmployeeName"],
+                            Employee = (string)reader["Employee"],
                             Organization = (string)reader["organization"],
                             OrganizationName = (string)reader["Organization"],
                             SourceRepertory = (string)reader["SourceRepertory"],

@@ -64,9 +64,7 @@ namespace Client.Entity.Transaction
                 switch (context.Command)
                 {
                     case CommandType.Create:
-                        // Create's returned context is dropped, so if Global.Execute returns a
-                        // different instance, the caller still gets the old one.
-                        this.Create(context);
+                        context = this.Create(context);
                         break;
 
                     case CommandType.Save:
