@@ -386,7 +386,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 command.CommandText = command.CommandText + " declare @indextable table(rownumber int identity(1,1),id guid) ";
                 // The identity column numbers the matching ids 1, 2, 3 and so on in insert order,
                 // and the page is cut by that number.
-                command.CommandText = command.CommandText + "insert into @indextable (id) select id  from (" + indexSelect + ") a ";
+                command.CommandText = command.CommandText + "insert into @indextable (id) select v.id from [System.Entity.ChartOfAccount.Expense].[view] v where v.id in (" + indexSelect + ") order by v.[grouping] desc,v.[index],v.[id] ";
                 // This must come straight after the insert, so @@rowcount is the total number of
                 // matches before trimming. It forms the first result set, which is read as the row
                 // count.
@@ -517,7 +517,7 @@ namespace System.Entity.ChartOfAccount.Expense
                 // lower bound is 20 and the upper is 30, so rows 21 to 30 are kept.
                 command.CommandText = command.CommandText + " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText = command.CommandText + " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText = command.CommandText + "insert into @indextable (id) select id  from (" + indexSelect + ") a ";
+                command.CommandText = command.CommandText + "insert into @indextable (id) select v.id from [System.Entity.ChartOfAccount.Expense].[view] v where v.id in (" + indexSelect + ") order by v.[grouping] desc,v.[index],v.[id] ";
                 // This must come straight after the insert, so @@rowcount is the total number of
                 // matches before trimming. It forms the first result set, which is read as the row
                 // count.
