@@ -91,7 +91,7 @@ namespace System.Entity.ChartOfAccount
             // The root node and an empty target are refused before any move is tried, so the root
             // can never be moved and a move always needs a target. Any other parameter is passed
             // on to onMove unchanged.
-            if (context.Parameter.ToString() == System.Entity.ChartOfAccount.General.ROOT || context.Parameter.ToString() == string.Empty)
+            if (context.Parameter == null || context.Parameter.ToString() == System.Entity.ChartOfAccount.General.ROOT || context.Parameter.ToString() == string.Empty)
             {
                 context.Result = Infrastructure.CommandResult.Failure;
                 return context;
