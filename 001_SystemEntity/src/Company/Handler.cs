@@ -374,7 +374,7 @@ namespace System.Entity.Company
                 {
                     context.Value = this.LoadDirectory(connection, (General)context.Entity);
                 }
-                string command = "select a.id from [system.entity.Company].[view] a ";
+                string command = "select a.id,a.[grouping],a.[index] from [system.entity.Company].[view] a ";
                 command += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
                 // Listing always has a parent, because an empty ID is replaced by the root. The
                 // check that follows is therefore always true.
@@ -396,18 +396,18 @@ namespace System.Entity.Company
                 if (visittype.Value != null)
                 {
                     // Each visit type picks a column and a date window. Yesterday and Tomorrow
-                    // compare for exact equality with @BeginDate, Today takes the whole day after
+                    // compare for exact equality with the day before or after @BeginDate, Today takes the whole day after
                     // @BeginDate, and the week and month variants use the half-open range
                     // [BeginDate, EndDate).
                     if ((VisitType)visittype.Value == VisitType.Yesterday)
                     {
                         daterange = new DateRange();
-                        command += " and [LastVisit]=@BeginDate and [grouping]=0";
+                        command += " and [LastVisit]=DateAdd(d,-1,@BeginDate) and [grouping]=0";
                     }
                     if ((VisitType)visittype.Value == VisitType.Tomorrow)
                     {
                         daterange = new DateRange();
-                        command += " and [NextVisit]=@BeginDate and [grouping]=0";
+                        command += " and [NextVisit]=DateAdd(d,1,@BeginDate) and [grouping]=0";
                     }
                     if ((VisitType)visittype.Value == VisitType.Today)
                     {
@@ -492,15 +492,15 @@ namespace System.Entity.Company
                 // The identity column numbers the matching IDs in insertion order. This numbering
                 // is what paging cuts on.
                 cmd.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                cmd.CommandText += "insert into @indextable (id) select id  from (" + command + ") a ";
+                cmd.CommandText += "insert into @indextable (id) select id  from (" + command + ") a order by a.[grouping] desc,a.[index],a.id ";
                 // @@rowcount is taken right after the insert, so it is the total number of matches
                 // before trimming to the page.
                 cmd.CommandText += " select @@rowcount ";
                 cmd.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 cmd.CommandText += " select a.* from  [system.entity.Company].[view] a,@indextable idx ";
                 cmd.CommandText += " where a.id=idx.id ";
-                // The page is re-sorted with groups first, then by index. Sorting applies only
-                // within the page, not to the row numbering used to cut it.
+                // The page is re-sorted with groups first, then by index, the same order used
+                // for the row numbering that cuts it.
                 cmd.CommandText += " order by a.[grouping] desc,a.[index]";
                 cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = (string)entity.ID;
                 cmd.Parameters.Add("@pageindex", SqlDbType.Int).Value = pageindex.Value;
@@ -641,7 +641,7 @@ namespace System.Entity.Company
                 KeyValuePair<string, object> keyword = param.Find(delegate(KeyValuePair<string, object> i) { return i.Key == "Keyword"; });
                 KeyValuePair<string, object> includeall = param.Find(delegate(KeyValuePair<string, object> i) { return i.Key == "IncludeAll"; });
 
-                string command = "select a.id from [system.entity.company].[view] a ";
+                string command = "select a.id,a.[grouping],a.[index] from [system.entity.company].[view] a ";
                 command += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
                 if (keyword.Value != null)
                 {
@@ -698,7 +698,7 @@ namespace System.Entity.Company
                 cmd.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 cmd.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 cmd.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                cmd.CommandText += "insert into @indextable (id) select id  from (" + command + ") a ";
+                cmd.CommandText += "insert into @indextable (id) select id  from (" + command + ") a order by a.[grouping] desc,a.[index],a.id ";
                 cmd.CommandText += " select @@rowcount ";
                 cmd.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 cmd.CommandText += " select a.* from  [system.entity.company].[view] a,@indextable idx ";
