@@ -143,6 +143,9 @@ namespace System.Entity.Item
                     entity.AP = decimal.Zero;
                     entity.AFC = decimal.Zero;
                     entity.PTS = decimal.Zero;
+                    entity.PriceList.Clear();
+                    entity.AssociateList.Clear();
+                    entity.CompanyList.Clear();
                     context.Data = entity;
                     context.Result = Infrastructure.CommandResult.Success;
                 }
