@@ -372,7 +372,7 @@ namespace System.Entity.Item
                     command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
                     // The identity column numbers the matching ids in the order they are inserted.
                     // The paging below depends on that numbering.
-                    command.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a "; 
+                    command.CommandText += "insert into @indextable (id) " + sql + " order by a.[grouping] desc,a.[index],a.[id] "; 
                     // This is the first result set: the total number of matches, counted before
                     // the table is cut down to one page. The reader reads it before NextResult.
                     command.CommandText += " select @@rowcount ";
@@ -504,7 +504,7 @@ namespace System.Entity.Item
                     command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
                     // Same paging batch as in List. The first result set is the total count and
                     // the second is the page of rows.
-                    command.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a "; 
+                    command.CommandText += "insert into @indextable (id) " + sql + " order by a.[grouping] desc,a.[index],a.[id] "; 
                     command.CommandText += " select @@rowcount ";
                     command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound "; 
                     command.CommandText += " select a.* from  [system.entity.Item].[Sizeview] a,@indextable idx ";
