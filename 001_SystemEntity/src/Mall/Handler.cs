@@ -449,7 +449,7 @@ namespace System.Entity.Mall
                 {
                     context.Value = this.LoadDirectory(connection, (General)context.Entity);
                 }
-                string sql = @"select a.id from [system.entity.Mall].[view] a ";
+                string sql = @"select a.id,a.[grouping],a.[index] from [system.entity.Mall].[view] a ";
                 sql += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
                 if (String.IsNullOrEmpty(entity.ID))
                 {
@@ -468,7 +468,7 @@ namespace System.Entity.Mall
                 // kept.
                 cmd.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 cmd.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                cmd.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a ";
+                cmd.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a order by a.[grouping] desc,a.[index],a.id ";
                 // This is the first result set. It holds the total number of matching ids and is
                 // read before the delete trims the table to one page.
                 cmd.CommandText += " select @@rowcount ";
@@ -544,7 +544,7 @@ namespace System.Entity.Mall
                 KeyValuePair<string, object> keywordparam = parameters.Find(i => i.Key == "Keyword");
                 KeyValuePair<string, object> includeallparam = parameters.Find(i => i.Key == "IncludeAll");
 
-                string sql = @"select a.id from [system.entity.mall].[view] a ";
+                string sql = @"select a.id,a.[grouping],a.[index] from [system.entity.mall].[view] a ";
                 sql += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
                 // A keyword searches every folder by name or exact id and ignores the parent and
                 // IncludeAll.
@@ -575,7 +575,7 @@ namespace System.Entity.Mall
                 cmd.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 cmd.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 cmd.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                cmd.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a ";
+                cmd.CommandText += "insert into @indextable (id) select id  from (" + sql + ") a order by a.[grouping] desc,a.[index],a.id ";
                 cmd.CommandText += " select @@rowcount ";
                 cmd.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 cmd.CommandText += " select a.* from  [system.entity.mall].[view] a,@indextable idx ";
