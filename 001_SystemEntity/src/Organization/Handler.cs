@@ -359,7 +359,7 @@ namespace System.Entity.Organization
                 // row numbers 11 to 20 survive the delete.
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + cmdText + ") a ";
+                command.CommandText += "insert into @indextable (id) select b.id  from (" + cmdText + ") a inner join [system.entity.Organization].[view] b on b.id=a.id order by b.[grouping] desc,b.[index],b.id ";
                 // The first result set holds the full match count, taken before the page trim, so
                 // the total covers every visible row and not just this page.
                 command.CommandText += " select @@rowcount ";
@@ -493,7 +493,7 @@ namespace System.Entity.Organization
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + cmdText + ") a ";
+                command.CommandText += "insert into @indextable (id) select b.id  from (" + cmdText + ") a inner join [system.entity.organization].[view] b on b.id=a.id order by b.[grouping] desc,b.[index],b.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [system.entity.organization].[view] a,@indextable idx ";
