@@ -301,7 +301,7 @@ namespace System.Entity.Repertory
                 // later pages context.Value keeps whatever value it already had.
                 if (Microsoft.VisualBasic.Conversion.Val(pageindex.Value) == 1) context.Value = this.LoadDirectory(connection, (General)context.Entity);
 
-                string listsql = "select a.id from [system.entity.Repertory].[view] a ";
+                string listsql = "select a.id,a.[grouping],a.[index] from [system.entity.Repertory].[view] a ";
                 listsql += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
                 if (string.IsNullOrEmpty(entity.ID)) entity.ID = General.ROOT;
                 if (!string.IsNullOrEmpty(entity.ID)) listsql += " and [parent]=@id ";
@@ -310,7 +310,7 @@ namespace System.Entity.Repertory
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + listsql + ") a ";
+                command.CommandText += "insert into @indextable (id) select id  from (" + listsql + ") a order by a.[grouping] desc,a.[index],a.id ";
                 // This first result set is the total number of matching rows across all pages. The
                 // reader consumes it before NextResult moves on to the page rows.
                 command.CommandText += " select @@rowcount ";
@@ -393,7 +393,7 @@ namespace System.Entity.Repertory
                 KeyValuePair<string, object> keyword = pagefilter.Find(i => i.Key == "Keyword");
                 KeyValuePair<string, object> includeall = pagefilter.Find(i => i.Key == "IncludeAll");
 
-                string listsql = "select a.id from [system.entity.repertory].[view] a ";
+                string listsql = "select a.id,a.[grouping],a.[index] from [system.entity.repertory].[view] a ";
                 listsql += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
 
                 // A keyword searches by name fragment or exact ID across the whole catalogue and
@@ -418,7 +418,7 @@ namespace System.Entity.Repertory
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + listsql + ") a ";
+                command.CommandText += "insert into @indextable (id) select id  from (" + listsql + ") a order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [system.entity.repertory].[view] a,@indextable idx ";
