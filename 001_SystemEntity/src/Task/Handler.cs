@@ -96,7 +96,7 @@ namespace System.Entity.Task
         {
             // ROOT and an empty parameter are both rejected as move targets before any connection
             // is opened.
-            if (context.Parameter.ToString() == General.ROOT || context.Parameter.ToString() == string.Empty)
+            if (context.Parameter == null || context.Parameter.ToString() == General.ROOT || context.Parameter.ToString() == string.Empty)
             {
                 context.Result = CommandResult.Failed;
                 return context;
@@ -299,7 +299,7 @@ namespace System.Entity.Task
                 // The identity column numbers matching ids in insertion order from 1, and that
                 // number is the only basis for cutting out the page.
                 countCommand.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                countCommand.CommandText += "insert into @indextable (id) select id  from (" + condition + ") a ";
+                countCommand.CommandText += "insert into @indextable (id) select b.id from [system.entity.task].[view] b where b.id in (" + condition + ") order by b.[grouping] desc,b.[index],b.id ";
                 // The first result set is the total number of matches before paging. The reader
                 // below reads it before calling NextResult to reach the page rows.
                 countCommand.CommandText += " select @@rowcount ";
