@@ -472,10 +472,13 @@ namespace System.Entity.Transaction
 
                 }
 
-                // Returning false here leaves a locally begun transaction neither committed nor
-                // rolled back.
+                // Returning false here rolls back a locally begun transaction.
                 if (!base.Save(connection, entity, transaction))
                 {
+                    if (transaction != null & flag == true)
+                    {
+                        transaction.Rollback();
+                    }
                     return false;
                 }
                 System.Data.SqlClient.SqlCommand command = connection.CreateCommand();
