@@ -526,14 +526,28 @@ namespace System.Entity.Transaction.Inventory
                 {
                     temp += " and a.[Organization]=@Organization ";
                 }
+                //仅返回当前用户管理范围内的单据
+                if (context.User.DataScope == Entity.User.DataScope.Organization)
+                {
+                    temp += " and a.[transaction] in (select id from [system.entity.transaction].[view] where [organization] in (select id from [System.Entity].[Descendant](@userorganization,-1))";
+                    temp += " or [organization]='' or shared=1 ";
+                    temp += " or [ID] in (select EntityID from [system.entity].[visibility] where userid =@userid)";
+                    temp += " )";
+                }
+                if (context.User.DataScope == Entity.User.DataScope.Employee)
+                {
+                    temp += " and a.[transaction] in (select id from [system.entity.transaction].[view] where [employee]=@employee";
+                    temp += " or [employee]='' or shared=1 ";
+                    temp += " or [ID] in (select EntityID from [system.entity].[visibility] where userid =@userid) ";
+                    temp += " )";
+                }
 
                 SqlCommand command = connection.CreateCommand();
                 command.CommandText = " declare @LowerBound int,@UpperBound int ";
                 command.CommandText += " select @LowerBound=(@pageindex-1)*@pagesize,@UpperBound=@LowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                // No order by, so row numbering and therefore page content follow whatever order
-                // the engine returns. Page boundaries may shift between calls.
-                command.CommandText += " insert into @indextable (id) select [transaction]  from (" + temp + ") a ";
+                // Rows are numbered in the display order below, so pages follow it.
+                command.CommandText += " insert into @indextable (id) select v.id from [system.entity.transaction].[view] v where v.id in (" + temp + ") order by v.[grouping] desc,v.[index],v.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@LowerBound or rownumber>@UpperBound ";
                 // Reads from the general transaction view, not the inventory view, so the row
@@ -549,6 +563,15 @@ namespace System.Entity.Transaction.Inventory
                 if (KeywordEntity.Value != null) { command.Parameters.Add("@keyword", System.Data.SqlDbType.NVarChar, -1).Value = KeywordEntity.Value; }
                 if (RepertoryEntity.Value != null) { command.Parameters.Add("@Repertory", System.Data.SqlDbType.NVarChar, 38).Value = RepertoryEntity.Value; }
                 if (OrganizationEntity.Value != null) { command.Parameters.Add("@Organization", System.Data.SqlDbType.NVarChar, 38).Value = OrganizationEntity.Value; }
+                if (context.User.DataScope == Entity.User.DataScope.Organization)
+                {
+                    command.Parameters.Add("@userorganization", System.Data.SqlDbType.NVarChar, 38).Value = context.User.Organization;
+                }
+                if (context.User.DataScope == Entity.User.DataScope.Employee)
+                {
+                    command.Parameters.Add("@employee", System.Data.SqlDbType.NVarChar, 38).Value = context.User.Employee;
+                }
+                command.Parameters.Add("@userid", System.Data.SqlDbType.NVarChar, 38).Value = context.User.ID;
 
 
                 SqlDataReader reader = command.ExecuteReader();
@@ -837,9 +860,8 @@ namespace System.Entity.Transaction.Inventory
                         command.CommandText = "insert [system.entity.transaction.inventory].[list] ([id],[transaction],reference,item,pn,explanation,spec,dc,quantity,price,amount,rowno) select @id,@transaction,@reference,@item,@pn,@explanation,@spec,@dc,@quantity,@price,@amount,@rowno";
                         command.Parameters.Clear();
                         command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = row.ID;
-                        // Uses row.Transaction, not entity.ID. Rows whose Transaction was never
-                        // set are inserted with that value as it stands.
-                        command.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = row.Transaction;
+                        // Uses entity.ID, the same owner the old lines were deleted by.
+                        command.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = entity.ID;
                         command.Parameters.Add("@reference", SqlDbType.NVarChar, 38).Value = row.Reference;
                         command.Parameters.Add("@item", SqlDbType.NVarChar, 38).Value = row.Item;
                         command.Parameters.Add("@pn", SqlDbType.NVarChar, 38).Value = row.PN;
