@@ -808,7 +808,7 @@ namespace System.Entity.Transaction.Invoice
                         command.CommandText = "insert [system.entity.transaction.Invoice].[list] ([id],[transaction],reference,[type],explanation,amt,invoiced,amount,mem,rowno,flag) select @id,@transaction,@reference,@type,@explanation,@amt,@invoiced,@amount,@mem,@rowno,@flag";
                         command.Parameters.Clear();
                         command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = sqlEntity.ID;
-                        command.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = sqlEntity.Transaction;
+                        command.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = entity.ID;
                         command.Parameters.Add("@reference", SqlDbType.NVarChar, 38).Value = sqlEntity.Reference;
                         command.Parameters.Add("@type", SqlDbType.Char, 10).Value = sqlEntity.Type;
                         command.Parameters.Add("@explanation", SqlDbType.NVarChar, 100).Value = sqlEntity.Explanation;
