@@ -965,6 +965,11 @@ namespace System.Entity.Transaction.Order
                     entity.CompanyName = string.Empty;
                     entity.Contact = string.Empty;
                     entity.Posting = false;
+                    foreach (General.OrderRow row in entity.List)
+                    {
+                        row.ID = Utility.NewGUID();
+                        row.Transaction = entity.ID;
+                    }
                 }
                 else
                 {
