@@ -674,7 +674,7 @@ namespace System.Entity.Transaction.Payment
                         command.CommandText += " select @id,@transaction,@reference,@account,@accountname,@explanation,@dc,@amount,@rowno,@currency,@currencyname,@exchangerate";
                         command.Parameters.Clear();
                         command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = listItem.ID;
-                        command.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = listItem.Transaction;
+                        command.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = entity.ID;
                         command.Parameters.Add("@reference", SqlDbType.NVarChar, 38).Value = listItem.Reference;
                         command.Parameters.Add("@account", SqlDbType.NVarChar, 38).Value = listItem.Account;
                         command.Parameters.Add("@accountname", SqlDbType.NVarChar, 100).Value = listItem.AccountName;
