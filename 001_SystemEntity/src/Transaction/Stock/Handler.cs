@@ -745,7 +745,7 @@ namespace System.Entity.Transaction.Stock
 
                         cmd.Parameters.Clear();
                         cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = row.ID;
-                        cmd.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = row.Transaction;
+                        cmd.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = entity.ID;
                         cmd.Parameters.Add("@reference", SqlDbType.NVarChar, 38).Value = row.Reference;
                         cmd.Parameters.Add("@item", SqlDbType.NVarChar, 38).Value = row.Item;
                         cmd.Parameters.Add("@pn", SqlDbType.NVarChar, 38).Value = row.PN;
