@@ -370,7 +370,7 @@ namespace System.Entity.Transaction.Transfer
                             Creator = (string)reader["Creator"],
                             Employee = (string)reader["Employee"],
                             Organization = (string)reader["organization"],
-                            OrganizationName = (string)reader["Organization"],
+                            OrganizationName = (string)reader["OrganizationName"],
                             SourceRepertory = (string)reader["SourceRepertory"],
                             SourceRepertoryName = (string)reader["SourceRepertoryName"],
                             TargetRepertory = (string)reader["TargetRepertory"],
@@ -530,9 +530,9 @@ namespace System.Entity.Transaction.Transfer
                             AuditorName = (string)reader["AuditorName"],
                             Auditor = (string)reader["Auditor"],
                             Creator = (string)reader["Creator"],
-                            Employee = (string)reader["EmployeeName"],
+                            Employee = (string)reader["Employee"],
                             Organization = (string)reader["organization"],
-                            OrganizationName = (string)reader["Organization"],
+                            OrganizationName = (string)reader["OrganizationName"],
                             SourceRepertory = (string)reader["SourceRepertory"],
                             SourceRepertoryName = (string)reader["SourceRepertoryName"],
                             TargetRepertory = (string)reader["TargetRepertory"],
@@ -688,9 +688,8 @@ namespace System.Entity.Transaction.Transfer
                         comm.CommandText = "insert [system.entity.transaction.transfer].[list] ([id],[transaction],item,pn,explanation,spec,quantity,price,amount,[cost],rowno) select @id,@transaction,@item,@pn,@explanation,@spec,@quantity,@price,@amount,@cost,@rowno";
                         comm.Parameters.Clear();
                         comm.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = item.ID;
-                        // Each line is written with its own Transaction value, not with the header
-                        // ID.
-                        comm.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = item.Transaction;
+                        // Each line is written with the header ID as its transaction.
+                        comm.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = entity.ID;
                         comm.Parameters.Add("@item", SqlDbType.NVarChar, 38).Value = item.Item;
                         comm.Parameters.Add("@pn", SqlDbType.NVarChar, 38).Value = item.PN;
                         comm.Parameters.Add("@explanation", SqlDbType.NVarChar, 100).Value = item.Explanation;
