@@ -677,10 +677,9 @@ namespace System.Entity.Transaction.Transform
                         cmd.CommandText = "insert [system.entity.transaction.transform].[list] ([id],[transaction],item,pn,explanation,spec,quantity,price,amount,[flag],rowno) select @id,@transaction,@item,@pn,@explanation,@spec,@quantity,@price,@amount,@flag,@rowno";
                         cmd.Parameters.Clear();
                         cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = transformRow.ID;
-                        // Each row's own Transaction value is written, not entity.ID. Rows must
-                        // already point at this document, or Load (which filters by entity.ID)
-                        // will not return them.
-                        cmd.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = transformRow.Transaction;
+                        // The document's own ID is written for every row, so Load (which filters
+                        // by entity.ID) returns all of them.
+                        cmd.Parameters.Add("@transaction", SqlDbType.NVarChar, 38).Value = entity.ID;
                         cmd.Parameters.Add("@item", SqlDbType.NVarChar, 38).Value = transformRow.Item;
                         cmd.Parameters.Add("@pn", SqlDbType.NVarChar, 38).Value = transformRow.PN;
                         cmd.Parameters.Add("@explanation", SqlDbType.NVarChar, 100).Value = transformRow.Explanation;
