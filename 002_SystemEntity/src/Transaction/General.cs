@@ -159,7 +159,7 @@ namespace System.Entity.Transaction
 			this.Namespace = this.GetType().Namespace;
 
 			this.Datetime = DateTime.Today;
-			this.NO = DateTime.Now.ToString("yyyyMMdd-hhmmss-fff");
+			this.NO = DateTime.Now.ToString("yyyyMMdd-HHmmss-fff");
 			this.Auditor = string.Empty;
 			this.Employee = string.Empty;
 			this.Organization = string.Empty;
