@@ -22,7 +22,8 @@ namespace Client.Entity {
         foreach (IHandler handler in m_IHandlerCollection) {
           // The first child handler that returns Ok ends the dispatch. Order in the collection
           // sets priority.
-          if (handler.Execute(context).Result == CommandResult.Ok) {
+          context = handler.Execute(context);
+          if (context.Result == CommandResult.Ok) {
             return context;
           }
         }
