@@ -57,8 +57,8 @@ namespace Client.Entity.Transaction
                     }
                 }
             }
-            // LoadForEdit is routed to Save here, so loading for edit also sends a save through
-            // the remote service.
+            // LoadForEdit is routed with Reference to Global.Execute; only Save and Update go
+            // through the remote service.
             if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
@@ -69,7 +69,6 @@ namespace Client.Entity.Transaction
 
                     case CommandType.Save:
                     case CommandType.Update:
-                    case CommandType.LoadForEdit:
                         // Save returns a bool that is ignored, and the caller reads any failure
                         // only from the context's Result.
                         this.Save(context);
@@ -93,6 +92,7 @@ namespace Client.Entity.Transaction
                         }
                         break;
 
+                    case CommandType.LoadForEdit:
                     case CommandType.Reference:
                         context = this.Reference(context);
                         break;
@@ -182,14 +182,20 @@ namespace Client.Entity.Transaction
         {
             try
             {
-                // The incoming entity is replaced by a new empty transaction entity, and the
+                // A missing entity is replaced by a new empty transaction entity, and the
                 // command is forced to Save before the context goes to the remote service.
                 System.Entity.Transaction.General entity = new System.Entity.Transaction.General();
-                context.Entity = entity;
+                if (context.Entity == null)
+                {
+                    context.Entity = entity;
+                }
                 context.Command = CommandType.Save;
-                // Reassigning the parameter does not reach the caller, who keeps the context it
-                // passed in; only changes the service makes to that same instance are seen.
-                context = new ServiceClient().Execute(context);
+                // The caller keeps the context it passed in, so the service's result, exception
+                // and entity are copied back onto that same instance.
+                Context result = new ServiceClient().Execute(context);
+                context.Result = result.Result;
+                context.Exception = result.Exception;
+                context.Entity = result.Entity;
                 return true;
             }
             catch (Exception exception)
