@@ -176,6 +176,15 @@ namespace Client.Registry
             _Item.Parent = this;
             this.Children.Add(_Item);
 
+            _ItemBrand.Parent = this;
+            this.Children.Add(_ItemBrand);
+
+            _ItemColor.Parent = this;
+            this.Children.Add(_ItemColor);
+
+            _ItemSize.Parent = this;
+            this.Children.Add(_ItemSize);
+
             _Organization.Parent = this;
             this.Children.Add(_Organization);
 
