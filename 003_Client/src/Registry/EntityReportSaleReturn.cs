@@ -109,6 +109,7 @@ namespace Client.Registry
             _AllowExportGather.Name = "允许导出" + this.Name + "汇总表";
             _AllowExportGather.Value = false;
             _AllowExportGather.Parent = this;
+            this.Children.Add(_AllowExportGather);
         }
 
         #region IEntity 成员
