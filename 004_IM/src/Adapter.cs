@@ -41,6 +41,9 @@ namespace IM {
                             Employee = (string)reader["employee"];
                             Organization = (string)reader["organization"];
                         }
+                        else {
+                            return;
+                        }
                         reader.Close();
                         EmployeeName = getName(connection, Employee);
                         OrganizationName = getName(connection, Organization);
