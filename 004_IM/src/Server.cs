@@ -62,7 +62,8 @@ namespace IM {
                     break;
                 case "Send":
                     context.Result = CommandResult.Success;
-                    context.Value = Send(context.Data as Letter);
+                    Letter sent = context.Data as Letter;
+                    context.Value = sent != null && string.Equals(sent.From, user, StringComparison.OrdinalIgnoreCase) && Send(sent);
                     break;
                 case "Receive":
                     context.Result = CommandResult.Success;
