@@ -251,10 +251,14 @@ namespace UI.Win.Folders.Selectors
                         subItem.Text = ety.CreatorName;
                         break;
                     case "Debit":
-                        // A zero amount sets no text, so it shows blank rather than "0".
+                        // A zero amount shows blank rather than "0".
                         if (ety.Debit != 0)
                         {
                             subItem.Text = ety.Debit.ToString();
+                        }
+                        else
+                        {
+                            subItem.Text = string.Empty;
                         }
                         break;
                     case "Credit":
@@ -262,11 +266,19 @@ namespace UI.Win.Folders.Selectors
                         {
                             subItem.Text = ety.Credit.ToString();
                         }
+                        else
+                        {
+                            subItem.Text = string.Empty;
+                        }
                         break;
                     case "Balance":
                         if (ety.Balance != 0)
                         {
                             subItem.Text = ety.Balance.ToString();
+                        }
+                        else
+                        {
+                            subItem.Text = string.Empty;
                         }
                         break;
                     case "Bank":
@@ -277,7 +289,7 @@ namespace UI.Win.Folders.Selectors
                         break;
                 }
 
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
         }
         /// <summary>
