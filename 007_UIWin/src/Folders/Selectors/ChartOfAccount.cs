@@ -234,6 +234,7 @@ namespace UI.Win.Folders.Selectors
                     lvsi = lvi.SubItems[i];
                 if (lvsi == null)
                     lvsi = new ListViewItem.ListViewSubItem();
+                lvsi.Text = string.Empty;
                 switch (lvwData.Columns[i].Name)
                 {
                     case "CreateName":
@@ -259,7 +260,7 @@ namespace UI.Win.Folders.Selectors
                         lvsi.Text = ety.Code;
                         break;
                 }
-                lvi.SubItems.Add(lvsi);
+                if (lvi.SubItems.Count <= i) lvi.SubItems.Add(lvsi);
             }
 
         }
@@ -397,8 +398,8 @@ namespace UI.Win.Folders.Selectors
         }
 
         /// <summary>
-        /// The select button is hidden first. It reappears only when the selection holds no folder,
-        /// or when folders may be selected.
+        /// The select button is hidden first. It reappears only when the selection holds no group row
+        /// and either holds no folder or folders may be selected.
         /// </summary>
         private void lvwData_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
@@ -409,7 +410,7 @@ namespace UI.Win.Folders.Selectors
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
                 //不允许列出文件夹则不显示【选择】按钮
-                if (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (item.Tag == null || (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                     return;
             }
             btnOK.Enabled = true;
