@@ -186,6 +186,7 @@ namespace UI.Win.Folders.Selectors
                 }
                 if (SubItem == null)
                     SubItem = new System.Windows.Forms.ListViewItem.ListViewSubItem();
+                SubItem.Text = string.Empty;
 
                 switch (lvwData.Columns[i].Name)
                 {
@@ -241,7 +242,7 @@ namespace UI.Win.Folders.Selectors
                         break;
 
                 }
-                Item.SubItems.Add(SubItem);
+                if (Item.SubItems.Count <= i) Item.SubItems.Add(SubItem);
             }
         }
 
@@ -393,8 +394,9 @@ namespace UI.Win.Folders.Selectors
                 return;
             foreach (var item in lvwData.SelectedItems)
             {
-                // If any selected row is a folder and folders may not be chosen, OK stays hidden.
-                if (((System.Windows.Forms.ListViewItem)item).Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                // If any selected row is untagged, or is a folder and folders may not be chosen,
+                // OK stays hidden.
+                if (((System.Windows.Forms.ListViewItem)item).Tag == null || (((System.Windows.Forms.ListViewItem)item).Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                     return;
             }
             btnOK.Enabled = true;
