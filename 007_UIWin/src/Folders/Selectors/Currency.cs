@@ -208,6 +208,7 @@ namespace UI.Win.Folders.Selectors
                 {
                     subitem = new ListViewItem.ListViewSubItem();
                 }
+                subitem.Text = string.Empty;
                 switch (lvwData.Columns[index].Name)
                 {
                     #region switch
@@ -239,7 +240,7 @@ namespace UI.Win.Folders.Selectors
 
                     #endregion
                 }
-                row.SubItems.Add(subitem);
+                if (row.SubItems.Count <= index) row.SubItems.Add(subitem);
             }
         }
 
@@ -445,6 +446,11 @@ namespace UI.Win.Folders.Selectors
             }
             foreach (object o in lvwData.SelectedItems)
             {
+                // An untagged row (a grouping entity) keeps OK hidden, as double-click ignores it.
+                if (((ListViewItem)o).Tag == null)
+                {
+                    return;
+                }
                 // Any folder in a multi-selection disables OK when AllowSelectFolder is false.
                 if (((ListViewItem)o).Tag.GetType() == _INode.GetType() && !AllowSelectFolder)//选中内容中有文件夹则提供不可用
                 {
