@@ -250,6 +250,7 @@ namespace UI.Win.Folders.Selectors
 				{ col = item.SubItems[i]; }
 				if (col == null)
 				{ col = new ListViewItem.ListViewSubItem(); }
+				col.Text = string.Empty;
                 switch (this.lvwData.Columns[i].Name)
 				{
                     case "CreateName":
@@ -300,7 +301,7 @@ namespace UI.Win.Folders.Selectors
                         }
                         break;
 				}
-				item.SubItems.Add(col);
+				if (item.SubItems.Count <= i) item.SubItems.Add(col);
 			}
 		}
 
@@ -438,6 +439,7 @@ namespace UI.Win.Folders.Selectors
 			{
                 // OK stays hidden if any selected row is a folder, unless AllowSelectFolder is
                 // set.
+                if (item.Tag == null) return;
                 if (item.Tag.GetType() == _INode.GetType() && !this.AllowSelectFolder) return;
 			}
 			this.btnOK.Enabled = true;
