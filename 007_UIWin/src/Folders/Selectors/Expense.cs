@@ -147,6 +147,7 @@ namespace UI.Win.Folders.Selectors
 
                 // Column names not listed here still get an empty cell, so later cells stay at
                 // their column index.
+                subItem.Text = string.Empty;
                 switch (lvwData.Columns[i].Name)
                 {
                     case "CreateName":
@@ -176,7 +177,7 @@ namespace UI.Win.Folders.Selectors
                         subItem.Text = ety.No;
                         break;
                 }
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
 
             }
         }
@@ -417,8 +418,8 @@ namespace UI.Win.Folders.Selectors
 
         private void lvwData_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
-            // The OK button stays hidden unless every selected row is a non-folder, or
-            // AllowSelectFolder is set.
+            // The OK button stays hidden unless every selected row is a tagged non-folder, or
+            // AllowSelectFolder is set and every selected row is tagged.
             btnOK.Visible = false;
             btnOK.Enabled = false;
             if (lvwData.SelectedItems.Count == 0)
@@ -427,7 +428,7 @@ namespace UI.Win.Folders.Selectors
             }
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
-                if (item.Tag.GetType() == _INode.GetType() && AllowSelectFolder == false)
+                if (item.Tag == null || (item.Tag.GetType() == _INode.GetType() && AllowSelectFolder == false))
                 {
                     return;
                 }
