@@ -256,6 +256,7 @@ namespace UI.Win.Folders.Selectors
                     subItem = listViewItem.SubItems[i];
                 if (subItem == null)
                     subItem = new ListViewItem.ListViewSubItem();
+                subItem.Text = string.Empty;
                 switch (lvwData.Columns[i].Name)
                 {
                     case "CreateName":
@@ -333,7 +334,7 @@ namespace UI.Win.Folders.Selectors
                             subItem.Text = ety.Stock.ToString();
                         break;
                 }
-                listViewItem.SubItems.Add(subItem);
+                if (listViewItem.SubItems.Count <= i) listViewItem.SubItems.Add(subItem);
             }
         }
 
@@ -506,7 +507,7 @@ namespace UI.Win.Folders.Selectors
             {
                 // A row counts as a folder when its Tag has the same runtime type as the current
                 // node. Folders block the OK button unless AllowSelectFolder is set.
-                if (listViewItem.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (listViewItem.Tag == null || (listViewItem.Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                     return;
             }
             btnOK.Enabled = true;
