@@ -221,7 +221,9 @@ namespace UI.Win.Folders.Selectors {
                         lvsi.Text = ety.Code.ToString();
                         break;
                 }
-                lvi.SubItems.Add(lvsi);
+                if(lvi.SubItems.Count <= i) {
+                    lvi.SubItems.Add(lvsi);
+                }
             }
         }
 
@@ -366,9 +368,9 @@ namespace UI.Win.Folders.Selectors {
             }
             else {
                 foreach(object item in this.lvwData.SelectedItems) {
-                    // OK stays hidden if any selected row is a folder while AllowSelectFolder is
-                    // false.
-                    if( ((ListViewItem)item).Tag.GetType() == this._INode.GetType() && !this.AllowSelectFolder ) {
+                    // OK stays hidden if any selected row has no Tag, or is a folder while
+                    // AllowSelectFolder is false.
+                    if( ((ListViewItem)item).Tag == null || (((ListViewItem)item).Tag.GetType() == this._INode.GetType() && !this.AllowSelectFolder) ) {
                         return;
                     }
                 }
@@ -470,7 +472,9 @@ namespace UI.Win.Folders.Selectors {
             // An empty keyword means no search is active, so plain Paging is raised. Otherwise the
             // same search is raised again, and its handler reads PageIndex for the page.
             if(string.IsNullOrEmpty(this._Keyword)) {
-                this.Paging(this, e);
+                if(this.Paging != null) {
+                    this.Paging(this, e);
+                }
                 return;
             }
             if(this.Search != null) {
@@ -485,7 +489,9 @@ namespace UI.Win.Folders.Selectors {
                 this._PageIndex = 1;
             }
             if(string.IsNullOrEmpty(this._Keyword)) {
-                this.Paging(this, e);
+                if(this.Paging != null) {
+                    this.Paging(this, e);
+                }
                 return;
             }
             if(this.Search != null) {
@@ -501,7 +507,9 @@ namespace UI.Win.Folders.Selectors {
                 this._PageIndex = this._PageCount;
             }
             if(string.IsNullOrEmpty(this._Keyword)) {
-                this.Paging(this, e);
+                if(this.Paging != null) {
+                    this.Paging(this, e);
+                }
                 return;
             }
             if(this.Search != null) {
@@ -513,7 +521,9 @@ namespace UI.Win.Folders.Selectors {
             this._PageIndex = this._PageCount;
 
             if(string.IsNullOrEmpty(this._Keyword)) {
-                this.Paging(this, e);
+                if(this.Paging != null) {
+                    this.Paging(this, e);
+                }
                 return;
             }
             if(this.Search != null) {
