@@ -138,7 +138,7 @@ namespace UI.Win.Folders.Selectors {
 					case "Grouping" : subItem.Text = ety.Grouping.ToString();     break;
 					case "Code"     : subItem.Text = ety.Code.ToString();         break;
 				}
-				listItem.SubItems.Add(subItem);
+				if (listItem.SubItems.Count <= i) listItem.SubItems.Add(subItem);
 			}
 		}
 
@@ -247,6 +247,7 @@ namespace UI.Win.Folders.Selectors {
 			foreach (ListViewItem item in lvwData.SelectedItems) {
 				// A single folder in the selection keeps OK hidden unless AllowSelectFolder is
 				// set.
+				if (item.Tag == null) return;
 				if (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder) return;
 			}
 
