@@ -238,7 +238,7 @@ namespace UI.Win.Folders.Selectors
             item.Name = ety.ID;
             item.Text = ety.Name;
             // Column 0 is the item text, so sub-items start at 1. Zero amounts and unknown column
-            // names leave the cell text unchanged.
+            // names leave the cell blank.
             for (int i = 1; i < this.lvwData.Columns.Count; i++)
             {
                 ListViewItem.ListViewSubItem subItem = null;
@@ -250,6 +250,7 @@ namespace UI.Win.Folders.Selectors
                 {
                     subItem = new ListViewItem.ListViewSubItem();
                 }
+                subItem.Text = string.Empty;
 
                 switch (this.lvwData.Columns[i].Name)
                 {
@@ -267,7 +268,7 @@ namespace UI.Win.Folders.Selectors
                         break;
                 }
 
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
         }
 
@@ -424,10 +425,10 @@ namespace UI.Win.Folders.Selectors
             if (lvwData.SelectedItems.Count == 0) return;
             foreach (object item in lvwData.SelectedItems)
             {
-                // OK shows only for a non-empty selection that holds no folder, unless
-                // AllowSelectFolder is set.
-                if (((ListViewItem)item).Tag.GetType() == _INode.GetType()
-                    && !this.AllowSelectFolder) return;
+                // OK shows only for a non-empty selection that holds no untagged row and no
+                // folder, unless AllowSelectFolder is set.
+                if (((ListViewItem)item).Tag == null || (((ListViewItem)item).Tag.GetType() == _INode.GetType()
+                    && !this.AllowSelectFolder)) return;
             }
             btnOK.Enabled = true;
             btnOK.Visible = true;
