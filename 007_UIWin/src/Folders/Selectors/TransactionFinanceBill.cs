@@ -300,6 +300,10 @@ namespace UI.Win.Folders.Selectors
                         {
                             sub.Text = ety.Paid.ToString();
                         }
+                        else
+                        {
+                            sub.Text = string.Empty;
+                        }
                         break;
                     case "Approved":
                         sub.Text = ((System.Entity.Transaction.General)ety).Approved ? "✔" : "";
@@ -340,7 +344,7 @@ namespace UI.Win.Folders.Selectors
                 }
 
 
-                item.SubItems.Add(sub);
+                if (item.SubItems.Count <= i) item.SubItems.Add(sub);
             }
         }
 
@@ -496,9 +500,9 @@ namespace UI.Win.Folders.Selectors
 
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
-                // One folder in the selection keeps OK hidden and disabled, unless
-                // AllowSelectFolder is set.
-                if (item.Tag.GetType() == _INode.GetType() && AllowSelectFolder == false)
+                // One untagged row in the selection keeps OK hidden and disabled, and so does one
+                // folder, unless AllowSelectFolder is set.
+                if (item.Tag == null || (item.Tag.GetType() == _INode.GetType() && AllowSelectFolder == false))
                 {
                     return;
                 }
@@ -519,7 +523,7 @@ namespace UI.Win.Folders.Selectors
             {
                 // If folders cannot be selected, OK opens the first selected folder instead of
                 // returning the selection.
-                if (item.Tag.GetType() == _INode.GetType() && AllowSelectFolder == false)
+                if (item.Tag != null && item.Tag.GetType() == _INode.GetType() && AllowSelectFolder == false)
                 {
                     _INode.List((INode)item.Tag);
                     return;
