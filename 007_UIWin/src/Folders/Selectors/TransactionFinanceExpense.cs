@@ -238,7 +238,10 @@ namespace UI.Win.Folders.Selectors
                     case "Amount": sub.Text = entity.Amount.ToString(); break;
                     case "Approved": sub.Text = entity.Approved ? "✔" : ""; break;       // 是否已经审核
                 }
-                item.SubItems.Add(sub);
+                if (item.SubItems.Count <= i)
+                {
+                    item.SubItems.Add(sub);
+                }
             }
         }
 
