@@ -301,7 +301,7 @@ namespace UI.Win.Folders.Selectors
                         subItem.Text = (ety.Approved ? "✔" : "");
                         break;
                 }
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
         }
 
@@ -475,7 +475,7 @@ namespace UI.Win.Folders.Selectors
             if (lvwData.SelectedItems.Count == 0) return;
             foreach (ListViewItem itm in lvwData.SelectedItems)
             {
-                if (itm.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (itm.Tag == null || (itm.Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                     return;
             }
             btnOK.Enabled = true;
@@ -494,7 +494,7 @@ namespace UI.Win.Folders.Selectors
             {
                 // If folders may not be chosen, the first folder in the selection is opened and
                 // nothing is handed back.
-                if (itm.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (itm.Tag != null && itm.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
                 {
                     _INode.List((INode)itm.Tag);
                     return;
