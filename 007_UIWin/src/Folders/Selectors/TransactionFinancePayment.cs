@@ -277,7 +277,7 @@ namespace UI.Win.Folders.Selectors
                     case "Approved":
                         subItem.Text = ety.Approved ? "✔" : ""; break;
                 }
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
         }
 
@@ -440,6 +440,10 @@ namespace UI.Win.Folders.Selectors
             // Folders block OK unless AllowSelectFolder is set.
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
+                if (item.Tag == null)
+                {
+                    return;
+                }
                 if (item.Tag.GetType() == _INode.GetType())
                 {
                     if (!AllowSelectFolder)
