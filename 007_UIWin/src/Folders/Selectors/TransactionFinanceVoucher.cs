@@ -299,7 +299,7 @@ namespace UI.Win.Folders.Selectors
                     default:
                         break;
                 }
-                item.SubItems.Add(si);
+                if (item.SubItems.Count <= i) item.SubItems.Add(si);
             }
         }
 
@@ -467,7 +467,7 @@ namespace UI.Win.Folders.Selectors
             }
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
-                if (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (item.Tag == null || (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                 {
                     return;
                 }
@@ -488,7 +488,7 @@ namespace UI.Win.Folders.Selectors
             // reporting the selection.
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
-                if (item.Tag.GetType() == _INode.GetType())
+                if (item.Tag != null && item.Tag.GetType() == _INode.GetType())
                 {
                     if (!AllowSelectFolder)
                     {
