@@ -292,7 +292,7 @@ namespace UI.Win.Folders.Selectors
                         lvs.Text = ety.Approved ? "✔" : "";
                         break;
                 }
-                li.SubItems.Add(lvs);
+                if (li.SubItems.Count <= i) li.SubItems.Add(lvs);
             }
         }
 
@@ -576,7 +576,7 @@ namespace UI.Win.Folders.Selectors
             _PageIndex = 1;
             if (string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null) Paging(this, e);
             }
             else
             {
@@ -595,7 +595,7 @@ namespace UI.Win.Folders.Selectors
             }
             if(string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null) Paging(this, e);
             }
             else
             {
@@ -615,7 +615,7 @@ namespace UI.Win.Folders.Selectors
             }
             if(string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null) Paging(this, e);
             }
             else
             {
@@ -631,7 +631,7 @@ namespace UI.Win.Folders.Selectors
             _PageIndex = _PageCount;
             if (string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null) Paging(this, e);
             }
             else
             {
