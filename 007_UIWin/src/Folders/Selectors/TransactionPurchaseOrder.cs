@@ -227,7 +227,7 @@ namespace UI.Win.Folders.Selectors
                     case "Comment": subItem.Text = ety.Comment; break;
                     case "Approved": subItem.Text = (ety.Approved == true) ? "✔" : ""; break;
                 }
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
 
         }
@@ -381,7 +381,7 @@ namespace UI.Win.Folders.Selectors
                 return;
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
-                if (item.Tag.GetType() == ((IUnknown)_INode).GetType() && !this.AllowSelectFolder)
+                if (item.Tag == null || (item.Tag.GetType() == ((IUnknown)_INode).GetType() && !this.AllowSelectFolder))
                 {
                     return;
                 }
