@@ -201,7 +201,7 @@ namespace UI.Win.Folders.Selectors
                         subItem.Text = ety.Approved ? "✔" : "";
                         break;
                 }
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
         }
 
@@ -448,7 +448,7 @@ namespace UI.Win.Folders.Selectors
             foreach (ListViewItem item in lvwData.SelectedItems)
             {
                 //如果选择对像含有文件夹并且不允许选择文件夹,退出
-                if (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (item.Tag == null || (item.Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                 {
                     return;
                 }
