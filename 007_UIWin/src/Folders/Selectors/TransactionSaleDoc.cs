@@ -237,7 +237,7 @@ namespace UI.Win.Folders.Selectors
                         lvsi.Text = ety.Approved ? "✔" : "";
                         break;
                 }
-                item.SubItems.Add(lvsi);
+                if (item.SubItems.Count <= i) item.SubItems.Add(lvsi);
             }
         }
         /// <summary>
@@ -537,7 +537,10 @@ namespace UI.Win.Folders.Selectors
             // the same keyword, so paging stays inside the results.
             if (string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null)
+                {
+                    Paging(this, e);
+                }
                 return;
             }
             if (Search != null)
@@ -555,7 +558,10 @@ namespace UI.Win.Folders.Selectors
             }
             if (string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null)
+                {
+                    Paging(this, e);
+                }
                 return;
             }
             if (Search != null)
@@ -573,7 +579,10 @@ namespace UI.Win.Folders.Selectors
             }
             if (string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null)
+                {
+                    Paging(this, e);
+                }
                 return;
             }
             if (Search != null)
@@ -586,7 +595,10 @@ namespace UI.Win.Folders.Selectors
             _PageIndex = _PageCount;
             if (string.IsNullOrEmpty(_Keyword))
             {
-                Paging(this, e);
+                if (Paging != null)
+                {
+                    Paging(this, e);
+                }
                 return;
             }
             if (Search != null)
