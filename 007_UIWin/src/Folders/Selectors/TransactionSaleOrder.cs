@@ -303,7 +303,7 @@ namespace UI.Win.Folders.Selectors
                         break;
 
                 }
-                li.SubItems.Add(lvsi);
+                if (li.SubItems.Count <= i) li.SubItems.Add(lvsi);
             }
         }
         /// <summary>
@@ -480,7 +480,7 @@ namespace UI.Win.Folders.Selectors
 
             foreach (Object li in lvwData.SelectedItems)
             {
-                if (((ListViewItem)li).Tag.GetType() == _INode.GetType() && !this.AllowSelectFolder)
+                if (((ListViewItem)li).Tag == null || (((ListViewItem)li).Tag.GetType() == _INode.GetType() && !this.AllowSelectFolder))
                 {
                     return;
                 }
