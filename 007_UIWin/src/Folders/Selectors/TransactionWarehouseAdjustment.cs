@@ -314,7 +314,7 @@ namespace UI.Win.Folders.Selectors
                         subItem.Text = ety.Approved ? "✔" : "";
                         break;
 				}
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i) item.SubItems.Add(subItem);
             }
         }
 
@@ -472,6 +472,10 @@ namespace UI.Win.Folders.Selectors
             }
             foreach (ListViewItem item in this.lvwData.SelectedItems)
             {
+                if (item.Tag == null)
+                {
+                    return;
+                }
                 if (item.Tag.GetType() == this._INode.GetType())
                 {
                     if (this.AllowSelectFolder == false)
