@@ -265,7 +265,7 @@ namespace UI.Win.Folders.Selectors
                     // Approved documents show a check mark, and the rest an empty cell.
                     case "Approved": lvs.Text = ety.Approved ? "✔" : ""; break;
                 }
-                li.SubItems.Add(lvs);
+                if (li.SubItems.Count <= i) { li.SubItems.Add(lvs); }
             }
         }
 
@@ -457,8 +457,9 @@ namespace UI.Win.Folders.Selectors
 
             foreach (ListViewItem li in lvwData.SelectedItems)
             {
-                // OK stays hidden if any selected row is a folder and folders may not be picked.
-                if ((li.Tag.GetType() == _INode.GetType()) && (!AllowSelectFolder)) { return; }
+                // OK stays hidden if any selected row has no Tag, or is a folder and folders may
+                // not be picked.
+                if ((li.Tag == null) || ((li.Tag.GetType() == _INode.GetType()) && (!AllowSelectFolder))) { return; }
             }
 
             btnOK.Enabled = true;
