@@ -168,7 +168,7 @@ namespace UI.Win.Folders.Selectors {
 					case "Comment"      : lvs.Text = ety.Comment; break;
 					case "Approved" 	: lvs.Text = ety.Approved?"✔":""; break;
                 }
-                lvi.SubItems.Add(lvs);
+                if (i >= lvi.SubItems.Count) lvi.SubItems.Add(lvs);
             }
 		}
 
@@ -273,7 +273,7 @@ namespace UI.Win.Folders.Selectors {
             if (lvwData.SelectedItems.Count == 0) 
 			    return;
             foreach (ListViewItem lvi in lvwData.SelectedItems) 
-                if (lvi.Tag.GetType() == _INode.GetType() && !AllowSelectFolder) 
+                if (lvi.Tag == null || (lvi.Tag.GetType() == _INode.GetType() && !AllowSelectFolder)) 
                     return;
             this.btnOK.Enabled = true;
 			this.btnOK.Visible = true;
