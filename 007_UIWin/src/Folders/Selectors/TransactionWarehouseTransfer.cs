@@ -247,7 +247,8 @@ namespace UI.Win.Folders.Selectors
                     case "OrganizationName": subItem.Text = ety.OrganizationName; break;
                     case "Approved": subItem.Text = ety.Approved ? "✔" : ""; break;
                 }
-                item.SubItems.Add(subItem);
+                if (item.SubItems.Count <= i)
+                    item.SubItems.Add(subItem);
             }
         }
         ListViewItem SearchListViewItem(string Name)
@@ -375,13 +376,14 @@ namespace UI.Win.Folders.Selectors
         private void lvwData_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             // OK starts hidden, so every early return leaves it hidden. It reappears only when
-            // something is selected and no folder is among the selection, unless AllowSelectFolder
-            // is set.
+            // something is selected and no untagged row is among the selection, nor any folder
+            // unless AllowSelectFolder is set.
             btnOK.Visible = false;
             btnOK.Enabled = false;
             if (lvwData.SelectedItems.Count == 0) return;
             foreach (var item in lvwData.SelectedItems)
             {
+                if (((ListViewItem)item).Tag == null) return;
                 if (((ListViewItem)item).Tag.GetType() == _INode.GetType())
                     if (!AllowSelectFolder) return;
             }
