@@ -218,7 +218,7 @@ namespace UI.Win.Folders.Selectors
                         subItem.Text = (ety.Approved) ? "✔" : "";
                         break;
                 }
-                lvi.SubItems.Add(subItem);
+                if (lvi.SubItems.Count <= i) lvi.SubItems.Add(subItem);
             }
 
         }
@@ -358,7 +358,7 @@ namespace UI.Win.Folders.Selectors
             if (lvwData.SelectedItems.Count == 0)
                 return;
             foreach (var lvi in lvwData.SelectedItems)
-                if (((ListViewItem)lvi).Tag.GetType() == _INode.GetType() && !AllowSelectFolder)
+                if (((ListViewItem)lvi).Tag == null || (((ListViewItem)lvi).Tag.GetType() == _INode.GetType() && !AllowSelectFolder))
                     return;
             btnOK.Enabled = true;
             btnOK.Visible = true;
