@@ -245,7 +245,7 @@ namespace UI.Win.Folders.Selectors
                     default:
                         break;
                 }
-                lvi.SubItems.Add(lvsi);
+                if(lvi.SubItems.Count <=i) { lvi.SubItems.Add(lvsi); }
             }
         }
         /// <summary>
@@ -367,7 +367,8 @@ namespace UI.Win.Folders.Selectors
 
             foreach(System.Windows.Forms.ListViewItem lvi in lvwData.SelectedItems)
             {
-                if(lvi.Tag.GetType() ==_INode.GetType() && !AllowSelectFolder){return;}
+                if(lvi.Tag ==null){return;}
+                if(_INode !=null && lvi.Tag.GetType() ==_INode.GetType() && !AllowSelectFolder){return;}
             }
             btnOK.Enabled =true;
             btnOK.Visible =true;
@@ -378,7 +379,7 @@ namespace UI.Win.Folders.Selectors
             if(lvwData.SelectedItems.Count ==0){return;}
             foreach( System.Windows.Forms.ListViewItem lvi in  lvwData.SelectedItems)
             {
-                if(lvi.Tag.GetType() ==_INode.GetType() && !AllowSelectFolder)
+                if(_INode !=null && lvi.Tag.GetType() ==_INode.GetType() && !AllowSelectFolder)
                 {
                     _INode.List((INode)lvi.Tag);
                     return;
