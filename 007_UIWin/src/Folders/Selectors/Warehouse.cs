@@ -179,12 +179,12 @@ namespace UI.Win.Folders.Selectors
                 {
                     case "CreateName": lvsi.Text = ety.CreatorName; break;
                     case "Inventory": lvsi.Text = ety.Inventory.ToString(); break;
-                    // A zero reserve or in-transit quantity is not written, so the cell shows no
+                    // A zero reserve or in-transit quantity is written as blank, so the cell shows no
                     // number instead of 0.
-                    case "Reserve": if (ety.Reserve != 0) lvsi.Text = ety.Reserve.ToString(); break;
-                    case "Afloat": if (ety.Afloat != 0) lvsi.Text = ety.Afloat.ToString(); break;
+                    case "Reserve": lvsi.Text = (ety.Reserve != 0) ? ety.Reserve.ToString() : string.Empty; break;
+                    case "Afloat": lvsi.Text = (ety.Afloat != 0) ? ety.Afloat.ToString() : string.Empty; break;
                 }
-                lvi.SubItems.Add(lvsi);
+                if (lvi.SubItems.Count <= i) lvi.SubItems.Add(lvsi);
             }
         }
 
