@@ -376,8 +376,9 @@ namespace UI.Win.Forms
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Program.ShowException(ex);
             }
         }
 
@@ -410,8 +411,9 @@ namespace UI.Win.Forms
                     Program.ShowException(_Feedback.Exception);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Program.ShowException(ex);
             }
             return _Feedback;
         }
