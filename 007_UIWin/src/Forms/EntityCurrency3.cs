@@ -88,6 +88,8 @@ namespace UI.Win.Forms
                     txtExchangeRate.Text = "1";
                     txtExchangeRate.Enabled = false;
                 }
+                else
+                    txtExchangeRate.Enabled = true;
             }
         }
 
@@ -347,8 +349,9 @@ namespace UI.Win.Forms
                         Program.ShowException(vContext.Exception);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Program.ShowException(ex);
             }
         }
 
@@ -392,8 +395,9 @@ namespace UI.Win.Forms
                 else
                     Program.ShowException(entityContext.Exception);
             }
-            catch
+            catch (Exception ex)
             {
+                Program.ShowException(ex);
             }
             return entityContext;
         }
