@@ -332,8 +332,9 @@ namespace UI.Win.Forms
                 }
                 
             }
-            catch 
+            catch (Exception ex)
             {
+                Program.ShowException(ex);
             }
             
         }
@@ -369,8 +370,9 @@ namespace UI.Win.Forms
                 }
             }
             
-            catch 
+            catch (Exception ex)
             {
+                Program.ShowException(ex);
             }
             return eResult;
         }
