@@ -79,8 +79,8 @@ namespace UI.Win.Forms
             }
             set 
             { 
-                // Init runs on Load and creates a new TableModel, so rows added here before Load
-                // are dropped.
+                // Init runs on Load and creates a new TableModel, then reloads the rows from the
+                // entity set here.
                 _Entity = value;
                 grdList.TableModel.Rows.Clear();
                 foreach (General.PropertyEntry pp in _Entity.Properties)
@@ -122,11 +122,18 @@ namespace UI.Win.Forms
             COL_VALUE.Text = "值";
             COL_VALUE.Width = 120;
 
-            // Column and table models are replaced here, so Init clears any rows already in the
-            // grid.
+            // Column and table models are replaced here, so Init reloads the rows from the entity
+            // if one is set.
             grdList.ColumnModel = new ColumnModel();
             grdList.ColumnModel.Columns.AddRange(new Column[] { COL_CATEGORY, COL_NAME, COL_TYPE, COL_VALUE });
             grdList.TableModel = new TableModel();
+            if (_Entity != null)
+            {
+                foreach (General.PropertyEntry pp in _Entity.Properties)
+                {
+                    AddRow(pp);
+                }
+            }
 
             grdList.EndUpdate();
         }
@@ -212,9 +219,12 @@ namespace UI.Win.Forms
                     Program.ShowException(ret.Exception);
                 }
             }
-            catch { }
-            // If an exception is swallowed, the returned context may not be a success. The dialog
-            // then stays open.
+            catch (Exception ex)
+            {
+                Program.ShowException(ex);
+            }
+            // If an exception is thrown, it is shown and the returned context may not be a success.
+            // The dialog then stays open.
             return ret;
         }
 
