@@ -361,6 +361,7 @@ namespace UI.Win.Forms
 			}
 			catch (System.Exception ex)
 			{
+				Program.ShowException(ex);
 			}
 		}
 
@@ -391,6 +392,7 @@ namespace UI.Win.Forms
 			}
 			catch (System.Exception ex)
 			{
+				Program.ShowException(ex);
 			}
 			// The context is returned whether or not the save succeeded. Callers decide by its
 			// Result.
