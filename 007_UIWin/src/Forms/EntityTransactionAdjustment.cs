@@ -1464,6 +1464,8 @@ namespace UI.Win.Forms
 
         private void RemoveSelection()
         {
+            if (_Current == null || _Current.Posting) return;
+
             // Row numbers are renumbered 1..n after removal, so no gaps remain.
             grdList.TableModel.Rows.RemoveRange(grdList.SelectedItems);
             foreach (Row r in grdList.TableModel.Rows)
