@@ -275,7 +275,7 @@ namespace UI.Win.Forms
 
                         v.Transaction = _Current.ID;
 
-                        v.RowNo = (int)Conversion.Val(r.Cells[cRowNo].Data);
+                        v.RowNo = (int)Conversion.Val(r.Cells[cRowNo].Text);
                         v.ID = r.Cells[cId].Text ;
                         v.Reference = r.Cells[cReference].Text ;
                         v.Type = r.Cells[cType].Text ;
@@ -1637,6 +1637,8 @@ namespace UI.Win.Forms
         /// </summary>
         private void RemoveSelection()
         {
+            if (_Current == null || _Current.Posting) return;
+
             grdList.TableModel.Rows.RemoveRange(grdList.SelectedItems);
 
             foreach (Row r in grdList.TableModel.Rows)
