@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Entity.Item;
 
@@ -37,21 +38,21 @@ namespace UI.Win.Forms.Panels.Item
             set
             {
                 _Entity = value;
-                this.txtPrice.Text = Math.Round(_Entity.Price, 2).ToString();
-                this.txtPriceForSupplier.Text = Math.Round(_Entity.PriceForSupplier, 2).ToString();
-                this.txtPriceForSupplierMax.Text = Math.Round(_Entity.PriceForSupplierMax, 2).ToString();
-                this.txtPriceForCustomer.Text = Math.Round(_Entity.PriceForCustomer, 2).ToString();
-                this.txtPriceForCustomerMin.Text = Math.Round(_Entity.PriceForCustomerMin, 2).ToString();
-                this.txtTaxRate.Text = Math.Round(_Entity.TaxRate, 2).ToString();
+                this.txtPrice.Text = Math.Round(_Entity.Price, 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForSupplier.Text = Math.Round(_Entity.PriceForSupplier, 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForSupplierMax.Text = Math.Round(_Entity.PriceForSupplierMax, 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForCustomer.Text = Math.Round(_Entity.PriceForCustomer, 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForCustomerMin.Text = Math.Round(_Entity.PriceForCustomerMin, 2).ToString(CultureInfo.InvariantCulture);
+                this.txtTaxRate.Text = Math.Round(_Entity.TaxRate, 2).ToString(CultureInfo.InvariantCulture);
 
                 // Gross equals net × (1 + rate / 100), rounded to two places, so a net of 100 at
                 // rate 13 gives 113. Val reads the leading number of the text and gives 0 for
                 // empty or non-numeric text, so a blank rate makes gross equal net.
-                this.txtPriceForCustomerMinWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString();
-                this.txtPriceForCustomerWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString();
-                this.txtPriceForSupplierMaxWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString();
-                this.txtPriceForSupplierWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString();
-                this.txtPriceWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString();
+                this.txtPriceForCustomerMinWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForCustomerWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForSupplierMaxWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceForSupplierWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString(CultureInfo.InvariantCulture);
+                this.txtPriceWithTax.Text = Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2).ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -163,7 +164,7 @@ namespace UI.Win.Forms.Panels.Item
             m_blnEditing = false;
             this._Entity.PriceForCustomerMin = (decimal)Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMinWithTax.Text) / (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2);
             // Writing the net box does not loop back here, because the flag is already false.
-            this.txtPriceForCustomerMin.Text = this._Entity.PriceForCustomerMin.ToString();
+            this.txtPriceForCustomerMin.Text = this._Entity.PriceForCustomerMin.ToString(CultureInfo.InvariantCulture);
             // Raises AutoValidateChanged after each accepted edit, which code outside this control
             // can use as a change signal.
             OnAutoValidateChanged(e);
@@ -177,7 +178,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForCustomer = (decimal)Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerWithTax.Text) / (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2);
-            this.txtPriceForCustomer.Text = this._Entity.PriceForCustomer.ToString();
+            this.txtPriceForCustomer.Text = this._Entity.PriceForCustomer.ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -189,7 +190,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForSupplierMax = (decimal)Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMaxWithTax.Text) / (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2);
-            this.txtPriceForSupplierMax.Text = this._Entity.PriceForSupplierMax.ToString();
+            this.txtPriceForSupplierMax.Text = this._Entity.PriceForSupplierMax.ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -201,7 +202,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForSupplier = (decimal)Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierWithTax.Text) / (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2);
-            this.txtPriceForSupplier.Text = this._Entity.PriceForSupplier.ToString();
+            this.txtPriceForSupplier.Text = this._Entity.PriceForSupplier.ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -213,7 +214,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.Price = (decimal)Math.Round(Microsoft.VisualBasic.Conversion.Val(this.txtPriceWithTax.Text) / (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100), 2);
-            this.txtPrice.Text = this._Entity.Price.ToString();
+            this.txtPrice.Text = this._Entity.Price.ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -229,11 +230,11 @@ namespace UI.Win.Forms.Panels.Item
                 return;
             }
             m_blnEditing = false;
-            this.txtPriceForCustomerMinWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
-            this.txtPriceForCustomerWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
-            this.txtPriceForSupplierMaxWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
-            this.txtPriceForSupplierWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
-            this.txtPriceWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
+            this.txtPriceForCustomerMinWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
+            this.txtPriceForCustomerWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
+            this.txtPriceForSupplierMaxWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
+            this.txtPriceForSupplierWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
+            this.txtPriceWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
             // The rate is stored as read, not rounded, and text such as "abc" stores 0.
             this._Entity.TaxRate = (decimal)Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text);
             OnAutoValidateChanged(e);
@@ -251,7 +252,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForCustomerMin = (decimal)Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text);
-            this.txtPriceForCustomerMinWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
+            this.txtPriceForCustomerMinWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomerMin.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -263,7 +264,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForCustomer = (decimal)Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text);
-            this.txtPriceForCustomerWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
+            this.txtPriceForCustomerWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForCustomer.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -275,7 +276,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForSupplierMax = (decimal)Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text);
-            this.txtPriceForSupplierMaxWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
+            this.txtPriceForSupplierMaxWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplierMax.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -287,7 +288,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.PriceForSupplier = (decimal)Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text);
-            this.txtPriceForSupplierWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
+            this.txtPriceForSupplierWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPriceForSupplier.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
@@ -299,7 +300,7 @@ namespace UI.Win.Forms.Panels.Item
             }
             m_blnEditing = false;
             this._Entity.Price = (decimal)Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text);
-            this.txtPriceWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString();
+            this.txtPriceWithTax.Text = (Microsoft.VisualBasic.Conversion.Val(this.txtPrice.Text) * (1 + Microsoft.VisualBasic.Conversion.Val(this.txtTaxRate.Text) / 100)).ToString(CultureInfo.InvariantCulture);
             OnAutoValidateChanged(e);
         }
 
