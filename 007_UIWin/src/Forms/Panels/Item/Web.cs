@@ -57,6 +57,7 @@ namespace UI.Win.Forms.Panels.Item
         }
         private void Web_Paint(object sender, PaintEventArgs e)
         {
+            this.Paint -= new PaintEventHandler(Web_Paint);
             htmlContent.Focus();
         }
         private void btnUrl_Click(object sender, EventArgs e)
