@@ -130,22 +130,22 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             // Stored trimmed, so leading and trailing spaces never reach the filter, and a blank
             // box gives an empty string.
-            this._Current.PN = this.cboPN.Text.Trim();
+            this.Current.PN = this.cboPN.Text.Trim();
         }
 
         void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            this._Current.EndDate = this.dtpEndDate.Value;
+            this.Current.EndDate = this.dtpEndDate.Value;
         }
 
         void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            this._Current.BeginDate = this.dtpBeginDate.Value;
+            this.Current.BeginDate = this.dtpBeginDate.Value;
         }
 
         void chkPosting_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.Posting = this.chkPosting.Checked;
+            this.Current.Posting = this.chkPosting.Checked;
         }
 
         void btnCancel_Click(object sender, EventArgs e)
