@@ -154,48 +154,47 @@ namespace UI.Win.Forms.Popup.ReportSetting
             }
         }
         /// <summary>
-        /// These handlers, like the TextChanged ones above, write to _Current directly rather than
-        /// through Current. A non-null Current therefore has to be assigned before the user changes
-        /// any control.
+        /// These handlers, unlike the TextChanged ones above, write through Current, so an empty
+        /// Gather is created on the first change if none was assigned.
         /// </summary>
         private void chkItem_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByItem = chkItem.Checked;
+            Current.ByItem = chkItem.Checked;
         }
         private void chkRepertory_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByRepertory = chkRepertory.Checked;
+            Current.ByRepertory = chkRepertory.Checked;
         }
         private void chkAuditor_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByAuditor = chkAuditor.Checked;
+            Current.ByAuditor = chkAuditor.Checked;
         }
         private void chkEmployee_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByEmployee = chkEmployee.Checked;
+            Current.ByEmployee = chkEmployee.Checked;
         }
         private void chkOrganization_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByOrganization = chkOrganization.Checked;
+            Current.ByOrganization = chkOrganization.Checked;
         }
 
         private void cboPN_TextChanged(object sender, EventArgs e)
         {
             // The batch number is stored trimmed, so "  A1 " becomes "A1". An all-space entry
             // becomes empty.
-            _Current.PN = cboPN.Text.Trim();
+            Current.PN = cboPN.Text.Trim();
         }
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
         private void chkPosting_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.Posting = chkPosting.Checked;
+            Current.Posting = chkPosting.Checked;
         }
 
         /// <summary>
