@@ -115,8 +115,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // text that was not picked from the selector leaves the stored ID as it was.
             if (string.IsNullOrEmpty(this.cboAccount.Text))
             {
-                this._Current.Account = string.Empty;
-                this._Current.AccountName = string.Empty;
+                this.Current.Account = string.Empty;
+                this.Current.AccountName = string.Empty;
             }
         }
 
@@ -124,8 +124,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboCompany.Text))
             {
-                this._Current.Company = string.Empty;
-                this._Current.CompanyName = string.Empty;
+                this.Current.Company = string.Empty;
+                this.Current.CompanyName = string.Empty;
             }
         }
 
@@ -133,8 +133,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboAuditor.Text))
             {
-                this._Current.Auditor = string.Empty;
-                this._Current.AuditorName = string.Empty;
+                this.Current.Auditor = string.Empty;
+                this.Current.AuditorName = string.Empty;
             }
         }
 
@@ -142,8 +142,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboEmployee.Text))
             {
-                this._Current.Employee = string.Empty;
-                this._Current.EmployeeName = string.Empty;
+                this.Current.Employee = string.Empty;
+                this.Current.EmployeeName = string.Empty;
             }
         }
 
@@ -151,8 +151,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboOrganization.Text))
             {
-                this._Current.Organization = string.Empty;
-                this._Current.OrganizationName = string.Empty;
+                this.Current.Organization = string.Empty;
+                this.Current.OrganizationName = string.Empty;
             }
         }
 
@@ -161,23 +161,23 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // When the selection is cleared, Type and TypeName keep their previous values.
             if (this.cboType.SelectedItem == null)
                 return;
-            this._Current.Type = ((KeyValuePair<string, string>)this.cboType.SelectedItem).Key;
-            this._Current.TypeName = ((KeyValuePair<string, string>)this.cboType.SelectedItem).Value;
+            this.Current.Type = ((KeyValuePair<string, string>)this.cboType.SelectedItem).Key;
+            this.Current.TypeName = ((KeyValuePair<string, string>)this.cboType.SelectedItem).Value;
         }
 
         void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            this._Current.EndDate = this.dtpEndDate.Value;
+            this.Current.EndDate = this.dtpEndDate.Value;
         }
 
         void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            this._Current.BeginDate = this.dtpBeginDate.Value;
+            this.Current.BeginDate = this.dtpBeginDate.Value;
         }
 
         void chkPosting_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.Posting = this.chkPosting.Checked;
+            this.Current.Posting = this.chkPosting.Checked;
         }
 
         void btnCancel_Click(object sender, EventArgs e)
