@@ -84,8 +84,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboAuditor.Text))
             {
-                _Current.Auditor = string.Empty;
-                _Current.AuditorName = string.Empty;
+                Current.Auditor = string.Empty;
+                Current.AuditorName = string.Empty;
             }
         }
 
@@ -93,8 +93,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboEmployee.Text))
             {
-                _Current.Employee = string.Empty;
-                _Current.EmployeeName = string.Empty;
+                Current.Employee = string.Empty;
+                Current.EmployeeName = string.Empty;
             }
         }
 
@@ -102,20 +102,20 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboOrganization.Text))
             {
-                _Current.Organization = string.Empty;
-                _Current.OrganizationName = string.Empty;
+                Current.Organization = string.Empty;
+                Current.OrganizationName = string.Empty;
             }
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
 
 
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
