@@ -158,42 +158,42 @@ namespace UI.Win.Forms.Popup.ReportSetting
         private void cboPN_TextChanged(object sender, EventArgs e)
         {
             // The batch number is free text with no ID, taken trimmed on every keystroke.
-            _Current.PN = cboPN.Text.Trim();
+            Current.PN = cboPN.Text.Trim();
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
 
         private void chkItem_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByItem = chkItem.Checked;
+            Current.ByItem = chkItem.Checked;
         }
 
         private void chkRepertory_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByRepertory = chkRepertory.Checked;
+            Current.ByRepertory = chkRepertory.Checked;
         }
 
         private void chkAuditor_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByAuditor = chkAuditor.Checked;
+            Current.ByAuditor = chkAuditor.Checked;
         }
 
         private void chkEmployee_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByEmployee = chkEmployee.Checked;
+            Current.ByEmployee = chkEmployee.Checked;
         }
 
         private void chkOrganization_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByOrganization = chkOrganization.Checked;
+            Current.ByOrganization = chkOrganization.Checked;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
