@@ -69,8 +69,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
 			// from a selector pick.
 			if (string.IsNullOrEmpty(this.cboAuditor.Text))
 			{
-				this._Current.Auditor = string.Empty;
-				this._Current.AuditorName = string.Empty;
+				this.Current.Auditor = string.Empty;
+				this.Current.AuditorName = string.Empty;
 			}
 		}
 
@@ -78,8 +78,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
 		{
 			if (string.IsNullOrEmpty(this.cboEmployee.Text))
 			{
-				this._Current.Employee = string.Empty;
-				this._Current.EmployeeName = string.Empty;
+				this.Current.Employee = string.Empty;
+				this.Current.EmployeeName = string.Empty;
 			}
 		}
 
@@ -87,8 +87,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
 		{
 			if (string.IsNullOrEmpty(this.cboOrganization.Text))
 			{
-				this._Current.Organization = string.Empty;
-				this._Current.OrganizationName = string.Empty;
+				this.Current.Organization = string.Empty;
+				this.Current.OrganizationName = string.Empty;
 			}
 		}
 
@@ -98,12 +98,12 @@ namespace UI.Win.Forms.Popup.ReportSetting
 		/// </summary>
 		private void dtpEndDate_ValueChanged(object sender, EventArgs e)
 		{
-			this._Current.EndDate = this.dtpEndDate.Value;
+			this.Current.EndDate = this.dtpEndDate.Value;
 		}
 
 		private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
 		{
-			this._Current.BeginDate = this.dtpBeginDate.Value;
+			this.Current.BeginDate = this.dtpBeginDate.Value;
 		}
 
 		private void btnCancel_Click(object sender, EventArgs e)
