@@ -46,8 +46,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboItem.Text))
             {
-                _Current.Item = string.Empty;
-                _Current.ItemName = string.Empty;
+                Current.Item = string.Empty;
+                Current.ItemName = string.Empty;
             }
         }
 
@@ -55,16 +55,16 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboRepertory.Text))
             {
-                _Current.Repertory = string.Empty;
-                _Current.RepertoryName = string.Empty;
+                Current.Repertory = string.Empty;
+                Current.RepertoryName = string.Empty;
             }
         }
         private void cboOrganization_TextChanged(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(cboOrganization.Text))
             {
-                ((System.Entity.Report.General)_Current).Organization = string.Empty;
-                ((System.Entity.Report.General)_Current).OrganizationName = string.Empty;
+                ((System.Entity.Report.General)Current).Organization = string.Empty;
+                ((System.Entity.Report.General)Current).OrganizationName = string.Empty;
             }
         }
 
