@@ -144,27 +144,27 @@ namespace UI.Win.Forms.Popup.ReportSetting
 
         private void cboType_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            _Current.Type = this.cboType.SelectedIndex - 1;
+            this.Current.Type = this.cboType.SelectedIndex - 1;
         }
 
         private void cboPN_TextChanged(object sender, System.EventArgs e)
         {
-            _Current.PN = this.cboPN.Text.Trim();
+            this.Current.PN = this.cboPN.Text.Trim();
         }
 
         private void dtpEndDate_ValueChanged(object sender, System.EventArgs e)
         {
-            _Current.EndDate = this.dtpEndDate.Value;
+            this.Current.EndDate = this.dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(object sender, System.EventArgs e)
         {
-            _Current.BeginDate = this.dtpBeginDate.Value;
+            this.Current.BeginDate = this.dtpBeginDate.Value;
         }
 
         private void chkPosting_CheckedChanged(object sender, System.EventArgs e)
         {
-            _Current.Posting = this.chkPosting.Checked;
+            this.Current.Posting = this.chkPosting.Checked;
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)
