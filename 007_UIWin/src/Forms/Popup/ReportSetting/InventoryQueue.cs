@@ -32,8 +32,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // null check.
             get { return this._Current != null ? this._Current : (this._Current = new Report.InvQueue()); }
             // Null is stored as is, and the next get then creates an empty filter. Only the
-            // department box is refreshed from the new value.
-            set { this._Current = value; if (this._Current == null) return; cboOrganization.Text = ((Report.General)_Current).OrganizationName; }
+            // department, warehouse and product boxes are refreshed from the new value.
+            set { this._Current = value; if (this._Current == null) return; cboOrganization.Text = ((Report.General)_Current).OrganizationName; cboRepertory.Text = _Current.RepertoryName; cboItem.Text = _Current.ItemName; }
         }
         public event EventHandler Apply;
 
