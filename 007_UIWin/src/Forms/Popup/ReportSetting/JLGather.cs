@@ -95,6 +95,7 @@ namespace UI.Win.Forms.Popup.ReportSetting
             this.cboOrganization.TextChanged += new EventHandler(cboOrganization_TextChanged);
             this.cboEmployee.TextChanged += new EventHandler(cboEmployee_TextChanged);
             this.cboAuditor.TextChanged +=new EventHandler(cboAuditor_TextChanged);
+            this.cboChartOfAccount.TextChanged += new EventHandler(cboChartOfAccount_TextChanged);
         }
 
         /// <summary>
@@ -105,8 +106,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboAuditor.Text))
             {
-                _Current.Auditor = string.Empty;
-                _Current.AuditorName = string.Empty;
+                Current.Auditor = string.Empty;
+                Current.AuditorName = string.Empty;
             }
         }
 
@@ -114,8 +115,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboEmployee.Text))
             {
-                _Current.Employee = string.Empty;
-                _Current.EmployeeName = string.Empty;
+                Current.Employee = string.Empty;
+                Current.EmployeeName = string.Empty;
             }
         }
 
@@ -123,39 +124,48 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboOrganization.Text))
             {
-                _Current.Organization = string.Empty;
-                _Current.OrganizationName = string.Empty;
+                Current.Organization = string.Empty;
+                Current.OrganizationName = string.Empty;
+            }
+        }
+
+        private void cboChartOfAccount_TextChanged(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(this.cboChartOfAccount.Text))
+            {
+                Current.ChartOfAccount = string.Empty;
+                Current.ChartOfAccountName = string.Empty;
             }
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
 
         private void chkChartOfAccount_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByChartOfAccount = chkChartOfAccount.Checked;
+            Current.ByChartOfAccount = chkChartOfAccount.Checked;
         }
 
         private void chkEmployee_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByEmployee = chkEmployee.Checked;
+            Current.ByEmployee = chkEmployee.Checked;
         }
 
         private void chkOrganization_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByOrganization = chkOrganization.Checked;
+            Current.ByOrganization = chkOrganization.Checked;
         }
 
         private void chkAuditor_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.ByAuditor = chkAuditor.Checked;
+            Current.ByAuditor = chkAuditor.Checked;
         }
 
         void btnCancel_Click(object sender, EventArgs e)
