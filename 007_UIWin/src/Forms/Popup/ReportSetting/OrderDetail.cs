@@ -85,24 +85,24 @@ namespace UI.Win.Forms.Popup.ReportSetting {
         private void cboTaxCode_SelectedIndexChanged(object sender, EventArgs e) {
             // Index 0 ("全部", all) maps to TaxCode -1, and the other entries map to 0..2. For
             // example, index 3 gives 2.
-            _Current.TaxCode = cboTaxCode.SelectedIndex - 1;
+            Current.TaxCode = cboTaxCode.SelectedIndex - 1;
         }
 
         private void cboPN_TextChanged(object sender, EventArgs e) {
             // The batch number is stored trimmed, so surrounding spaces never reach the filter.
-            _Current.PN = cboPN.Text.Trim();
+            Current.PN = cboPN.Text.Trim();
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e) {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e) {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
 
         private void chkPosting_CheckedChanged(object sender, EventArgs e) {
-            _Current.Posting = chkPosting.Checked;
+            Current.Posting = chkPosting.Checked;
         }
 
         private void btnCancel_Click(object sender, EventArgs e) {
