@@ -93,8 +93,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // last picked ID in place.
             if (string.IsNullOrEmpty(cboAccount.Text))
             {
-                _Current.Account = string.Empty;
-                _Current.AccountName = string.Empty;
+                Current.Account = string.Empty;
+                Current.AccountName = string.Empty;
             }
         }
 
@@ -103,8 +103,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboAuditor.Text))
             {
-                _Current.Auditor = string.Empty;
-                _Current.AuditorName = string.Empty;
+                Current.Auditor = string.Empty;
+                Current.AuditorName = string.Empty;
             }
         }
 
@@ -113,8 +113,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboEmployee.Text))
             {
-                _Current.Employee = string.Empty;
-                _Current.EmployeeName = string.Empty;
+                Current.Employee = string.Empty;
+                Current.EmployeeName = string.Empty;
             }
         }
 
@@ -123,8 +123,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(cboOrganization.Text))
             {
-                _Current.Organization = string.Empty;
-                _Current.OrganizationName = string.Empty;
+                Current.Organization = string.Empty;
+                Current.OrganizationName = string.Empty;
             }
         }
 
@@ -133,20 +133,20 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             // This reverses the offset in the Current setter: index 0 gives Type -1 and index 3
             // gives 2. A cleared selection gives -2.
-            _Current.Type = cboType.SelectedIndex - 1;
-            _Current.TypeName = cboType.Text;
+            Current.Type = cboType.SelectedIndex - 1;
+            Current.TypeName = cboType.Text;
         }
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
         private void chkPosting_CheckedChanged(object sender, EventArgs e)
         {
-            _Current.Posting = chkPosting.Checked;
+            Current.Posting = chkPosting.Checked;
         }
         private void btnCancel_Click(object sender, EventArgs e)
         {
