@@ -105,8 +105,7 @@ namespace UI.Win.Forms.Popup.ReportSetting
 
         #region SELECTED TEXT CHANGED
         /// <summary>
-        /// These handlers write to the backing field, not to Current. The getter or setter must
-        /// have created _Current before the user edits anything.
+        /// These handlers write through Current, whose getter creates a Gather when none exists.
         /// </summary>
         private void cboAccount_TextChanged(object sender,EventArgs e)
         {
@@ -115,32 +114,32 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // set.
             if(string.IsNullOrEmpty(this.cboAccount.Text))
             {
-                this._Current.Account = string.Empty;
-                this._Current.AccountName = string.Empty;
+                this.Current.Account = string.Empty;
+                this.Current.AccountName = string.Empty;
             }
         }
         private void cboAuditor_TextChanged(object sender,EventArgs e)
         {
             if(string.IsNullOrEmpty(this.cboAuditor.Text))
             {
-                this._Current.Auditor = string.Empty;
-                this._Current.AuditorName = string.Empty;
+                this.Current.Auditor = string.Empty;
+                this.Current.AuditorName = string.Empty;
             }
         }
         private void cboEmployee_TextChanged(object sender,EventArgs e)
         {
             if(string.IsNullOrEmpty(this.cboEmployee.Text))
             {
-                this._Current.Employee = string.Empty;
-                this._Current.EmployeeName = string.Empty;
+                this.Current.Employee = string.Empty;
+                this.Current.EmployeeName = string.Empty;
             }
         }
         private void cboOrganization_TextChanged(object sender,EventArgs e)
         {
             if(string.IsNullOrEmpty(this.cboOrganization.Text))
             {
-                this._Current.Organization = string.Empty;
-                this._Current.OrganizationName = string.Empty;
+                this.Current.Organization = string.Empty;
+                this.Current.OrganizationName = string.Empty;
             }
         }
         #endregion
@@ -148,19 +147,19 @@ namespace UI.Win.Forms.Popup.ReportSetting
         #region CHECK EVENT
         private void chkAccount_CheckedChanged(object sender,EventArgs e)
         {
-            this._Current.ByAccount = this.chkAccount.Checked;
+            this.Current.ByAccount = this.chkAccount.Checked;
         }
         private void chkAuditor_CheckedChanged(object sender,EventArgs e)
         {
-            this._Current.ByAuditor = this.chkAuditor.Checked;
+            this.Current.ByAuditor = this.chkAuditor.Checked;
         }
         private void chkEmployee_CheckedChanged(object sender,EventArgs e)
         {
-            this._Current.ByEmployee = this.chkEmployee.Checked;
+            this.Current.ByEmployee = this.chkEmployee.Checked;
         }
         private void chkOrganization_CheckedChanged(object sender,EventArgs e)
         {
-            this._Current.ByOrganization = this.chkOrganization.Checked;
+            this.Current.ByOrganization = this.chkOrganization.Checked;
         }
         #endregion
 
@@ -172,20 +171,20 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // Type is stored one below the list index, so the four items map to -1, 0, 1 and 2,
             // and the last item gives 2. With no selection, SelectedIndex is -1 and Type becomes
             // -2.
-            this._Current.Type = this.cboType.SelectedIndex - 1;
-            this._Current.TypeName = this.cboType.Text;
+            this.Current.Type = this.cboType.SelectedIndex - 1;
+            this.Current.TypeName = this.cboType.Text;
         }
         private void dtpEndDate_ValueChanged(object sender,EventArgs e)
         {
-            this._Current.EndDate = this.dtpEndDate.Value;
+            this.Current.EndDate = this.dtpEndDate.Value;
         }
         private void dtpBeginDate_ValueChanged(object sender,EventArgs e)
         {
-            this._Current.BeginDate = this.dtpBeginDate.Value;
+            this.Current.BeginDate = this.dtpBeginDate.Value;
         }
         private void chkPosting_CheckedChanged(object sender,EventArgs e)
         {
-            this._Current.Posting = this.chkPosting.Checked;
+            this.Current.Posting = this.chkPosting.Checked;
         }
         /// <summary>
         /// Each edit has already been written into Current as it happened. Closing here only skips
