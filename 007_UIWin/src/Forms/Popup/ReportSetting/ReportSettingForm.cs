@@ -147,51 +147,51 @@ namespace UI.Win.Forms.Popup.ReportSetting {
         }
         /// <summary>
         /// Only an empty box clears the stored ID and name. Typed text is never resolved to an ID,
-        /// so the ID changes only through the picker. This uses _Current directly, so _Current must
-        /// already be non-null when the text changes.
+        /// so the ID changes only through the picker. This goes through Current, so an entity is
+        /// created if none was assigned.
         /// </summary>
         private void cboItem_TextChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(cboItem.Text)) {
-                _Current.Item = string.Empty;
-                _Current.ItemName = string.Empty;
+                Current.Item = string.Empty;
+                Current.ItemName = string.Empty;
             }
         }
         private void cboRepertory_TextChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(cboRepertory.Text)) {
-                _Current.Repertory = string.Empty;
-                _Current.RepertoryName = string.Empty;
+                Current.Repertory = string.Empty;
+                Current.RepertoryName = string.Empty;
             }
         }
         private void cboCompany_TextChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(cboCompany.Text)) {
-                _Current.Company = string.Empty;
-                _Current.CompanyName = string.Empty;
+                Current.Company = string.Empty;
+                Current.CompanyName = string.Empty;
             }
         }
         private void cboAuditor_TextChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(cboAuditor.Text)) {
-                _Current.Auditor = string.Empty;
-                _Current.AuditorName = string.Empty;
+                Current.Auditor = string.Empty;
+                Current.AuditorName = string.Empty;
             }
         }
         private void cboEmployee_TextChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(cboEmployee.Text)) {
-                _Current.Employee = string.Empty;
-                _Current.EmployeeName = string.Empty;
+                Current.Employee = string.Empty;
+                Current.EmployeeName = string.Empty;
             }
         }
         private void cboOrganization_TextChanged(object sender, EventArgs e) {
             if (string.IsNullOrEmpty(cboOrganization.Text)) {
-                _Current.Organization = string.Empty;
-                _Current.OrganizationName = string.Empty;
+                Current.Organization = string.Empty;
+                Current.OrganizationName = string.Empty;
             }
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e) {
-            _Current.EndDate = dtpEndDate.Value;
+            Current.EndDate = dtpEndDate.Value;
         }
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e) {
-            _Current.BeginDate = dtpBeginDate.Value;
+            Current.BeginDate = dtpBeginDate.Value;
         }
 
         private void cboCompany_MouseClick(object sender, MouseEventArgs e) {
@@ -202,7 +202,7 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             if (this.cboType.SelectedItem == null) return;
 
             KeyValuePair<string, string> item = (KeyValuePair<string, string>)cboType.SelectedItem;
-            _Current.Type = item.Key;
+            Current.Type = item.Key;
         }
 
         private void btnCancel_Click(object sender, EventArgs e) {
