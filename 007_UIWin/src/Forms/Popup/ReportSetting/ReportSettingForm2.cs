@@ -20,9 +20,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         #region Member Variables
 
         /// <summary>
-        /// Backing field for Current. The TextChanged and ValueChanged handlers write to it
-        /// directly, not through the property. So Current must have been set or read before any
-        /// control changes.
+        /// Backing field for Current. The TextChanged and ValueChanged handlers write through the
+        /// property, so a control change before Current is set lands in a fresh empty record.
         /// </summary>
         private System.Entity.Report.ReportRecord _Current;
 
@@ -125,8 +124,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
             // the ID nor the name; only a selector pick sets them.
             if (string.IsNullOrEmpty(this.cboItem.Text))
             {
-                _Current.Item = string.Empty;
-                _Current.ItemName = string.Empty;
+                Current.Item = string.Empty;
+                Current.ItemName = string.Empty;
             }
         }
 
@@ -134,8 +133,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboRepertory.Text))
             {
-                _Current.Repertory = string.Empty;
-                _Current.RepertoryName = string.Empty;
+                Current.Repertory = string.Empty;
+                Current.RepertoryName = string.Empty;
             }
         }
 
@@ -143,8 +142,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboAuditor.Text))
             {
-                this._Current.Auditor = string.Empty;
-                this._Current.AuditorName = string.Empty;
+                this.Current.Auditor = string.Empty;
+                this.Current.AuditorName = string.Empty;
             }
         }
 
@@ -152,8 +151,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboEmployee.Text))
             {
-                this._Current.Employee = string.Empty;
-                this._Current.EmployeeName = string.Empty;
+                this.Current.Employee = string.Empty;
+                this.Current.EmployeeName = string.Empty;
             }
         }
 
@@ -161,25 +160,25 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             if (string.IsNullOrEmpty(this.cboOrganization.Text))
             {
-                this._Current.Organization = string.Empty;
-                this._Current.OrganizationName = string.Empty;
+                this.Current.Organization = string.Empty;
+                this.Current.OrganizationName = string.Empty;
             }
         }
 
         private void cboPN_TextChanged(object sender, EventArgs e)
         {
             // Stored trimmed on every change, e.g. "  A12 " becomes "A12".
-            _Current.PN = this.cboPN.Text.Trim();
+            Current.PN = this.cboPN.Text.Trim();
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.EndDate = this.dtpEndDate.Value;
+            Current.EndDate = this.dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            _Current.BeginDate = this.dtpBeginDate.Value;
+            Current.BeginDate = this.dtpBeginDate.Value;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
