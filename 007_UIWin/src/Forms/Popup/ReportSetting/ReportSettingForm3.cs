@@ -82,6 +82,7 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             cboOrganization.TextChanged         += this.cboOrganization_TextChanged;
             cboEmployee.TextChanged             += this.cboEmployee_TextChanged;
             cboAuditor.TextChanged              += this.cboAuditor_TextChanged;
+            cboChartOfAccount.TextChanged       += this.cboChartOfAccount_TextChanged;
         }
 
         void cboAuditor_TextChanged(object sender, EventArgs e) {
@@ -97,6 +98,13 @@ namespace UI.Win.Forms.Popup.ReportSetting {
             if (string.IsNullOrEmpty(cboEmployee.Text)) {
                 _Current.Employee    = string.Empty;
                 _Current.EmployeeName = string.Empty;
+            }
+        }
+
+        void cboChartOfAccount_TextChanged(object sender, EventArgs e) {
+            if (string.IsNullOrEmpty(cboChartOfAccount.Text)) {
+                _Current.ChartOfAccount        = string.Empty;
+                _Current.ChartOfAccountName    = string.Empty;
             }
         }
 
