@@ -10,8 +10,8 @@ namespace UI.Win.Forms.Popup.ReportSetting
         public event EventHandler Apply;
         private Detail _Current = null;
         /// <summary>
-        /// The change handlers write through _Current, not this getter. So Current must be read or
-        /// set before the user edits a field.
+        /// The name change handlers write through _Current, not this getter. So Current must be read or
+        /// set before the user edits a name field.
         /// </summary>
         public Detail Current
         {
@@ -121,22 +121,22 @@ namespace UI.Win.Forms.Popup.ReportSetting
         {
             // PN is stored trimmed on every keystroke, so surrounding spaces never reach the
             // filter.
-            this._Current.PN = this.cboPN.Text.Trim();
+            this.Current.PN = this.cboPN.Text.Trim();
         }
 
         private void dtpEndDate_ValueChanged(Object sender, EventArgs e)
         {
-            this._Current.EndDate = this.dtpEndDate.Value;
+            this.Current.EndDate = this.dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(Object sender, EventArgs e)
         {
-            this._Current.BeginDate = this.dtpBeginDate.Value;
+            this.Current.BeginDate = this.dtpBeginDate.Value;
         }
 
         private void chkPosting_CheckedChanged(Object sender, EventArgs e)
         {
-            this._Current.Posting = this.chkPosting.Checked;
+            this.Current.Posting = this.chkPosting.Checked;
         }
 
         private void btnCancel_Click(Object sender, EventArgs e)
