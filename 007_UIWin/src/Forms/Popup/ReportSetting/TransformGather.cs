@@ -144,49 +144,49 @@ namespace UI.Win.Forms.Popup.ReportSetting
 
         private void chkItem_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.ByItem = this.chkItem.Checked;
+            this.Current.ByItem = this.chkItem.Checked;
         }
 
         private void chkRepertory_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.ByRepertory = this.chkRepertory.Checked;
+            this.Current.ByRepertory = this.chkRepertory.Checked;
         }
 
         private void chkAuditor_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.ByAuditor = this.chkAuditor.Checked;
+            this.Current.ByAuditor = this.chkAuditor.Checked;
         }
 
         private void chkEmployee_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.ByEmployee = this.chkEmployee.Checked;
+            this.Current.ByEmployee = this.chkEmployee.Checked;
         }
 
         private void chkOrganization_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.ByOrganization = this.chkOrganization.Checked;
+            this.Current.ByOrganization = this.chkOrganization.Checked;
         }
 
         private void cboPN_TextChanged(object sender, EventArgs e)
         {
             // The batch number has no ID and no picker; it is stored as trimmed text on every
             // keystroke.
-            this._Current.PN = this.cboPN.Text.Trim();
+            this.Current.PN = this.cboPN.Text.Trim();
         }
 
         private void dtpEndDate_ValueChanged(object sender, EventArgs e)
         {
-            this._Current.EndDate = this.dtpEndDate.Value;
+            this.Current.EndDate = this.dtpEndDate.Value;
         }
 
         private void dtpBeginDate_ValueChanged(object sender, EventArgs e)
         {
-            this._Current.BeginDate = this.dtpBeginDate.Value;
+            this.Current.BeginDate = this.dtpBeginDate.Value;
         }
 
         private void chkPosting_CheckedChanged(object sender, EventArgs e)
         {
-            this._Current.Posting = this.chkPosting.Checked;
+            this.Current.Posting = this.chkPosting.Checked;
         }
 
         /// <summary>
