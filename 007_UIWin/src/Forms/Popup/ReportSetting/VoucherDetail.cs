@@ -82,6 +82,7 @@ namespace UI.Win.Forms.Popup.ReportSetting
             this.cboOrganization.TextChanged += new EventHandler(this.cboOrganization_TextChanged);
             this.cboEmployee.TextChanged += new EventHandler(this.cboEmployee_TextChanged);
             this.cboAuditor.TextChanged += new EventHandler(this.cboAuditor_TextChanged);
+            this.cboChartOfAccount.TextChanged += new EventHandler(this.cboChartOfAccount_TextChanged);
         }
 
         private void cboAuditor_TextChanged(object sender, EventArgs e)
@@ -111,6 +112,15 @@ namespace UI.Win.Forms.Popup.ReportSetting
             {
                 this._Current.Organization = string.Empty;
                 this._Current.OrganizationName = string.Empty;
+            }
+        }
+
+        private void cboChartOfAccount_TextChanged(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(this.cboChartOfAccount.Text))
+            {
+                this._Current.ChartOfAccount = string.Empty;
+                this._Current.ChartOfAccountName = string.Empty;
             }
         }
 
