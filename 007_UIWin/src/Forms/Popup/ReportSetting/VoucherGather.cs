@@ -92,6 +92,16 @@ namespace UI.Win.Forms.Popup.ReportSetting
             this.cboOrganization.TextChanged += new EventHandler(cboOrganization_TextChanged);
             this.cboEmployee.TextChanged += new EventHandler(cboEmployee_TextChanged);
             this.cboAuditor.TextChanged += new EventHandler(cboAuditor_TextChanged);
+            this.cboChartOfAccount.TextChanged += new EventHandler(cboChartOfAccount_TextChanged);
+        }
+
+        private void cboChartOfAccount_TextChanged(object sender, EventArgs e)
+        {
+            if (string.IsNullOrEmpty(this.cboChartOfAccount.Text))
+            {
+                this._Current.ChartOfAccount = string.Empty;
+                this._Current.ChartOfAccountName = string.Empty;
+            }
         }
 
         /// <summary>
