@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 using UI.Win.Properties;
 
 namespace UI.Win.Resources
@@ -42,11 +43,28 @@ namespace UI.Win.Resources
 
 
 
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         public static Icon GetIcon(Bitmap bitmap, int i, int width = 48, int height = 48)
         {
             // Tiles sit side by side in one row, so tile i starts at x = i*width.
-            bitmap = bitmap.Clone(new RectangleF(i * width, 0, width, height), PixelFormat.Undefined);
-            return Icon.FromHandle(bitmap.GetHicon());
+            using (Bitmap tile = bitmap.Clone(new RectangleF(i * width, 0, width, height), PixelFormat.Undefined))
+            {
+                IntPtr hIcon = tile.GetHicon();
+                try
+                {
+                    using (Icon icon = Icon.FromHandle(hIcon))
+                    {
+                        return (Icon)icon.Clone();
+                    }
+                }
+                finally
+                {
+                    // user32 exists only on Windows; under Mono the handle is a GDI+ image.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon);
+                }
+            }
         }
 
         public static Bitmap GetBitmap(Bitmap bitmap, int i, int width = 48, int height = 48)
