@@ -756,7 +756,8 @@ namespace UI.Win.Views
                     // DragDrop event in the Node setter, relocates them.
                     if (e.Effect == DragDropEffects.Move)
                     {
-                        Program.DoDragDrop(src.Parent.Tag as Client.Interface.INode, dest.Tag as Client.Interface.INode, entity);
+                        Client.Interface.INode srcParent = src.Parent != null ? src.Parent.Tag as Client.Interface.INode : ((Client.Interface.INode)src.Tag).Parent;
+                        Program.DoDragDrop(srcParent, dest.Tag as Client.Interface.INode, entity);
                     }
 
                     dest.Expand();
@@ -765,7 +766,7 @@ namespace UI.Win.Views
                 this.TreeView.SelectedNode = _SelectedNode;
 
                 ListView.SelectedListViewItemCollection srcs = (ListView.SelectedListViewItemCollection)e.Data.GetData(typeof(ListView.SelectedListViewItemCollection));
-                if (srcs != null && e.Effect == DragDropEffects.Move)
+                if (srcs != null && dest != null && e.Effect == DragDropEffects.Move)
                 {
                     foreach (ListViewItem item in srcs)
                     {
