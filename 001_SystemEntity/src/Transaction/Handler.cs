@@ -59,11 +59,11 @@ namespace System.Entity.Transaction
 
                     case Infrastructure.CommandType.Import:
                     case Infrastructure.CommandType.Load:
+                    case Infrastructure.CommandType.LoadForEdit:
                         Load(context);
                         break;
 
                     case Infrastructure.CommandType.Update:
-                    case Infrastructure.CommandType.LoadForEdit:
                     case Infrastructure.CommandType.Save:
                         Save(context);
                         break;
