@@ -228,9 +228,8 @@ namespace System.Entity.Currency
             {
                 db = OpenConnection(context);
                 General entity = (General)context.Entity;
-                // Unlike OnCreate, ID is trimmed here, and a null ID throws before the ROOT
-                // fallback is reached.
-                if (string.IsNullOrEmpty(entity.ID.Trim()))
+                // Unlike OnCreate, ID is trimmed here; a null ID also falls back to ROOT.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim()))
                     entity.ID = General.ROOT;
                 if (Load(db, entity))
                 {
@@ -391,7 +390,7 @@ namespace System.Entity.Currency
                 cmd.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
                 // Only ids are numbered here; the identity column gives each matching row a
                 // sequential number that the bounds below are compared against.
-                cmd.CommandText += "insert into @indextable (id) select id  from (" + cmdText + ") a ";
+                cmd.CommandText += "insert into @indextable (id) " + cmdText + " order by a.[grouping] desc,a.[index],a.id ";
                 // This first result set is the total match count taken before trimming; the reader
                 // reads it before NextResult moves to the page rows.
                 cmd.CommandText += " select @@rowcount ";
@@ -493,7 +492,7 @@ namespace System.Entity.Currency
                 cmd.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 cmd.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 cmd.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                cmd.CommandText += "insert into @indextable (id) select id  from (" + cmdText + ") a ";
+                cmd.CommandText += "insert into @indextable (id) " + cmdText + " order by a.[grouping] desc,a.[index],a.id ";
                 cmd.CommandText += " select @@rowcount ";
                 cmd.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 cmd.CommandText += " select a.* from  [system.entity.currency].[view] a,@indextable idx ";

@@ -211,7 +211,7 @@ namespace System.Entity.Employee
             {
                 connection = OpenConnection(context);
                 General entity = (General)context.Entity;
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
                 if (this.Load(connection, entity))
                 {
                     context.Data = entity;
@@ -379,7 +379,7 @@ namespace System.Entity.Employee
             command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
             command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
             command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-            command.CommandText += "insert into @indextable (id) select id  from (" + cmdText + ") a ";
+            command.CommandText += "insert into @indextable (id) " + cmdText + " order by a.[grouping] desc,a.[index],a.id ";
             command.CommandText += " select @@rowcount ";
             command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
             command.CommandText += " select a.* from  [system.entity.employee].[view] a,@indextable idx ";

@@ -219,8 +219,8 @@ namespace System.Entity.Item
             {
                 connection = OpenConnection(context);
                 Brand entity = (Brand)context.Entity;
-                // ID must be non-null, because Trim on null throws and the call ends as Failure.
-                if (string.IsNullOrEmpty(entity.ID.Trim()))
+                // A null, empty or blank ID means the root.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim()))
                     entity.ID = Brand.ROOT;
 
                 if (this.Load(connection, entity))
@@ -387,7 +387,7 @@ namespace System.Entity.Item
                 // 20 and upper 30, and the delete below keeps identity rows 21 to 30.
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + strSql + ") a ";
+                command.CommandText += "insert into @indextable (id) " + strSql + " order by a.[grouping] desc,a.[index],a.id ";
                 // @@rowcount is read right after the insert, so this first result set is the total
                 // match count before paging trims the table.
                 command.CommandText += " select @@rowcount ";
@@ -526,7 +526,7 @@ namespace System.Entity.Item
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + strSql + ") a ";
+                command.CommandText += "insert into @indextable (id) " + strSql + " order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [system.entity.Item].[brandview] a,@indextable idx ";

@@ -197,9 +197,8 @@ namespace System.Entity.Item
             {
                 connection = this.OpenConnection(context);
                 Color entity = (Color)context.Entity; 
-                // Trim is called before the empty check, so a null ID throws here and becomes
-                // Failure. A blank ID loads ROOT.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = Color.ROOT;
+                // A null or blank ID loads ROOT.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = Color.ROOT;
                 if (this.Load(connection, entity))
                 {
                     context.Data = entity;
@@ -360,7 +359,7 @@ namespace System.Entity.Item
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
                 // The inner query is inlined, so its parameters (@id, @organization, @userid) must
                 // be added to this same command.
-                command.CommandText += "insert into @indextable (id) select id  from (" + q + ") a "; 
+                command.CommandText += "insert into @indextable (id) " + q + " order by a.[grouping] desc,a.[index],a.id "; 
                 // The first result set is the number of matching rows before trimming to the page,
                 // and the page count is computed from it.
                 command.CommandText += " select @@rowcount ";
@@ -493,7 +492,7 @@ namespace System.Entity.Item
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + q + ") a ";
+                command.CommandText += "insert into @indextable (id) " + q + " order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [system.entity.Item].[Colorview] a,@indextable idx ";

@@ -93,8 +93,8 @@ namespace System.Entity.Schedule
         private Context OnMove(Context context)
         {
             // Moving requires a target. An empty target or the root marker fails without touching
-            // the database. A null Parameter throws here, outside any try.
-            if (context.Parameter.ToString() == General.ROOT || context.Parameter.ToString() == string.Empty)
+            // the database, and so does a null Parameter.
+            if (context.Parameter == null || context.Parameter.ToString() == General.ROOT || context.Parameter.ToString() == string.Empty)
             {
                 context.Result = CommandResult.Failure;
                 return context;
@@ -213,9 +213,8 @@ namespace System.Entity.Schedule
             {
                 connection = OpenConnection(context);
                 Entity.Schedule.General entity = (Entity.Schedule.General)context.Entity;
-                // A blank ID loads the root entry. A null ID throws before this point and is
-                // reported as a Failure.
-                if (string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
+                // A null or blank ID loads the root entry.
+                if (string.IsNullOrEmpty(entity.ID) || string.IsNullOrEmpty(entity.ID.Trim())) entity.ID = General.ROOT;
                 // If the base load returns false, Result stays None and Data is not set.
                 if (this.Load(connection, entity))
                 {
@@ -353,9 +352,8 @@ namespace System.Entity.Schedule
                 // bound is 10 (exclusive) and the upper bound is 20 (inclusive).
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                // The row numbering follows whatever order the inner select yields, since it has
-                // no order by. The final order by only sorts rows inside the chosen page.
-                command.CommandText += "insert into @indextable (id) select id  from (" + from + ") a ";
+                // The rows are numbered in the same order the final order by shows them in.
+                command.CommandText += "insert into @indextable (id) " + from + " order by a.[grouping] desc,a.[index],a.id ";
                 // This count is taken before the delete trims the table to one page, so the first
                 // result set holds the total number of matches, not the page length.
                 command.CommandText += " select @@rowcount ";
@@ -475,7 +473,7 @@ namespace System.Entity.Schedule
                 command.CommandText = " declare @PageLowerBound int,@PageUpperBound int ";
                 command.CommandText += " select @PageLowerBound=(@pageindex-1)*@pagesize,@PageUpperBound=@PageLowerBound+@pagesize ";
                 command.CommandText += " declare @indextable table(rownumber int identity(1,1),id guid) ";
-                command.CommandText += "insert into @indextable (id) select id  from (" + from + ") a ";
+                command.CommandText += "insert into @indextable (id) " + from + " order by a.[grouping] desc,a.[index],a.id ";
                 command.CommandText += " select @@rowcount ";
                 command.CommandText += " delete from @indextable where rownumber<=@PageLowerBound or rownumber>@PageUpperBound ";
                 command.CommandText += " select a.* from  [system.entity.schedule].[view] a,@indextable idx ";
