@@ -279,7 +279,7 @@ namespace UI.Win.Folders.Selectors
                     case "Grouping": subitem.Text = ety.Grouping.ToString(); break;
                     case "Code": subitem.Text = ety.Code.ToString(); break;
                 }
-                item.SubItems.Add(subitem);
+                if (item.SubItems.Count <= index) item.SubItems.Add(subitem);
             }
         }
         private ListViewItem SearchListViewItem(string Name)

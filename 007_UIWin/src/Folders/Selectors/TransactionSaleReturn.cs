@@ -255,7 +255,7 @@ namespace UI.Win.Folders.Selectors
                         lvi.Text = ety.Approved ? "✔" : "";
                         break;
                 }
-                lvItem.SubItems.Add(lvi);
+                if (lvItem.SubItems.Count <= i) lvItem.SubItems.Add(lvi);
             }
         }
         private ListViewItem SearchListViewItem(string Name)
