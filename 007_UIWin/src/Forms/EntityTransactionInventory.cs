@@ -1549,6 +1549,8 @@ namespace UI.Win.Forms
 
         private void RemoveSelection()
         {
+            if (_Current == null || _Current.Posting) return;
+
             this.grdList.TableModel.Rows.RemoveRange(this.grdList.SelectedItems);
             //重新编排行号
             foreach (UI.Win.Controls.XPTable.Models.Row row in this.grdList.TableModel.Rows)
