@@ -40,6 +40,23 @@ namespace Tests
         }
 
         [Fact]
+        public void AnItemCreatedNextToAnotherLeavesThatItemsPriceAssociateAndCompanyRowsAlone()
+        {
+            var reference = (System.Entity.Item.General)Server.Run(CommandType.Create, new System.Entity.Item.General { ID = "" }, false).Data;
+            reference.Name = Server.Unique("商品");
+            reference.PriceList.Add(new System.Entity.Item.General.PriceEntry { Item = reference.ID, Type = "批发价", Value = 8m, Explanation = "" });
+            reference.AssociateList.Add(new System.Entity.Item.General.AssociateEntry { ID = reference.ID, Item = "entity.item.default", ItemName = "默认商品", Type = "配件" });
+            reference.CompanyList.Add(new System.Entity.Item.General.CompanyEntry { Item = reference.ID, ItemName = reference.Name, Company = System.Entity.Company.General.DEFAULT, CompanyName = "默认单位", Type = "供应商" });
+            Server.Run(CommandType.Save, reference);
+
+            var sibling = (System.Entity.Item.General)Server.Run(CommandType.Create, new System.Entity.Item.General { ID = reference.ID }, false).Data;
+            sibling.Name = Server.Unique("商品");
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, sibling).Result);
+            var again = (System.Entity.Item.General)Server.Run(CommandType.Load, new System.Entity.Item.General { ID = reference.ID }).Data;
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { again.PriceList.Count, again.AssociateList.Count, again.CompanyList.Count });
+        }
+
+        [Fact]
         public void BrandColourAndSizeAreCreatedSavedLoadedListedFoundAndRemoved()
         {
             string name = Server.Unique("品牌");
@@ -104,14 +121,18 @@ namespace Tests
             {
                 System.Entity.Currency.General child = (System.Entity.Currency.General)Server.Run(CommandType.Create, new System.Entity.Currency.General { ID = folder.ID }, false).Data;
                 child.Name = "币" + i;
+                child.Index = 2 - i; // shown in the reverse of the order they are stored in
                 Server.Run(CommandType.Save, child);
             }
+            List<string> shown = new List<string>();
             foreach (int page in new[] { 1, 2 })
             {
                 Context list = Server.Run(CommandType.List, new System.Entity.Currency.General { ID = folder.ID }, Server.Page(page, 2));
                 Assert.Equal(page == 1 ? 2 : 1, Server.Rows(list).Count);
                 Assert.Equal(2, ((List<KeyValuePair<string, object>>)list.Parameter).Single(p => p.Key == "PageCount").Value);
+                shown.AddRange(Server.Rows(list).Select(r => r.Name));
             }
+            Assert.Equal(new[] { "币2", "币1", "币0" }, shown);
         }
 
         [Fact]

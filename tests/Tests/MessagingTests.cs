@@ -108,6 +108,8 @@ namespace Tests
                 Context sent = bob.Call(CommandType.Chat, "Send", null, new Letter("收到", bob.Address, admin));
                 Assert.True(Equals(true, sent.Value), "reply sent " + sent.Exception);
                 Assert.Equal("收到", Wait(messenger.Receive).Message);
+                // a letter whose sender names another user than the one signed in is refused
+                Assert.False(Equals(true, bob.Call(CommandType.Chat, "Send", null, new Letter("冒名", admin, bob.Address)).Value), "letter with another sender refused");
 
                 // a contact request: the other is asked (a Request letter) and accepts; each is in the other's contacts
                 Assert.True(messenger.AddContact(bob.Address));
@@ -169,6 +171,23 @@ namespace Tests
                 Assert.Equal("entity.organization.default", handed.Organization);
                 Assert.Equal("总部", handed.OrganizationName);
             }
+
+            // once the user is renamed, a document handed to the old name (no user's now) keeps its employee and organization
+            string old = bob.UserName;
+            bob.UserName = Server.Unique("im");
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, bob).Result);
+            T.Trade.General first = (T.Trade.General)letter.Attachments[0];
+            Letter again = new Letter("转交单据", "admin@Default", old + "@Default", Letter.MSG_TRANSMIT);
+            again.Attachments.Add(first);
+            Assert.Equal(true, Services.Global.Execute(new Context { Command = CommandType.Chat, Tag = "Send", Data = again, User = Server.Admin, Database = "Default" }).Value);
+            T.Trade.General kept = null;
+            for (int i = 0; i < 20; i++)
+            {
+                kept = (T.Trade.General)Server.Run(CommandType.Load, new T.Trade.General { ID = first.ID }).Data;
+                if (kept.Employee != "entity.employee.default") break;
+                Thread.Sleep(100);
+            }
+            Assert.Equal(new[] { "entity.employee.default", "entity.organization.default" }, new[] { kept.Employee, kept.Organization });
         }
     }
 }

@@ -68,10 +68,41 @@ namespace Tests
         }
 
         [Fact]
+        public void AStockDocumentPrefilledFromAPostedNoticeKeepsItsLinesWhenSavedAndLoaded()
+        {
+            var notice = (T.Stock.General)Server.Run(CommandType.Create, new T.Stock.General { ID = "" }).Data;
+            notice.Name = Server.Unique("通知");
+            notice.List = new List<T.Stock.General.StockRow> { new T.Stock.General.StockRow { ID = Utility.NewGUID(), Transaction = notice.ID, Item = "i1", DC = 1, Quantity = 7 } };
+            Server.Run(CommandType.Save, notice);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, notice).Result);
+
+            var prefill = new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>("TransactionID", notice.ID) };
+            var stock = (T.Stock.General)Server.Run(CommandType.Load, new T.Stock.General(), prefill).Data;
+            stock.Name = Server.Unique("入库");
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, stock).Result);
+            var back = (T.Stock.General)Server.Run(CommandType.Load, new T.Stock.General { ID = stock.ID }).Data;
+            Assert.Equal(notice.List[0].ID, back.List.Single().Reference);
+        }
+
+        [Fact]
         public void TransferIsCreatedSavedLoadedListedFoundAndRemoved()
         {
-            Document<T.Transfer.General>(d => d.List = new List<T.Transfer.General.TransferRow> { new T.Transfer.General.TransferRow { Transaction = d.ID, Item = "i1", Quantity = 3, Price = 1, Amount = 3 } },
-                d => Assert.Equal(3m, d.List.Single().Quantity));
+            Document<T.Transfer.General>(d =>
+                {
+                    d.List = new List<T.Transfer.General.TransferRow> { new T.Transfer.General.TransferRow { Transaction = d.ID, Item = "i1", Quantity = 3, Price = 1, Amount = 3 } };
+                    d.Employee = "entity.employee.default"; d.EmployeeName = "默认员工"; d.Organization = "entity.organization.default"; d.OrganizationName = "总部";
+                },
+                d =>
+                {
+                    Assert.Equal(3m, d.List.Single().Quantity);
+                    // listed and found rows carry the employee's id and the organization's name
+                    foreach (Context rows in new[] { Server.Run(CommandType.List, new T.Transfer.General { ID = "" }, Server.Page(1, 1000)),
+                        Server.Run(CommandType.Search, new T.Transfer.General { ID = "" }, Server.Page(1, 1000, d.Name)) })
+                    {
+                        T.General row = (T.General)Server.Rows(rows).Single(r => r.ID == d.ID);
+                        Assert.Equal(new[] { "entity.employee.default", "总部" }, new[] { row.Employee, row.OrganizationName });
+                    }
+                });
         }
 
         [Fact]

@@ -95,10 +95,13 @@ namespace Tests
             foreach (bool allow in new[] { false, true })
             {
                 rights.Basis.Item.AllowCreate.Value = allow;
+                rights.Basis.ItemBrand.AllowCreate.Value = rights.Basis.ItemColor.AllowCreate.Value = rights.Basis.ItemSize.AllowCreate.Value = allow;
                 user.Registry = rights.Recordset;
                 Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, user).Result);
                 U.General login = Server.Login(user.UserName, "pw").User;
                 Assert.Equal(allow, new Client.Registry.Registry().Load(login.Registry).Basis.Item.AllowCreate.Value);
+                Client.Registry.EntityBasis basis = new Client.Registry.Registry().Load(login.Registry).Basis;
+                Assert.Equal(new object[] { allow, allow, allow }, new[] { basis.ItemBrand.AllowCreate.Value, basis.ItemColor.AllowCreate.Value, basis.ItemSize.AllowCreate.Value });
             }
         }
 
@@ -189,6 +192,13 @@ namespace Tests
             Assert.Equal(CommandResult.Success, Server.Run(CommandType.Save, document).Result);
 
             T.General loaded = (T.General)Server.Run(CommandType.Load, new T.General { ID = document.ID }).Data;
+            Assert.Equal("备注", loaded.Comment);
+            Assert.Equal("a1", loaded.AccountList.Single().Account);
+
+            // loading it for edit returns it and leaves the stored document as it was
+            T.General edited = (T.General)Server.Run(CommandType.LoadForEdit, new T.General { ID = document.ID }).Data;
+            Assert.Equal("a1", edited.AccountList.Single().Account);
+            loaded = (T.General)Server.Run(CommandType.Load, new T.General { ID = document.ID }).Data;
             Assert.Equal("备注", loaded.Comment);
             Assert.Equal("a1", loaded.AccountList.Single().Account);
         }
