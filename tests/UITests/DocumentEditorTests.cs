@@ -66,7 +66,10 @@ namespace UITests
             adjustment.Click("btnLoadFromWarehouse");
             int book = app.On(() => adjustment.Grid.ColumnModel.Columns.IndexOf(Field<UI.Win.Controls.XPTable.Models.Column>(adjustment.Editor, "COL_QUANTITY_")));
             Assert.Equal(new[] { 1m, 1m }, app.On(() => adjustment.Grid.TableModel.Rows.Cast<UI.Win.Controls.XPTable.Models.Row>().Select(r => (decimal)r.Cells[book].Data).ToArray()));
-            adjustment.Click("btnClose");
+            adjustment.Cell(0, "COL_QUANTITY", 1m);
+            adjustment.Cell(1, "COL_QUANTITY", -1m);
+            adjustment.SaveAndPost("盘点调节单");
+            adjustment.Reopen(2, true);
         }
 
         [Fact]
@@ -482,6 +485,17 @@ namespace UITests
                 Assert.Equal(saved.ID, Entity.ID);
                 Assert.Equal(rows, Rows);
                 Assert.Equal(posted, Entity.Posting);
+                if (posted)
+                {
+                    // Delete on the selected rows of a posted document keeps them
+                    app.On(() =>
+                    {
+                        DataGridView grid = Field<DataGridView>(Grid, "grid");
+                        grid.SelectAll();
+                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                    });
+                    Assert.Equal(rows, Rows);
+                }
                 Click("btnClose");
             }
         }

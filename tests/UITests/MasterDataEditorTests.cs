@@ -81,6 +81,64 @@ namespace UITests
         }
 
         [Fact]
+        public void Job09AnItemsFractionalPriceGivesItsGrossUnderACommaCulture()
+        {
+            string name = Unique("产品");
+            Editor editor = app.Create<F.EntityBasisItem>();
+            editor.Type("txtName", name);
+            editor.Type("_pgPrice.txtTaxRate", "0");
+            editor.Type("_pgPrice.txtPrice", "9.5");
+            editor.Save();
+
+            // reopened by a user whose culture writes decimals with a comma (de-DE; the calls to
+            // the window thread take the test thread's culture with them)
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Editor reopened = app.Reopen<F.EntityBasisItem>(name);
+                Assert.Equal(9.5m, decimal.Parse(reopened.Text("_pgPrice.txtPriceWithTax"), System.Globalization.CultureInfo.InvariantCulture));
+                reopened.Click("btnClose");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            app.Delete<F.EntityBasisItem>(name);
+        }
+
+        [Fact]
+        public void Job09ABrandFolderFoundFromTheTopFolderIsSelectedWithoutOfferingOK()
+        {
+            // a brand folder inside another, searched from the top folder: its row has neither a
+            // record nor a folder behind it
+            List<System.Entity.Item.Brand> folders = new List<System.Entity.Item.Brand>();
+            foreach (string name in new[] { Unique("品牌组"), Unique("品牌组") })
+            {
+                Context created = Client.Global.Execute(new Context { ActiveHandler = Client.Global.Handler, Command = CommandType.Create, Entity = new System.Entity.Item.Brand { ID = folders.Count == 0 ? string.Empty : folders[0].ID }, Parameter = true });
+                System.Entity.Item.Brand folder = (System.Entity.Item.Brand)created.Data;
+                folder.Name = name;
+                Context saved = Client.Global.Execute(new Context { ActiveHandler = Client.Global.Handler, Command = CommandType.Save, Entity = folder });
+                Assert.True(saved.Result == CommandResult.Success, "" + saved.Exception);
+                folders.Add(folder);
+            }
+
+            Control panel = app.Select<F.EntityBasisItemBrand>().Panel;
+            app.On(() =>
+            {
+                Field<ToolStripTextBox>(panel, "txtKeyword").Text = folders[1].Name;
+                Field<ToolStripButton>(panel, "btnSearch").PerformClick();
+            });
+            app.On(() => Field<ListView>(panel, "lvwData").Items.Cast<ListViewItem>().Single(i => i.Text == folders[1].Name).Selected = true);
+            Assert.False(app.On(() => Field<ToolStripButton>(panel, "btnOK").Visible));
+            foreach (System.Entity.Item.Brand folder in Enumerable.Reverse(folders))
+            {
+                Context deleted = Client.Global.Execute(new Context { ActiveHandler = Client.Global.Handler, Command = CommandType.Delete, Entity = folder });
+                Assert.True(deleted.Result == CommandResult.Success, "" + deleted.Exception);
+            }
+        }
+
+        [Fact]
         public void Job10WarehouseWithItsTermIsCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisWarehouse>("仓库", new Dictionary<string, string> { { "_pgTerm.txtInventory_MAX", "500" } });

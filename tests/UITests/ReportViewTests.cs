@@ -150,6 +150,29 @@ namespace UITests
             Assert.Equal(6 + 6 + 15 + 13, dialogs);
         }
 
+        [Fact]
+        public void EmptyingTheAccountBoxDropsTheAccountFilter()
+        {
+            UI.Win.Reports.ReportView view = app.Show<F.EntityReportFinance>();
+            foreach (string key in new[] { "JL", "JLGather", "VoucherDetail", "VoucherGather" })
+            {
+                Form dialog = app.Click(view, key);
+                Assert.NotNull(dialog);
+                object current = app.On(() => dialog.GetType().GetProperty("Current").GetValue(dialog, null));
+                FieldInfo account = current.GetType().GetField("ChartOfAccount");
+                app.On(() =>
+                {
+                    // as a pick in the account selector leaves it, then the user empties the box
+                    account.SetValue(current, System.Entity.ChartOfAccount.Account.General.ROOT);
+                    current.GetType().GetField("ChartOfAccountName").SetValue(current, "科目");
+                    App.Field<ComboBox>(dialog, "cboChartOfAccount").Text = "科目";
+                    App.Field<ComboBox>(dialog, "cboChartOfAccount").Text = string.Empty;
+                    dialog.Close();
+                });
+                Assert.Equal(string.Empty, account.GetValue(current));
+            }
+        }
+
         string[] Keys(UI.Win.Reports.ReportView view)
         {
             return app.On(() => App.Field<UI.Win.Controls.Diagramming.Diagram>(view, "dgmReport").Model.Shapes.Keys.ToArray());
