@@ -159,9 +159,8 @@ namespace Client.Registry
         }
         private void Load(IEntity ientity)
         {
-            // The lookup is by exact ID, and the first match wins. If no record has this ID, Find
-            // returns null and the access to .Value throws, so the recordset must contain every
-            // node in the tree.
+            // The lookup is by exact ID, and the first match wins. Record is a struct, so if no record
+            // has this ID, Find returns an empty record whose Value is null and the node keeps its default.
             Object value = _Recordset.Find(delegate(System.Registry.Record i) { return i.ID == ientity.ID; }).Value;
             // A stored null value keeps the default instead of clearing it.
             if (value != null)
