@@ -10,7 +10,7 @@ namespace UI.Win.Forms.Panels
     {
         #region 窗体设计
 
-#if PNLREGISTRY_3_FOREIGN // a second constructor: pnlRegistry.Designer.cs has the one built
+#if PNLREGISTRY_FOREIGN // a second constructor: pnlRegistry.Designer.cs has the one built
         public pnlRegistry()
         {
             InitializeComponent();
@@ -1928,7 +1928,7 @@ namespace UI.Win.Forms.Panels
 
         #endregion
 
-#if PNLREGISTRY_3_FOREIGN // the rest of this file repeats pnlRegistry.2.cs from another code base (undefined StAppContext): not built
+#if PNLREGISTRY_FOREIGN // the rest of this file is another code base's version of the handlers in pnlRegistry.Handlers.cs (undefined StAppContext): not built
         #region 成员变量
 
         #endregion
