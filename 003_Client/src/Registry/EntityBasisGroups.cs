@@ -77,8 +77,8 @@ namespace Client.Registry
             entity.AutoSave = autosave;
             // Init appends with no duplicate check, so calling it twice on one field registers
             // that child twice. The order of Children follows the order of the Init calls in the
-            // constructor. The cast throws at construction unless Entity implements IEntity.
-            Children.Add((IEntity)entity);
+            // constructor.
+            Children.Add(entity);
         }
         public EntityBasisAccount()
         {
@@ -210,7 +210,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisChartOfAccount()
         {
@@ -336,7 +336,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisCompany()
         {
@@ -455,7 +455,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisCurrency()
         {
@@ -570,7 +570,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisEmployee()
         {
@@ -684,7 +684,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisExpense()
         {
@@ -798,7 +798,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisItem()
         {
@@ -912,7 +912,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisItemBrand()
         {
@@ -1026,7 +1026,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisItemColor()
         {
@@ -1140,7 +1140,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisItemSize()
         {
@@ -1254,7 +1254,7 @@ namespace Client.Registry
             entity.Value = defaultValue;
             entity.Parent = this;
             entity.AutoSave = autosave;
-            Children.Add((IEntity)entity);
+            Children.Add(entity);
         }
         public EntityBasisOrganization()
         {
