@@ -10,7 +10,7 @@ namespace Client.Registry
         /// Only this getter fills in an empty ID, and the key it builds equals the one Init gives.
         /// The other getters rely on the constructor having already run Init.
         /// </summary>
-        public Entity AllowARDetail { get { if (string.IsNullOrEmpty(_AllowARDetail.ID)) { System.Diagnostics.StackTrace trace = new StackTrace(); string pro = trace.GetFrame(0).GetMethod().Name.ToString(); pro = pro.Substring(4); _AllowARDetail.ID = this.GetType().ToString() + "." + pro; }; return _AllowARDetail; } }
+        public Entity AllowARDetail { get { if (string.IsNullOrEmpty(_AllowARDetail.ID)) { System.Diagnostics.StackTrace trace = new StackTrace(); string property = trace.GetFrame(0).GetMethod().Name.ToString(); property = property.Substring(4); _AllowARDetail.ID = this.GetType().ToString() + "." + property; }; return _AllowARDetail; } }
         public Entity AllowARGather { get { return _AllowARGather; } }
         public Entity AllowAPDetail { get { return _AllowAPDetail; } }
         public Entity AllowAPGather { get { return _AllowAPGather; } }
