@@ -1,455 +1,96 @@
-using System.Collections.Generic;
-
+using System.Diagnostics;
 namespace Client.Registry
 {
-    /// <summary>
-    /// 财务往来账单报表
-    /// </summary>
-    public class EntityReportFinanceBill : Entity, IEntity
-    {
-        private Entity _AllowDetail = new Entity();
-        private Entity _AllowGather = new Entity();
-        private Entity _AllowExportDetail = new Entity();
-        private Entity _AllowExportGather = new Entity();
+	/// <summary>
+	/// 财务报表设置
+	/// </summary>
+	public class EntityReportFinance : Entity,IEntity
+	{
+        /// <summary>
+        /// Only this getter fills in an empty ID, and the key it builds equals the one Init gives.
+        /// The other getters rely on the constructor having already run Init.
+        /// </summary>
+        public Entity AllowARDetail { get { if (string.IsNullOrEmpty(_AllowARDetail.ID)) { System.Diagnostics.StackTrace trace = new StackTrace(); string property = trace.GetFrame(0).GetMethod().Name.ToString(); property = property.Substring(4); _AllowARDetail.ID = this.GetType().ToString() + "." + property; }; return _AllowARDetail; } }
+        public Entity AllowARGather { get { return _AllowARGather; } }
+        public Entity AllowAPDetail { get { return _AllowAPDetail; } }
+        public Entity AllowAPGather { get { return _AllowAPGather; } }
+        public Entity AllowAFCDetail { get { return _AllowAFCDetail; } }
+        public Entity AllowAFCGather { get { return _AllowAFCGather; } }
+        public Entity AllowPTSDetail { get { return _AllowPTSDetail; } }
+        public Entity AllowPTSGather { get { return _AllowPTSGather; } }
+        public Entity AllowJL { get { return _AllowJL; } }
+        public Entity AllowJLGather { get { return _AllowJLGather; } }
+        public Entity AllowBalanceSheet { get { return _AllowBalanceSheet; } }
+        public Entity AllowIncomeStatement { get { return _AllowIncomeStatement; } }
+        public Entity AllowCashflow { get { return _AllowCashflow; } }
+        public EntityReportFinanceBill Bill { get { return _Bill; } }
+        public EntityReportFinancePayment Payment { get { return _Payment; } }
+        public EntityReportFinanceVoucher Voucher { get { return _Voucher; } }
 
         /// <summary>
-        /// Builds the four report permissions for this bill report. The view permissions default to
-        /// true and the export permissions to false. Name is assigned first because each label
-        /// appends it to a verb and a table kind, for example "允许查看往来账单明细表".
+        /// Gives a child setting its full key, its label, its default value and its AutoSave flag,
+        /// then attaches it to this node. None of these finance settings is auto-saved.
         /// </summary>
-        public EntityReportFinanceBill()
+        private void Init(Entity entity, string id, string name, object defaultValue, bool autosave = false) { entity.ID = this.GetType().ToString() + "." + id; entity.Name = name; entity.Value = defaultValue; entity.Parent = this; entity.AutoSave = autosave; this.Children.Add(entity); }
+        private EntityReportFinanceBill _Bill = new EntityReportFinanceBill();
+        private EntityReportFinancePayment _Payment = new EntityReportFinancePayment();
+        private EntityReportFinanceVoucher _Voucher = new EntityReportFinanceVoucher();
+        private Entity _AllowARDetail = new Entity();     //允许查看应收款明细账
+        private Entity _AllowARGather = new Entity();     //允许查看应收款汇总账
+        private Entity _AllowAPDetail = new Entity();     //允许查看应付款明细账
+        private Entity _AllowAPGather = new Entity();     //允许查看应付款汇总账
+        private Entity _AllowAFCDetail = new Entity();    //允许查看预收款明细账
+        private Entity _AllowAFCGather = new Entity();    //允许查看预收款汇总账
+        private Entity _AllowPTSDetail = new Entity();    //允许查看预付款明细账
+        private Entity _AllowPTSGather = new Entity();    //允许查看预付款汇总账
+        private Entity _AllowJL = new Entity();           //允许查看分类明细账
+        private Entity _AllowJLGather = new Entity();     //允许查看分类汇总账
+        private Entity _AllowBalanceSheet = new Entity();     //允许查看资产负债表
+        private Entity _AllowIncomeStatement = new Entity();  //允许查看损益表
+        private Entity _AllowCashflow = new Entity();         //允许查看现金流量表
+        /// <summary>
+        /// The sub-groups Bill, Payment and Voucher are attached before the flat permission
+        /// switches, and all of those switches default to true.
+        /// </summary>
+        public EntityReportFinance()
         {
+            // The type name is the key used to match stored records, so renaming this type orphans
+            // its saved values.
             ID = this.GetType().ToString();
-            Name = "往来账单";
+            Name = "财务报表设置";
             Grouping = true;
 
-            // Reading the property fills in the ID from the getter's own name when the ID is
-            // empty. The self-assignment therefore stores
-            // "Client.Registry.EntityReportFinanceBill.AllowDetail".
-            _AllowDetail.ID = AllowDetail.ID;
-            _AllowDetail.Name = "允许查看" + Name + "明细表";
-            _AllowDetail.Value = true;
-            _AllowDetail.Parent = this;
-            Children.Add(_AllowDetail);
+            _Bill.Parent = this;
+            this.Children.Add(_Bill);
 
-            _AllowGather.ID = AllowGather.ID;
-            _AllowGather.Name = "允许查看" + Name + "汇总表";
-            _AllowGather.Value = true;
-            _AllowGather.Parent = this;
-            Children.Add(_AllowGather);
+            _Payment.Parent = this;
+            this.Children.Add(_Payment);
 
-            _AllowExportDetail.ID = AllowExportDetail.ID;
-            _AllowExportDetail.Name = "允许导出" + Name + "明细表";
-            _AllowExportDetail.Value = false;
-            _AllowExportDetail.Parent = this;
-            Children.Add(_AllowExportDetail);
+            _Voucher.Parent = this;
+            this.Children.Add(_Voucher);
 
-            _AllowExportGather.ID = AllowExportGather.ID;
-            _AllowExportGather.Name = "允许导出" + Name + "汇总表";
-            _AllowExportGather.Value = false;
-            _AllowExportGather.Parent = this;
-            Children.Add(_AllowExportGather);
+            Init(_AllowARDetail, "AllowARDetail", "允许查看应收款明细账", true);
+            Init(_AllowARGather, "AllowARGather", "允许查看应收款汇总账", true);
+            Init(_AllowAPDetail, "AllowAPDetail", "允许查看应付款明细账", true);
+            Init(_AllowAPGather, "AllowAPGather", "允许查看应付款汇总账", true);
+            Init(_AllowAFCDetail, "AllowAFCDetail", "允许查看预收款明细账", true);
+            Init(_AllowAFCGather, "AllowAFCGather", "允许查看预收款汇总账", true);
+            Init(_AllowPTSDetail, "AllowPTSDetail", "允许查看预付款明细账", true);
+            Init(_AllowPTSGather, "AllowPTSGather", "允许查看预付款汇总账", true);
+            Init(_AllowJL, "AllowJL", "允许查看分类明细账", true);
+            Init(_AllowJLGather, "AllowJLGather", "允许查看分类汇总账", true);
+            Init(_AllowBalanceSheet, "AllowBalanceSheet", "允许查看资产负债表", true);
+            Init(_AllowIncomeStatement, "AllowIncomeStatement", "允许查看损益表", true);
+            Init(_AllowCashflow, "AllowCashflow", "允许查看现金流量表", true);
         }
 
-        /// <summary>
-        /// The ID is worked out only while it is null or empty. Once it has been set, later reads
-        /// return it unchanged.
-        /// </summary>
-        public Entity AllowDetail
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowDetail.ID))
-                {
-                    // Frame 0 is this getter, whose method name is "get_AllowDetail". Renaming the
-                    // property therefore changes the stored ID.
-                    string allowDetailid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowDetailid = allowDetailid.Substring(4);//去掉get_
-                    // For example, "get_AllowDetail" with its first 4 characters removed is
-                    // "AllowDetail", which gives
-                    // "Client.Registry.EntityReportFinanceBill.AllowDetail".
-                    _AllowDetail.ID = this.GetType().ToString() + "." + allowDetailid;
-                }
-                return _AllowDetail;
-            }
-        }
-
-        public Entity AllowGather
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowGather.ID))
-                {
-                    // The same scheme applies here: "get_AllowGather" becomes "AllowGather",
-                    // prefixed with the type name.
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowGather.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowGather;
-            }
-        }
-
-        public Entity AllowExportDetail
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowExportDetail.ID))
-                {
-                    // For example, "get_AllowExportDetail" becomes "AllowExportDetail".
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowExportDetail.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowExportDetail;
-            }
-        }
-
-        public Entity AllowExportGather
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowExportGather.ID))
-                {
-                    // For example, "get_AllowExportGather" becomes "AllowExportGather".
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowExportGather.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowExportGather;
-            }
-        }
-
-        #region IEntity 成员
-
-        /// <summary>
-        /// Forwards to the inherited members so the interface view and the class view share state.
-        /// </summary>
-        string IEntity.ID
-        {
-            get { return this.ID; }
-            set { this.ID = value; }
-        }
-
-        string IEntity.Name
-        {
-            get { return this.Name; }
-            set { this.Name = value; }
-        }
-
-        bool IEntity.Grouping
-        {
-            get { return this.Grouping; }
-            set { this.Grouping = value; }
-        }
-
-        object IEntity.Value
-        {
-            get { return this.Value; }
-            set { this.Value = value; }
-        }
-
-        IEntity IEntity.Parent
-        {
-            get { return this.Parent; }
-            set { this.Parent = value; }
-        }
-
-        List<IEntity> IEntity.Children
-        {
-            get { return this.Children; }
-        }
-
+        #region "IEntity 接口显式..."
+		string IEntity.ID { get { return ID; } set { ID = value; } }
+        string IEntity.Name { get { return Name; } set { Name = value; } }
+        bool IEntity.Grouping { get { return Grouping; } set { Grouping = value; } }
+        object IEntity.Value { get { return Value; } set { Value = value; } }
+        IEntity IEntity.Parent { get { return Parent; } set { Parent = value; } }
+        System.Collections.Generic.List<IEntity> IEntity.Children { get { return Children; } }
         #endregion
-    }
-
-    /// <summary>
-    /// 财务收付款单报表
-    /// </summary>
-    public class EntityReportFinancePayment : Entity, IEntity
-    {
-        private Entity _AllowDetail = new Entity();
-        private Entity _AllowGather = new Entity();
-        private Entity _AllowExportDetail = new Entity();
-        private Entity _AllowExportGather = new Entity();
-
-        /// <summary>
-        /// This class has the same layout as the bill report. Only Name differs, and the IDs use
-        /// this type name. View permissions default to true and export permissions to false.
-        /// </summary>
-        public EntityReportFinancePayment()
-        {
-            ID = this.GetType().ToString();
-            Name = "收付款单";
-            Grouping = true;
-
-            // Reading the getter fills in the ID, giving
-            // "Client.Registry.EntityReportFinancePayment.AllowDetail".
-            _AllowDetail.ID = AllowDetail.ID;
-            _AllowDetail.Name = "允许查看" + Name + "明细表";
-            _AllowDetail.Value = true;
-            _AllowDetail.Parent = this;
-            Children.Add(_AllowDetail);
-
-            _AllowGather.ID = AllowGather.ID;
-            _AllowGather.Name = "允许查看" + Name + "汇总表";
-            _AllowGather.Value = true;
-            _AllowGather.Parent = this;
-            Children.Add(_AllowGather);
-
-            _AllowExportDetail.ID = AllowExportDetail.ID;
-            _AllowExportDetail.Name = "允许导出" + Name + "明细表";
-            _AllowExportDetail.Value = false;
-            _AllowExportDetail.Parent = this;
-            Children.Add(_AllowExportDetail);
-
-            _AllowExportGather.ID = AllowExportGather.ID;
-            _AllowExportGather.Name = "允许导出" + Name + "汇总表";
-            _AllowExportGather.Value = false;
-            _AllowExportGather.Parent = this;
-            Children.Add(_AllowExportGather);
-        }
-
-        public Entity AllowDetail
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowDetail.ID))
-                {
-                    // Frame 0 is this getter, named "get_AllowDetail". Substring(4) keeps
-                    // "AllowDetail", so the ID follows the property name.
-                    string allowDetailid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowDetailid = allowDetailid.Substring(4);//去掉get_
-                    _AllowDetail.ID = this.GetType().ToString() + "." + allowDetailid;
-                }
-                return _AllowDetail;
-            }
-        }
-
-        public Entity AllowGather
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowGather.ID))
-                {
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowGather.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowGather;
-            }
-        }
-
-        public Entity AllowExportDetail
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowExportDetail.ID))
-                {
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowExportDetail.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowExportDetail;
-            }
-        }
-
-        public Entity AllowExportGather
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowExportGather.ID))
-                {
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowExportGather.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowExportGather;
-            }
-        }
-
-        #region IEntity 成员
-
-        string IEntity.ID
-        {
-            get { return this.ID; }
-            set { this.ID = value; }
-        }
-
-        string IEntity.Name
-        {
-            get { return this.Name; }
-            set { this.Name = value; }
-        }
-
-        bool IEntity.Grouping
-        {
-            get { return this.Grouping; }
-            set { this.Grouping = value; }
-        }
-
-        object IEntity.Value
-        {
-            get { return this.Value; }
-            set { this.Value = value; }
-        }
-
-        IEntity IEntity.Parent
-        {
-            get { return this.Parent; }
-            set { this.Parent = value; }
-        }
-
-        List<IEntity> IEntity.Children
-        {
-            get { return this.Children; }
-        }
-
-        #endregion
-    }
-
-    /// <summary>
-    /// 财务凭证报表
-    /// </summary>
-    public class EntityReportFinanceVoucher : Entity, IEntity
-    {
-        private Entity _AllowDetail = new Entity();
-        private Entity _AllowGather = new Entity();
-        private Entity _AllowExportDetail = new Entity();
-        private Entity _AllowExportGather = new Entity();
-
-        /// <summary>
-        /// Voucher report settings. The four permissions are built in a fixed order: view detail,
-        /// view summary, export detail, export summary.
-        /// </summary>
-        public EntityReportFinanceVoucher()
-        {
-            ID = this.GetType().ToString();
-            Name = "会计凭证";
-            Grouping = true;
-
-            // Reading the property computes
-            // "Client.Registry.EntityReportFinanceVoucher.AllowDetail" when the ID is empty.
-            _AllowDetail.ID = AllowDetail.ID;
-            _AllowDetail.Name = "允许查看" + Name + "明细表";
-            _AllowDetail.Value = true;
-            _AllowDetail.Parent = this;
-            Children.Add(_AllowDetail);
-
-            _AllowGather.ID = AllowGather.ID;
-            _AllowGather.Name = "允许查看" + Name + "汇总表";
-            _AllowGather.Value = true;
-            _AllowGather.Parent = this;
-            Children.Add(_AllowGather);
-
-            _AllowExportDetail.ID = AllowExportDetail.ID;
-            _AllowExportDetail.Name = "允许导出" + Name + "明细表";
-            _AllowExportDetail.Value = false;
-            _AllowExportDetail.Parent = this;
-            Children.Add(_AllowExportDetail);
-
-            _AllowExportGather.ID = AllowExportGather.ID;
-            _AllowExportGather.Name = "允许导出" + Name + "汇总表";
-            _AllowExportGather.Value = false;
-            _AllowExportGather.Parent = this;
-            Children.Add(_AllowExportGather);
-        }
-
-        public Entity AllowDetail
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowDetail.ID))
-                {
-                    // The ID is derived from the getter's method name minus "get_". Renaming the
-                    // property or the class changes the key.
-                    string allowDetailid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowDetailid = allowDetailid.Substring(4);//去掉get_
-                    _AllowDetail.ID = this.GetType().ToString() + "." + allowDetailid;
-                }
-                return _AllowDetail;
-            }
-        }
-
-        public Entity AllowGather
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowGather.ID))
-                {
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowGather.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowGather;
-            }
-        }
-
-        public Entity AllowExportDetail
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowExportDetail.ID))
-                {
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowExportDetail.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowExportDetail;
-            }
-        }
-
-        public Entity AllowExportGather
-        {
-            get
-            {
-                if (string.IsNullOrEmpty(_AllowExportGather.ID))
-                {
-                    string allowid = new System.Diagnostics.StackTrace().GetFrame(0).GetMethod().Name.ToString();
-                    allowid = allowid.Substring(4);//去掉get_
-                    _AllowExportGather.ID = this.GetType().ToString() + "." + allowid;
-                }
-                return _AllowExportGather;
-            }
-        }
-
-        #region IEntity 成员
-
-        string IEntity.ID
-        {
-            get { return this.ID; }
-            set { this.ID = value; }
-        }
-
-        string IEntity.Name
-        {
-            get { return this.Name; }
-            set { this.Name = value; }
-        }
-
-        bool IEntity.Grouping
-        {
-            get { return this.Grouping; }
-            set { this.Grouping = value; }
-        }
-
-        object IEntity.Value
-        {
-            get { return this.Value; }
-            set { this.Value = value; }
-        }
-
-        IEntity IEntity.Parent
-        {
-            get { return this.Parent; }
-            set { this.Parent = value; }
-        }
-
-        List<IEntity> IEntity.Children
-        {
-            get { return this.Children; }
-        }
-
-        #endregion
-    }
+	}
 }
