@@ -33,11 +33,11 @@ namespace System.Entity.Company
             if (!(context.Entity is General)) { return context; }
             if (m_IHandlerCollection != null)
             {
-                foreach (Infrastructure.IHandler obji in m_IHandlerCollection)
+                foreach (Infrastructure.IHandler handler in m_IHandlerCollection)
                 {
                     // If a child handler reports result 0, that handler has taken the command, and
                     // this handler neither runs nor overrides it.
-                    if (obji.Execute(context).Result == 0) { return context; }
+                    if (handler.Execute(context).Result == 0) { return context; }
                 }
             }
             // Dispatch only while the result is still -1. A result set earlier in the chain, by a

@@ -411,12 +411,12 @@ namespace System.Entity.Item
                 SqlDataReader reader = command.ExecuteReader();
                 if (reader.Read())
                 {
-                    int rowCOunt = (int)reader[0];
+                    int rowCount = (int)reader[0];
                     // Integer division floors, so Ceiling changes nothing and the remainder check
                     // adds the partial page. For example, 25 rows at size 10 gives 2 + 1 = 3
                     // pages. A PageSize of 0 throws here, and OnList reports that as Failure.
-                    int pageCount = (int)Math.Ceiling((decimal)(rowCOunt / int.Parse(innerParameterPageSize.Value.ToString())));
-                    if (rowCOunt % int.Parse(innerParameterPageSize.Value.ToString()) != 0) pageCount += 1;
+                    int pageCount = (int)Math.Ceiling((decimal)(rowCount / int.Parse(innerParameterPageSize.Value.ToString())));
+                    if (rowCount % int.Parse(innerParameterPageSize.Value.ToString()) != 0) pageCount += 1;
                     // With no matching rows the count is 0, which is reported as a single empty
                     // page.
                     if (pageCount < 1) pageCount = 1;
@@ -550,9 +550,9 @@ namespace System.Entity.Item
                 SqlDataReader reader = command.ExecuteReader();
                 if (reader.Read())
                 {
-                    int rowCOunt = (int)reader[0];
-                    int pageCount = (int)Math.Ceiling((decimal)(rowCOunt / int.Parse(innerParameterPageSize.Value.ToString())));
-                    if (rowCOunt % int.Parse(innerParameterPageSize.Value.ToString()) != 0) pageCount += 1;
+                    int rowCount = (int)reader[0];
+                    int pageCount = (int)Math.Ceiling((decimal)(rowCount / int.Parse(innerParameterPageSize.Value.ToString())));
+                    if (rowCount % int.Parse(innerParameterPageSize.Value.ToString()) != 0) pageCount += 1;
                     if (pageCount < 1) pageCount = 1;
 
                     parameters.Add(new KeyValuePair<string, object>("PageCount", pageCount));

@@ -322,10 +322,10 @@ namespace System.Entity.Organization
 
                 // The parameter list is read by key. A missing key yields a pair whose Value is
                 // null, so PageIndex, PageSize and WithFields must all be supplied.
-                List<KeyValuePair<string, object>> paraneter = (List<KeyValuePair<string, object>>)context.Parameter;
-                var pageindex = paraneter.Find(i => { return i.Key == "PageIndex"; });
-                var pagesize = paraneter.Find(i => { return i.Key == "PageSize"; });
-                var WithFields = paraneter.Find(i => { return i.Key == "WithFields"; });
+                List<KeyValuePair<string, object>> parameters = (List<KeyValuePair<string, object>>)context.Parameter;
+                var pageindex = parameters.Find(i => { return i.Key == "PageIndex"; });
+                var pagesize = parameters.Find(i => { return i.Key == "PageSize"; });
+                var WithFields = parameters.Find(i => { return i.Key == "WithFields"; });
 
                 // The directory of sub-groupings is loaded only for the first page, so later pages
                 // leave context.Value as it was.
@@ -395,7 +395,7 @@ namespace System.Entity.Organization
                     if (pagecount < 1) pagecount = 1;
                     // PageCount is appended to the caller's parameter list, and that list is
                     // handed back through context.Parameter.
-                    paraneter.Add(new KeyValuePair<string, object>("PageCount", pagecount));
+                    parameters.Add(new KeyValuePair<string, object>("PageCount", pagecount));
                 }
 
 
@@ -425,7 +425,7 @@ namespace System.Entity.Organization
                     }
                 reader.Close();
                 context.Data = collection;//赋值放到pageindex后面
-                context.Parameter = paraneter;//赋值放到pageindex后面
+                context.Parameter = parameters;//赋值放到pageindex后面
 
                 // WithFields must hold a bool. Field definitions are loaded only when it is true.
                 if ((bool)WithFields.Value)
@@ -448,12 +448,12 @@ namespace System.Entity.Organization
                 List<General> collection = new List<General>();
                 General entity = (General)context.Entity;
 
-                List<KeyValuePair<string, object>> paraneter = (List<KeyValuePair<string, object>>)context.Parameter;
-                var pageindex = paraneter.Find(i => { return i.Key == "PageIndex"; });
-                var pagesize = paraneter.Find(i => { return i.Key == "PageSize"; });
-                var WithFields = paraneter.Find(i => { return i.Key == "WithFields"; });
-                var keyword = paraneter.Find(i => { return i.Key == "Keyword"; });
-                var includeall = paraneter.Find(i => { return i.Key == "IncludeAll"; });
+                List<KeyValuePair<string, object>> parameters = (List<KeyValuePair<string, object>>)context.Parameter;
+                var pageindex = parameters.Find(i => { return i.Key == "PageIndex"; });
+                var pagesize = parameters.Find(i => { return i.Key == "PageSize"; });
+                var WithFields = parameters.Find(i => { return i.Key == "WithFields"; });
+                var keyword = parameters.Find(i => { return i.Key == "Keyword"; });
+                var includeall = parameters.Find(i => { return i.Key == "IncludeAll"; });
 
                 string cmdText = "select a.id from [system.entity.organization].[view] a ";
                 cmdText += " where a.[deleted]=0 and a.[visible]=1 /*and a.[grouping]=0*/ ";
@@ -526,7 +526,7 @@ namespace System.Entity.Organization
 
                     //分页控制/*必须放在读取集合之前，否则集合被清空*/
                     if (pagecount < 1) pagecount = 1;
-                    paraneter.Add(new KeyValuePair<string, object>("PageCount", pagecount));
+                    parameters.Add(new KeyValuePair<string, object>("PageCount", pagecount));
                 }
 
 
@@ -557,7 +557,7 @@ namespace System.Entity.Organization
                     }
                 reader.Close();
                 context.Data = collection;//赋值放到pageindex后面
-                context.Parameter = paraneter;//赋值放到pageindex后面
+                context.Parameter = parameters;//赋值放到pageindex后面
 
                 if ((bool)WithFields.Value)
                 {

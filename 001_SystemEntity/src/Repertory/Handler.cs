@@ -521,13 +521,13 @@ namespace System.Entity.Repertory
 
         public bool Save(SqlConnection connection, General entity,SqlTransaction transaction=null)
         {
-            bool ocmmitown=false;
+            bool ownsTransaction=false;
             try
             {
                 // A transaction is opened here only when the caller did not pass one. In that case
                 // this method owns the commit and the rollback; a transaction passed in is left
                 // open for the caller to finish.
-                if (transaction == null) { transaction = connection.BeginTransaction(); ocmmitown = true; }
+                if (transaction == null) { transaction = connection.BeginTransaction(); ownsTransaction = true; }
                 // The base record and the limit values are written in the same transaction, so a
                 // failure in either one rolls back both when this method owns the transaction.
                 if (base.Save(connection, entity, transaction))
@@ -546,14 +546,14 @@ namespace System.Entity.Repertory
                     command.Parameters.Add("@irp_max", System.Data.SqlDbType.Decimal).Value = entity.IRP_MAX;
                     command.Parameters.Add("@rp_max", System.Data.SqlDbType.Decimal).Value = entity.RP_MAX;
                     command.ExecuteNonQuery();
-                    if (transaction != null && ocmmitown) transaction.Commit();
+                    if (transaction != null && ownsTransaction) transaction.Commit();
                     return true;
                 }
                 return false;
             }
             catch (System.Exception oe)
             {
-                if (transaction != null && ocmmitown) transaction.Rollback();
+                if (transaction != null && ownsTransaction) transaction.Rollback();
                 throw oe;
             }
         }

@@ -11,7 +11,7 @@ namespace System.Entity.Transaction.Expense
 {
     public class Handler : System.Entity.Transaction.Handler, IHandler
     {
-        #region IHandler ymembers
+        #region IHandler members
         private List<IHandler> m_IHandlerCollection;
         List<IHandler> IHandler.IHandlerCollection 
         {

@@ -326,7 +326,7 @@ namespace System.Entity.Transaction.Inventory
         {
             try
             {
-                List<General> ArryList = new List<General>();
+                List<General> list = new List<General>();
                 General entity = (General)context.Entity;
                 // Load also fills entity fields such as Namespace, which are used below as the
                 // @namespace filter. A deleted container stops the listing.
@@ -448,7 +448,7 @@ namespace System.Entity.Transaction.Inventory
                 {
                     while (reader.Read())
                     {
-                        ArryList.Add(new General()
+                        list.Add(new General()
                         {
                             ID = (string)reader["ID"],
                             Name = (string)reader["Name"],
@@ -475,7 +475,7 @@ namespace System.Entity.Transaction.Inventory
                     }
                 }
                 reader.Close();
-                context.Data = ArryList;
+                context.Data = list;
                 context.Parameter = Parm;
                 // WithFields must be present and boolean. A missing key gives a null Value, and
                 // unboxing that null throws NullReferenceException.
@@ -492,7 +492,7 @@ namespace System.Entity.Transaction.Inventory
         {
             try
             {
-                List<General> ArryList = new List<General>();
+                List<General> list = new List<General>();
                 General entity = (General)(context.Entity);
 
                 List<KeyValuePair<string, object>> Parm = (List<KeyValuePair<string, object>>)context.Parameter;
@@ -589,7 +589,7 @@ namespace System.Entity.Transaction.Inventory
                 {
                     while (reader.Read())
                     {
-                        ArryList.Add(new General()
+                        list.Add(new General()
                         {
                             ID = (string)reader["ID"],
                             Name = (string)reader["Name"],
@@ -607,7 +607,7 @@ namespace System.Entity.Transaction.Inventory
                     }
                 }
                 reader.Close();
-                context.Data = ArryList;
+                context.Data = list;
                 context.Parameter = Parm;
                 if ((bool)WithFieldsEntity.Value)
                 {
@@ -622,7 +622,7 @@ namespace System.Entity.Transaction.Inventory
         {
             try
             {
-                List<General> ArryList = new List<General>();
+                List<General> list = new List<General>();
                 General entity = (General)(context.Entity);
 
                 List<KeyValuePair<string, object>> Parm = (List<KeyValuePair<string, object>>)context.Parameter;
@@ -714,7 +714,7 @@ namespace System.Entity.Transaction.Inventory
                 {
                     while (reader.Read())
                     {
-                        ArryList.Add(new General()
+                        list.Add(new General()
                         {
                             ID = (string)reader["ID"],
                             Name = (string)reader["Name"],
@@ -737,7 +737,7 @@ namespace System.Entity.Transaction.Inventory
                     }
                 }
                 reader.Close();
-                context.Data = ArryList;
+                context.Data = list;
                 context.Parameter = Parm;
                 if ((bool)WithFieldsEntity.Value)
                 {

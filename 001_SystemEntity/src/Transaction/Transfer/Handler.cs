@@ -217,12 +217,12 @@ namespace System.Entity.Transaction.Transfer
             try
             {
                 List<General> dataTable = new List<General>();
-                General hander = (General)context.Entity;
+                General entity = (General)context.Entity;
                 // Loading the requested entity first rejects browsing a deleted directory. If the
                 // load does not succeed, listing continues without that check.
-                if (Load(connection, hander))
+                if (Load(connection, entity))
                 {
-                    if (hander.Deleted) throw new Exception("本对象已经被删除,无法浏览");                   
+                    if (entity.Deleted) throw new Exception("本对象已经被删除,无法浏览");                   
                 }              
                 List<KeyValuePair<string, object>> paraList = (List<KeyValuePair<string, object>>)context.Parameter;
                 //分页参数
@@ -247,7 +247,7 @@ namespace System.Entity.Transaction.Transfer
                 sql += " and charindex(@namespace,[Namespace])=1";
                 // An empty ID means the caller is not inside a directory. In that case the listing
                 // can be narrowed to a single calendar day instead of a parent.
-                if (string.IsNullOrEmpty(hander.ID))//非目录
+                if (string.IsNullOrEmpty(entity.ID))//非目录
                 {
                     if (dateTime.Value != null)//如果有日期条件
                     {
@@ -301,7 +301,7 @@ namespace System.Entity.Transaction.Transfer
                 comm.CommandText += " where a.id=idx.id ";
                 comm.CommandText += " order by a.[datetime] desc,a.sn,a.[grouping] desc,a.[index]";
 
-                comm.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = hander.ID;
+                comm.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
                 // @Date is added only when a date was given. The SQL references it only in that
                 // same case, and only when no directory ID is set.
                 if (dateTime.Value != null)
@@ -324,7 +324,7 @@ namespace System.Entity.Transaction.Transfer
                 comm.Parameters.Add("@userid", SqlDbType.NVarChar, 38).Value = context.User.ID;
                 comm.Parameters.Add("@pageindex", SqlDbType.Int).Value = pageIndex.Value;
                 comm.Parameters.Add("@pagesize", SqlDbType.Int).Value = pageSize.Value;
-                comm.Parameters.Add("@namespace", SqlDbType.NVarChar, -1).Value = hander.Namespace;
+                comm.Parameters.Add("@namespace", SqlDbType.NVarChar, -1).Value = entity.Namespace;
 
                 SqlDataReader reader = comm.ExecuteReader();
                 if (reader.Read())
@@ -390,7 +390,7 @@ namespace System.Entity.Transaction.Transfer
                 // are attached only when it is true.
                 if ((bool)withFields.Value)
                 {
-                    context.Tag = LoadFields(connection, hander.ID, hander.Namespace, string.Empty);
+                    context.Tag = LoadFields(connection, entity.ID, entity.Namespace, string.Empty);
                 }
                 return true;
             }
@@ -411,7 +411,7 @@ namespace System.Entity.Transaction.Transfer
             try
             {
                 List<General> dataTable = new List<General>();
-                General hander = (General)context.Entity;
+                General entity = (General)context.Entity;
                 List<KeyValuePair<string, object>> paraList = (List<KeyValuePair<string, object>>)context.Parameter;
                 //分页参数
                 KeyValuePair<string, object> pageIndex = paraList.Find(i => i.Key == "PageIndex");
@@ -439,7 +439,7 @@ namespace System.Entity.Transaction.Transfer
                     sql += "  or a.[id] = @keyword ";
                     sql += ")";
                 }
-                else if ((paraS.Value == null) && (!string.IsNullOrEmpty(hander.ID)))
+                else if ((paraS.Value == null) && (!string.IsNullOrEmpty(entity.ID)))
                 {
                     sql += " and [parent]=@id ";
                 }
@@ -477,10 +477,10 @@ namespace System.Entity.Transaction.Transfer
                 // Unlike List, rows within the page are sorted by grouping first and then by
                 // index, not by date.
                 command.CommandText += " order by a.[grouping] desc,a.[index]";               
-                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = hander.ID;               
+                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;               
                 command.Parameters.Add("@pageindex", SqlDbType.Int).Value = pageIndex.Value;
                 command.Parameters.Add("@pagesize", SqlDbType.Int).Value = pageSize.Value;
-                command.Parameters.Add("@namespace", SqlDbType.NVarChar, -1).Value = hander.Namespace;
+                command.Parameters.Add("@namespace", SqlDbType.NVarChar, -1).Value = entity.Namespace;
                 // @keyword is bound only when the SQL text references it.
                 if (keyWord.Value != null)
                 {
@@ -552,7 +552,7 @@ namespace System.Entity.Transaction.Transfer
                 // Tag, separate from the rows in Data.
                 if ((bool)withFields.Value)
                 {
-                    context.Tag = LoadFields(connection, hander.ID, hander.Namespace, string.Empty);
+                    context.Tag = LoadFields(connection, entity.ID, entity.Namespace, string.Empty);
                 }
                 return true;
             }

@@ -654,13 +654,13 @@ namespace System.Entity.Transaction.Voucher
           // The flag is set only when this method began the transaction itself. Only then does it
           // commit or roll back. A transaction passed in by the caller is left for the caller to
           // finish.
-          bool IsOwer = false;
+          bool ownsTransaction = false;
           try
           {
               if (transaction == null)
               {
                   transaction = connection.BeginTransaction();
-                  IsOwer = true;
+                  ownsTransaction = true;
               }
 
               // Base data is saved inside the same transaction as the voucher header and its
@@ -713,13 +713,13 @@ namespace System.Entity.Transaction.Voucher
                       sqlCmd.ExecuteNonQuery();
                   }
               }
-              if (transaction != null & IsOwer) transaction.Commit();
+              if (transaction != null & ownsTransaction) transaction.Commit();
 
               return true;
           }
           catch (Exception ex)
           {
-              if (transaction != null & IsOwer) transaction.Rollback();
+              if (transaction != null & ownsTransaction) transaction.Rollback();
               throw ex;
           }
       }
