@@ -37,12 +37,12 @@ namespace System.Entity.Company
                 {
                     // If a child handler reports result 0, that handler has taken the command, and
                     // this handler neither runs nor overrides it.
-                    if (handler.Execute(context).Result == 0) { return context; }
+                    if (handler.Execute(context).Result == Infrastructure.CommandResult.Success) { return context; }
                 }
             }
             // Dispatch only while the result is still -1. A result set earlier in the chain, by a
             // child or another handler, is left as it is.
-            if ((int)context.Result == -1)
+            if (context.Result == Infrastructure.CommandResult.None)
             {
                 switch (context.Command)
                 {
@@ -502,7 +502,7 @@ namespace System.Entity.Company
                 // The page is re-sorted with groups first, then by index, the same order used
                 // for the row numbering that cuts it.
                 cmd.CommandText += " order by a.[grouping] desc,a.[index]";
-                cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = (string)entity.ID;
+                cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
                 cmd.Parameters.Add("@pageindex", SqlDbType.Int).Value = pageindex.Value;
                 cmd.Parameters.Add("@pagesize", SqlDbType.Int).Value = pagesize.Value;
                 // Enum filters are bound by their names, as text. Type and Level are bound as
@@ -705,7 +705,7 @@ namespace System.Entity.Company
                 cmd.CommandText += " where a.id=idx.id ";
                 cmd.CommandText += " order by a.[grouping] desc,a.[index]";
                 // @id is always bound, even when no parent clause was added.
-                cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = (string)entity.ID;
+                cmd.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
                 cmd.Parameters.Add("@pageindex", SqlDbType.Int).Value = pageindex.Value;
                 cmd.Parameters.Add("@pagesize", SqlDbType.Int).Value = pagesize.Value;
                 if (keyword.Value != null) { cmd.Parameters.Add("@keyword", SqlDbType.NVarChar, -1).Value = keyword.Value; }
@@ -950,52 +950,52 @@ namespace System.Entity.Company
                 command.Transaction = transaction;
                 command.CommandType = System.Data.CommandType.StoredProcedure;
                 command.CommandText = "[system.entity.company].[update]";
-                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = (string)entity.ID;
-                command.Parameters.Add("@aor", SqlDbType.NVarChar, 38).Value = (string)entity.AOR;
-                command.Parameters.Add("@aop", SqlDbType.NVarChar, 38).Value = (string)entity.AOP;
-                command.Parameters.Add("@aopts", SqlDbType.NVarChar, 38).Value = (string)entity.AOPTS;
-                command.Parameters.Add("@aoafc", SqlDbType.NVarChar, 38).Value = (string)entity.AOAFC;
-                command.Parameters.Add("@employee", SqlDbType.NVarChar, 38).Value = (string)entity.Employee;
-                command.Parameters.Add("@code", SqlDbType.NVarChar, 38).Value = (string)entity.Code;
-                command.Parameters.Add("@address", SqlDbType.NVarChar, 38).Value = (string)entity.Address;
-                command.Parameters.Add("@phone", SqlDbType.NVarChar, 38).Value = (string)entity.Phone;
-                command.Parameters.Add("@mobile", SqlDbType.NVarChar, 38).Value = (string)entity.Mobile;
-                command.Parameters.Add("@contact", SqlDbType.NVarChar, 38).Value = (string)entity.Contact;
-                command.Parameters.Add("@postcode", SqlDbType.NVarChar, 38).Value = (string)entity.PostCode;
-                command.Parameters.Add("@fax", SqlDbType.NVarChar, 38).Value = (string)entity.Fax;
-                command.Parameters.Add("@email", SqlDbType.NVarChar, 38).Value = (string)entity.Email;
-                command.Parameters.Add("@im", SqlDbType.NVarChar, 38).Value = (string)entity.IM;
-                command.Parameters.Add("@qq", SqlDbType.NVarChar, 38).Value = (string)entity.QQ;
-                command.Parameters.Add("@msn", SqlDbType.NVarChar, 38).Value = (string)entity.MSN;
-                command.Parameters.Add("@fetion", SqlDbType.NVarChar, 38).Value = (string)entity.Fetion;
-                command.Parameters.Add("@url", SqlDbType.NVarChar, 100).Value = (string)entity.URL;
-                command.Parameters.Add("@ar_max", SqlDbType.Decimal).Value = (decimal)entity.AR_MAX;
-                command.Parameters.Add("@ap_max", SqlDbType.Decimal).Value = (decimal)entity.AP_MAX;
-                command.Parameters.Add("@rp_max", SqlDbType.Decimal).Value = (decimal)entity.RP_MAX;
-                command.Parameters.Add("@pts_max", SqlDbType.Decimal).Value = (decimal)entity.PTS_MAX;
-                command.Parameters.Add("@afc_max", SqlDbType.Decimal).Value = (decimal)entity.AFC_MAX;
-                command.Parameters.Add("@tlr", SqlDbType.Int).Value = (int)entity.TLR;
-                command.Parameters.Add("@tlp", SqlDbType.Int).Value = (int)entity.TLP;
-                command.Parameters.Add("@username", SqlDbType.NVarChar, 20).Value = (string)entity.UserName;
-                command.Parameters.Add("@password", SqlDbType.NVarChar, 100).Value = (string)entity.Password;
-                command.Parameters.Add("@comment", SqlDbType.NVarChar, -1).Value = (string)entity.Comment;
-                command.Parameters.Add("@clients", SqlDbType.Int).Value = (int)entity.Clients;
-                command.Parameters.Add("@lifecycle", SqlDbType.Int).Value = (int)entity.LifeCycle;
-                command.Parameters.Add("@startdate", SqlDbType.DateTime).Value = (DateTime)entity.StartDate;
-                command.Parameters.Add("@TaxCode", SqlDbType.NVarChar, 100).Value = (string)entity.TaxCode;
-                command.Parameters.Add("@BankName", SqlDbType.NVarChar, 100).Value = (string)entity.BankName;
-                command.Parameters.Add("@BankNo", SqlDbType.NVarChar, 100).Value = (string)entity.BankNo;
-                command.Parameters.Add("@FullName", SqlDbType.NVarChar, 100).Value = (string)entity.FullName;
-                command.Parameters.Add("@Source", SqlDbType.NVarChar, 100).Value = (string)entity.Source;
+                command.Parameters.Add("@id", SqlDbType.NVarChar, 38).Value = entity.ID;
+                command.Parameters.Add("@aor", SqlDbType.NVarChar, 38).Value = entity.AOR;
+                command.Parameters.Add("@aop", SqlDbType.NVarChar, 38).Value = entity.AOP;
+                command.Parameters.Add("@aopts", SqlDbType.NVarChar, 38).Value = entity.AOPTS;
+                command.Parameters.Add("@aoafc", SqlDbType.NVarChar, 38).Value = entity.AOAFC;
+                command.Parameters.Add("@employee", SqlDbType.NVarChar, 38).Value = entity.Employee;
+                command.Parameters.Add("@code", SqlDbType.NVarChar, 38).Value = entity.Code;
+                command.Parameters.Add("@address", SqlDbType.NVarChar, 38).Value = entity.Address;
+                command.Parameters.Add("@phone", SqlDbType.NVarChar, 38).Value = entity.Phone;
+                command.Parameters.Add("@mobile", SqlDbType.NVarChar, 38).Value = entity.Mobile;
+                command.Parameters.Add("@contact", SqlDbType.NVarChar, 38).Value = entity.Contact;
+                command.Parameters.Add("@postcode", SqlDbType.NVarChar, 38).Value = entity.PostCode;
+                command.Parameters.Add("@fax", SqlDbType.NVarChar, 38).Value = entity.Fax;
+                command.Parameters.Add("@email", SqlDbType.NVarChar, 38).Value = entity.Email;
+                command.Parameters.Add("@im", SqlDbType.NVarChar, 38).Value = entity.IM;
+                command.Parameters.Add("@qq", SqlDbType.NVarChar, 38).Value = entity.QQ;
+                command.Parameters.Add("@msn", SqlDbType.NVarChar, 38).Value = entity.MSN;
+                command.Parameters.Add("@fetion", SqlDbType.NVarChar, 38).Value = entity.Fetion;
+                command.Parameters.Add("@url", SqlDbType.NVarChar, 100).Value = entity.URL;
+                command.Parameters.Add("@ar_max", SqlDbType.Decimal).Value = entity.AR_MAX;
+                command.Parameters.Add("@ap_max", SqlDbType.Decimal).Value = entity.AP_MAX;
+                command.Parameters.Add("@rp_max", SqlDbType.Decimal).Value = entity.RP_MAX;
+                command.Parameters.Add("@pts_max", SqlDbType.Decimal).Value = entity.PTS_MAX;
+                command.Parameters.Add("@afc_max", SqlDbType.Decimal).Value = entity.AFC_MAX;
+                command.Parameters.Add("@tlr", SqlDbType.Int).Value = entity.TLR;
+                command.Parameters.Add("@tlp", SqlDbType.Int).Value = entity.TLP;
+                command.Parameters.Add("@username", SqlDbType.NVarChar, 20).Value = entity.UserName;
+                command.Parameters.Add("@password", SqlDbType.NVarChar, 100).Value = entity.Password;
+                command.Parameters.Add("@comment", SqlDbType.NVarChar, -1).Value = entity.Comment;
+                command.Parameters.Add("@clients", SqlDbType.Int).Value = entity.Clients;
+                command.Parameters.Add("@lifecycle", SqlDbType.Int).Value = entity.LifeCycle;
+                command.Parameters.Add("@startdate", SqlDbType.DateTime).Value = entity.StartDate;
+                command.Parameters.Add("@TaxCode", SqlDbType.NVarChar, 100).Value = entity.TaxCode;
+                command.Parameters.Add("@BankName", SqlDbType.NVarChar, 100).Value = entity.BankName;
+                command.Parameters.Add("@BankNo", SqlDbType.NVarChar, 100).Value = entity.BankNo;
+                command.Parameters.Add("@FullName", SqlDbType.NVarChar, 100).Value = entity.FullName;
+                command.Parameters.Add("@Source", SqlDbType.NVarChar, 100).Value = entity.Source;
                 // Type and Level are passed as enums into int parameters. The size 100 on @Level
                 // has no effect for an int.
                 command.Parameters.Add("@Type", SqlDbType.Int).Value = (Company.Type)entity.CompanyType;
-                command.Parameters.Add("@Vocation", SqlDbType.NVarChar, 100).Value = (string)entity.Vocation;
-                command.Parameters.Add("@Region", SqlDbType.NVarChar, 100).Value = (string)entity.Region;
-                command.Parameters.Add("@LastVisit", SqlDbType.DateTime).Value = (DateTime)entity.LastVisit;
-                command.Parameters.Add("@NextVisit", SqlDbType.DateTime).Value = (DateTime)entity.NextVisit;
-                command.Parameters.Add("@Status", SqlDbType.NVarChar, 100).Value = (string)entity.Status;
-                command.Parameters.Add("@CreditRating", SqlDbType.NVarChar, 100).Value = (string)entity.CreditRating;
+                command.Parameters.Add("@Vocation", SqlDbType.NVarChar, 100).Value = entity.Vocation;
+                command.Parameters.Add("@Region", SqlDbType.NVarChar, 100).Value = entity.Region;
+                command.Parameters.Add("@LastVisit", SqlDbType.DateTime).Value = entity.LastVisit;
+                command.Parameters.Add("@NextVisit", SqlDbType.DateTime).Value = entity.NextVisit;
+                command.Parameters.Add("@Status", SqlDbType.NVarChar, 100).Value = entity.Status;
+                command.Parameters.Add("@CreditRating", SqlDbType.NVarChar, 100).Value = entity.CreditRating;
                 command.Parameters.Add("@Level", SqlDbType.Int, 100).Value = (Company.Level)entity.Level;
                 command.Parameters.Add("@Currency", SqlDbType.NVarChar, 38).Value = entity.Currency.ID;
                 command.Parameters.Add("@Organization", SqlDbType.NVarChar, 38).Value = entity.Organization.ID;

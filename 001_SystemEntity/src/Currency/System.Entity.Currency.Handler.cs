@@ -42,7 +42,7 @@ namespace System.Entity.Currency
             }
             //只有在扩展命令未处理时才会继续执行
             #region [DoCommand]
-            if ((int)context.Result == -1)
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {

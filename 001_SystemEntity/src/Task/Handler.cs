@@ -544,8 +544,8 @@ namespace System.Entity.Task
                 // A size of -1 maps the parameter to nvarchar(max), so long content is sent in
                 // full.
                 command.Parameters.Add("@Content", SqlDbType.NVarChar, -1).Value = entity.Content;
-                command.Parameters.Add("@Private", SqlDbType.Bit).Value = (bool)entity.Private;
-                command.Parameters.Add("@Checked", SqlDbType.Bit).Value = (bool)entity.Checked;
+                command.Parameters.Add("@Private", SqlDbType.Bit).Value = entity.Private;
+                command.Parameters.Add("@Checked", SqlDbType.Bit).Value = entity.Checked;
                 command.ExecuteNonQuery();
 
                 if (transaction != null & createdTransaction) { transaction.Commit(); }
