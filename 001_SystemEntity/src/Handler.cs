@@ -105,10 +105,10 @@ namespace System.Entity
                 case CommandType.Posting:
                 case CommandType.Submit:
                     if (document != null) return document.Posting ? "反审核" : "审核";
-                    return entity.Dirty == -1 ? "新建" : "保存";
+                    return entity.Dirty == System.Entity.Dirty.New ? "新建" : "保存";
                 case CommandType.Save:
                 case CommandType.Update:
-                    return entity.Dirty == -1 ? "新建" : "保存";
+                    return entity.Dirty == System.Entity.Dirty.New ? "新建" : "保存";
                 case CommandType.Delete:
                 case CommandType.Recycle:
                     return "删除";

@@ -150,7 +150,7 @@ namespace System.Entity
 			this.Enable = true;
 			this.Visible = true;
 			this.Shared = false;
-			this.Dirty = -1;
+			this.Dirty = System.Entity.Dirty.New;
 			this.Parent = string.Empty;
 			this.Visibility = new List<KeyValuePair<KeyValuePair<string, string>, bool>>();
 		}

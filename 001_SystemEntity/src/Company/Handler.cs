@@ -200,7 +200,7 @@ namespace System.Entity.Company
                     entity.Phone = string.Empty;
                     entity.Contact = string.Empty;
                     // Dirty is set to -1 to mark the record as new and not yet saved.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     // Balances start at zero so a new record never inherits the template's
                     // receivables, payables or totals.

@@ -198,7 +198,7 @@ namespace System.Entity.Currency
                     entity.EditorName = context.User.Name;
                     // Dirty = -1 together with a fresh GUID marks the item as not yet stored, so
                     // the next save can insert it.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.ExchangeRate = 1m;
                     context.Data = entity;

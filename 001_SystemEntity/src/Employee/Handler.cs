@@ -177,7 +177,7 @@ namespace System.Entity.Employee
                     entity.CreatorName = context.User.Name;
                     entity.Editor = context.User.ID;
                     entity.EditorName = context.User.Name;
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.AR = 0;
                     entity.AP = 0;

@@ -193,7 +193,7 @@ namespace System.Entity.Item
                     entity.EditorName = context.User.Name;
                     // Dirty is set to -1 and ID to a fresh GUID. Nothing is written to the
                     // database until Save.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
 
                     context.Data = entity;

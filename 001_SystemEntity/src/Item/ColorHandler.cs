@@ -173,7 +173,7 @@ namespace System.Entity.Item
                     entity.EditorName = context.User.Name;
                     // A Dirty value of -1 marks an entry that has never been saved, and Index 0
                     // puts it at the front of its folder order.
-                    entity.Dirty = -1; 
+                    entity.Dirty = System.Entity.Dirty.New; 
                     entity.Index = 0;
                     context.Data = entity;
                     context.Result = CommandResult.Success;

@@ -134,7 +134,7 @@ namespace System.Entity.Item
                     entity.EditorName = context.User.Name;
                     // Dirty is set to -1, which is how a record that was created but never saved
                     // is marked.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.Quantity = 0M;
                     entity.Inventory = 0M;

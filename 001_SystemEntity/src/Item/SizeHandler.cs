@@ -189,7 +189,7 @@ namespace System.Entity.Item
                     entity.CreatorName = context.User.Name;
                     entity.Editor = context.User.ID;
                     entity.EditorName = context.User.Name;
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     context.Data = entity;
                     context.Result = CommandResult.Success;

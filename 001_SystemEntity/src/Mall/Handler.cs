@@ -203,7 +203,7 @@ namespace System.Entity.Mall
                     entity.EditorName = context.User.Name;
                     // The new entity is only prepared here and returned in context.Data. Nothing
                     // is written to the database.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     context.Data = entity;
                     context.Result = CommandResult.Successful;

@@ -182,7 +182,7 @@ namespace System.Entity.Organization
                     entity.EditorName = context.User.Name;
                     // All running balances start at zero, and Dirty is set to -1 to mark an
                     // unsaved new entity.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.Inventory = 0;
                     entity.AR = 0;

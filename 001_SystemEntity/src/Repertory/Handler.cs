@@ -164,7 +164,7 @@ namespace System.Entity.Repertory
                     // Dirty is set to -1, and AR, AP, Afloat, Reserve and Inventory are reset so
                     // no values are copied from the loaded template. Nothing is written to the
                     // database here; the new item exists only once it is saved.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.AR = decimal.Zero;
                     entity.AP = decimal.Zero;

@@ -185,7 +185,7 @@ namespace System.Entity.Schedule
                 entity.EditorName = context.User.Name;
                 // -1 is the dirty marker given to new entities. Its meaning is defined by the base
                 // handler.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 context.Data = entity;
                 context.Result = CommandResult.Success;

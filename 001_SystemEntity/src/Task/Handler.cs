@@ -163,7 +163,7 @@ namespace System.Entity.Task
                 entity.Editor = context.User.ID;
                 entity.EditorName = context.User.Name;
                 // The new record is built only in memory. Nothing is written until a later Save.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
 
                 context.Data = entity;

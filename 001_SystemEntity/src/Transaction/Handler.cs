@@ -278,7 +278,7 @@ namespace System.Entity.Transaction
                 entity.Editor = user.ID;
                 entity.EditorName = user.Name;
                 // The new entity is marked dirty and given index 0 until it is saved.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 user = null;
 

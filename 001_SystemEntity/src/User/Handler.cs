@@ -364,7 +364,7 @@ namespace System.Entity.User
                     entity.CreatorName = context.User.Name;
                     entity.Editor = context.User.ID;
                     entity.EditorName = context.User.Name;
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.LoginTimes = 0;
                     entity.Registry.Clear();

@@ -164,7 +164,7 @@ namespace System.Entity.ChartOfAccount.Account
                     entity.CreatorName = context.User.Name;
                     entity.Editor = context.User.ID;
                     entity.EditorName = context.User.Name;
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.Initial = 0;
                     entity.Debit = 0;

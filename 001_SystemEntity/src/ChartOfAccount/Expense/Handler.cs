@@ -195,7 +195,7 @@ namespace System.Entity.ChartOfAccount.Expense
                     parent.CreatorName = context.User.Name;
                     parent.Editor = context.User.ID;
                     parent.EditorName = context.User.Name;
-                    parent.Dirty = -1;
+                    parent.Dirty = System.Entity.Dirty.New;
                     // The new record exists only in memory here. Nothing is written until a later
                     // Save.
                     parent.Index = 0;

@@ -168,7 +168,7 @@ namespace System.Entity.Transaction.Adjustment
                 connection = OpenConnection(context);
                 Adjustment.General entity = new Adjustment.General()
                 {
-                    Dirty=-1,
+                    Dirty=System.Entity.Dirty.New,
                     Index=0, 
                     IO = true,
                     Repertory =System.Entity.Repertory.General.DEFAULT,

@@ -275,7 +275,7 @@ namespace System.Entity.Transaction.Bill
             {
                 connection = OpenConnection(context);
                 General entity = new General();
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 entity.Name = string.Empty;
                 entity.Posting = false;

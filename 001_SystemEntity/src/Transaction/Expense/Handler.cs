@@ -151,7 +151,7 @@ namespace System.Entity.Transaction.Expense
                 General entity = new General();
                 // A new voucher is marked with Dirty -1 and Index 0. Its editor starts out as the
                 // creator.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 // A Tag, when present, is taken as the allocation account id, and its display name
                 // is looked up.

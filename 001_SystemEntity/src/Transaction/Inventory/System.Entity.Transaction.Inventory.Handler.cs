@@ -225,7 +225,7 @@ namespace System.Entity.Transaction.Inventory
                 General entity = new General();
 
                 //input params
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
 
                 entity.Type = 1;//默认

@@ -222,7 +222,7 @@ namespace System.Entity.Transaction.Invoice
 
 				General entity = new General();
                 // Dirty -1 and Index 0 mark a freshly created, unsaved invoice.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
 				// A new invoice starts on the default company, with its name looked up over the
 				// same connection.

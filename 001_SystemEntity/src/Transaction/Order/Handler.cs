@@ -198,7 +198,7 @@ namespace System.Entity.Transaction.Order
                 General entity = new General();
                 // A purchase (.PO) or sale (.SO) order, as the folder asks.
                 if (!string.IsNullOrEmpty((context.Entity as General).Namespace)) entity.Namespace = (context.Entity as General).Namespace;
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 entity.Name = string.Empty;
                 entity.Posting = false;

@@ -189,7 +189,7 @@ namespace System.Entity.Transaction.Payment
                 // editor come from the current user, and nothing is written until Save.
                 General entity = new General
                 {
-                    Dirty = -1,
+                    Dirty = System.Entity.Dirty.New,
                     Index = 0,
 					Type = 1,
 					Posting=false,

@@ -200,7 +200,7 @@ namespace System.Entity.Transaction.Stock
                 General entity = new General();
                 // Dirty -1 and Index 0 mark a new, unsaved document. Repertory and company start
                 // at their defaults, with display names looked up once here.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 entity.Type = 1;
                 entity.Repertory = System.Entity.Repertory.General.DEFAULT;

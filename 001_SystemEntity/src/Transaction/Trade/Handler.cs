@@ -186,7 +186,7 @@ namespace System.Entity.Transaction.Trade
                 General entity = new General();
                 entity.Namespace = (context.Entity as General).Namespace;
                 entity.Type = (entity.Namespace.StartsWith(General.NS_PD) || entity.Namespace.StartsWith(General.NS_PR)) ? "AP" : "AR";
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 entity.Name = string.Empty;
                 entity.Posting = false;

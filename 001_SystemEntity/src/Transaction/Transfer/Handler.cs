@@ -134,7 +134,7 @@ namespace System.Entity.Transaction.Transfer
                 General entity = new General();
                 // A new transfer is marked dirty and is not loaded from the database. Its index
                 // starts at 0.
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
 
                 entity.Index = 0;
 

@@ -206,7 +206,7 @@ namespace System.Entity.Transaction.Transform
             {
                 connection = OpenConnection(context);
                 var entity = new System.Entity.Transaction.Transform.General();
-                entity.Dirty = -1;
+                entity.Dirty = System.Entity.Dirty.New;
                 entity.Index = 0;
                 entity.Repertory = Repertory.General.DEFAULT;
                 entity.RepertoryName = GetName(connection, entity.Repertory);

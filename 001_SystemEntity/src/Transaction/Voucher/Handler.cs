@@ -207,7 +207,7 @@ namespace System.Entity.Transaction.Voucher
              // A new voucher starts dirty and at index 0, with the voucher word set and posting
              // off. The current user becomes its employee, organization, creator, and editor.
              // Nothing is written to the database until it is saved.
-             entity.Dirty = -1;
+             entity.Dirty = System.Entity.Dirty.New;
              entity.Index = 0;
              entity.Word = "记";
 
