@@ -42,7 +42,7 @@ namespace System.Entity.Currency
             }
             //只有在扩展命令未处理时才会继续执行
             #region [DoCommand]
-            if ((int)context.Result == -1)
+            if (context.Result == CommandResult.None)
             {
                 switch (context.Command)
                 {
@@ -198,7 +198,7 @@ namespace System.Entity.Currency
                     entity.EditorName = context.User.Name;
                     // Dirty = -1 together with a fresh GUID marks the item as not yet stored, so
                     // the next save can insert it.
-                    entity.Dirty = -1;
+                    entity.Dirty = System.Entity.Dirty.New;
                     entity.Index = 0;
                     entity.ExchangeRate = 1m;
                     context.Data = entity;
