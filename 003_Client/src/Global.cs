@@ -144,23 +144,23 @@ namespace Client
         {
             // Adds the Identity group and its Sessions section when they are absent, so the result
             // is never null. The additions reach disk only if the caller saves the configuration.
-            ConfigurationSectionGroup one = configuration.SectionGroups["Identity"];
+            ConfigurationSectionGroup identity = configuration.SectionGroups["Identity"];
 
-            if (one == null)
+            if (identity == null)
             {
-                one = new ConfigurationSectionGroup();
-                configuration.SectionGroups.Add("Identity", one);
+                identity = new ConfigurationSectionGroup();
+                configuration.SectionGroups.Add("Identity", identity);
             }
 
-            SessionConfigurationSection tow = one.Sections["Sessions"] as SessionConfigurationSection;
+            SessionConfigurationSection sessions = identity.Sections["Sessions"] as SessionConfigurationSection;
 
-            if (tow == null)
+            if (sessions == null)
             {
-                tow = new SessionConfigurationSection();
-                one.Sections.Add("Sessions", tow);
+                sessions = new SessionConfigurationSection();
+                identity.Sections.Add("Sessions", sessions);
             }
 
-            return tow;
+            return sessions;
         }
 
         #endregion

@@ -68,7 +68,7 @@ namespace Services {
 			//终止
 			workflowApp.Aborted = WorkflowAborted;
 			//等待输入
-			workflowApp.Idle = WorkflowIdel;
+			workflowApp.Idle = WorkflowIdle;
 			//完成
 			workflowApp.Completed = WorkflowCompleted;
 			workflowApp.SynchronizationContext = new Infrastructure.SynchronizationContext();
@@ -88,7 +88,7 @@ namespace Services {
 			return UnhandledExceptionAction.Cancel;
 		}
 
-		private static void WorkflowIdel(WorkflowApplicationIdleEventArgs e) {
+		private static void WorkflowIdle(WorkflowApplicationIdleEventArgs e) {
 		}
 
 		private static PersistableIdleAction WorkflowPersistableIdle(WorkflowApplicationIdleEventArgs e) {

@@ -106,9 +106,9 @@ namespace UI.Win.Folders.Selectors
                 {
                     return;
                 }
-                foreach (General gactual in value)
+                foreach (General entity in value)
                 {
-                    Show(gactual);
+                    Show(entity);
                 }
             }
         }

@@ -479,9 +479,9 @@ namespace UI.Win.Folders.Selectors
             if (e.Button == MouseButtons.Right)
             {
                 ListViewItem item = lvwData.HitTest(e.X, e.Y).Item;
-                bool bitem = item == null || item.Tag == null;
+                bool noRow = item == null || item.Tag == null;
                 INode n = _INode;
-                if (!bitem && item.Tag.GetType() == this._INode.GetType())
+                if (!noRow && item.Tag.GetType() == this._INode.GetType())
                 {
                     n = (INode)item.Tag;
                 }
@@ -490,7 +490,7 @@ namespace UI.Win.Folders.Selectors
                 // click is on empty space, an entry without a Tag, or an organization.
                 ContextMenu contentMenu = ((Path)n).ContextMenu;
                 System.Entity.Organization.General tag = new System.Entity.Organization.General();
-                if (!bitem) // 如果非默认列表
+                if (!noRow) // 如果非默认列表
                 {
                     // Visibility changes stay on the node's menu and carry over to later
                     // right-clicks.

@@ -167,24 +167,24 @@ namespace UI.Win.Folders.Selectors
                     // exist, so a different field list needs the columns cleared first.
                     return;
                 }
-                foreach (System.Entity.General.FieldEntry fie in value)
+                foreach (System.Entity.General.FieldEntry field in value)
                 {
-                    ColumnHeader clmcodeName = new ColumnHeader();
-                    clmcodeName.Text = fie.Name;
-                    clmcodeName.Name = fie.ID;
+                    ColumnHeader column = new ColumnHeader();
+                    column.Text = field.Name;
+                    column.Name = field.ID;
                     // Field widths are divided by 13 with integer division, so a width of 1300
                     // gives a 100-pixel column and any width under 13 gives 0, which hides the
                     // column just like an invisible field.
-                    clmcodeName.Width = fie.Width / 13;
-                    if (!fie.Visible)
+                    column.Width = field.Width / 13;
+                    if (!field.Visible)
                     {
-                        clmcodeName.Width = 0;
+                        column.Width = 0;
                     }
-                    if (fie.Type == "N")
+                    if (field.Type == "N")
                     {
-                        clmcodeName.TextAlign = HorizontalAlignment.Right;
+                        column.TextAlign = HorizontalAlignment.Right;
                     }
-                    lvwData.Columns.Add(clmcodeName);
+                    lvwData.Columns.Add(column);
                 }
 			}
 		}

@@ -367,15 +367,15 @@ namespace UI.Win.Folders.Selectors
                 ListViewItem lvi = lvwData.HitTest(e.X, e.Y).Item;
                 // Clicking empty space, or a row without a Tag, shows the current node's menu
                 // without per-row changes.
-                bool SelftGrouping = (lvi == null || lvi.Tag == null);
+                bool noRow = (lvi == null || lvi.Tag == null);
                 INode node = _INode;
-                if(!SelftGrouping)
+                if(!noRow)
                     if (lvi.Tag.GetType() == _INode.GetType())
                         node = lvi.Tag as INode;
                 // The chosen node is expected to be a Path, which supplies the menu.
                 ContextMenu contextMenu = (node as Path).ContextMenu;
                 System.Entity.Repertory.General entity = new General();
-                if (!SelftGrouping)
+                if (!noRow)
                 {
                     foreach (MenuItem v in contextMenu.MenuItems)
                     {
