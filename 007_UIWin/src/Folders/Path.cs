@@ -522,7 +522,7 @@ namespace UI.Win.Folders
         protected void ShowEntity(System.Entity.General entity)
         {
             if (entity == null || this.Panel == null) return;
-            if (entity.Dirty == -1 && !entity.Grouping)
+            if (entity.Dirty == System.Entity.Dirty.New && !entity.Grouping)
             {
                 // A record from the list carries only its list's columns (a document only its
                 // header): it is read whole (with its rows, as a stored record) before its editor

@@ -202,7 +202,7 @@ namespace UI.Win.Forms
             btnAction.Visible = false;
             // A Dirty value of -1 marks an unsaved record. The caption gets the new prefix, and
             // the early return leaves the statistics and action menu hidden.
-            if (_Current.Dirty == -1)
+            if (_Current.Dirty == System.Entity.Dirty.New)
             {
                 lblCaption.Text = "新建 - " + lblCaption.Text;
                 return;

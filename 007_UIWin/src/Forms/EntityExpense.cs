@@ -176,7 +176,7 @@ namespace UI.Win.Forms
             this.btnAction.Visible = false;
             // Dirty == -1 marks an entity not yet saved. It gets the "new" caption and returns
             // early, so the statistics and the action menu stay hidden.
-            if (_Current.Dirty == -1)
+            if (_Current.Dirty == System.Entity.Dirty.New)
             {
                 lblCaption.Text = "新建 - " + lblCaption.Text;
                 return;

@@ -143,7 +143,7 @@ namespace UI.Win.Forms
             this.btnAction.Visible = false;
             // An entity Dirty value of -1 marks a record not yet stored; any other value is
             // treated as an edit.
-            if (this._Current.Dirty == -1)
+            if (this._Current.Dirty == System.Entity.Dirty.New)
             {
                 this.lblCaption.Text = "新建 - " + this.lblCaption.Text;
             }

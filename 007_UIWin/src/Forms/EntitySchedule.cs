@@ -179,7 +179,7 @@ namespace UI.Win.Forms
 			btnAction.Visible = false;
 			// An entity Dirty of -1 marks an unsaved new entry. The related-actions menu (log,
 			// visibility) shows only for existing entries.
-			if (this._Current.Dirty == -1)
+			if (this._Current.Dirty == System.Entity.Dirty.New)
 			{ lblCaption.Text = "新建 - " + lblCaption.Text; }
 			else
 			{

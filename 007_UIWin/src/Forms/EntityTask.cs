@@ -169,7 +169,7 @@ namespace UI.Win.Forms
             btnAction.Visible = false;
             // Dirty -1 is a task not saved yet: the related actions (log, visibility) are for
             // stored tasks only.
-            if (this._Current.Dirty == -1)
+            if (this._Current.Dirty == System.Entity.Dirty.New)
             { lblCaption.Text = "新建 - " + lblCaption.Text; }
             else
             {

@@ -136,7 +136,7 @@ namespace UI.Win.Forms
             {
                 // A Dirty value of -1 is treated as a voucher never saved. Its action menu and
                 // approve button stay hidden until it has been saved.
-                if (_Current.Dirty == -1)
+                if (_Current.Dirty == System.Entity.Dirty.New)
                 {
                     lblCaption.Text = "新建 - " + lblCaption.Text;
                     btnAction.Visible = false;

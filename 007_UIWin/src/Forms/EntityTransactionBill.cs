@@ -117,7 +117,7 @@ namespace UI.Win.Forms
             {
                 // A Dirty value of -1 is shown as a new bill. The related-action and posting
                 // buttons stay hidden until it has been saved.
-                if (_Current.Dirty == -1)
+                if (_Current.Dirty == System.Entity.Dirty.New)
                 {
                     lblCaption.Text = "新建 - " + lblCaption.Text;
 

@@ -119,7 +119,7 @@ namespace UI.Win.Forms
             {
                 // Dirty == -1 marks a document never saved. It has no related actions and cannot
                 // be approved before its first save.
-                if (_Current.Dirty == -1) //新建
+                if (_Current.Dirty == System.Entity.Dirty.New) //新建
                 {
                     this.lblCaption.Text = "新建 - " + this.lblCaption.Text;
 

@@ -115,7 +115,7 @@ namespace UI.Win.Forms
             {
                 // Dirty == -1 marks a document never saved. It has no related actions and cannot
                 // be approved before its first save.
-                if (_Current.Dirty == -1) //新建
+                if (_Current.Dirty == System.Entity.Dirty.New) //新建
                 {
                     this.lblCaption.Text = "新建 - " + this.lblCaption.Text;
 
@@ -234,7 +234,7 @@ namespace UI.Win.Forms
             {
                 // A saved document handed over by a list carries only its header; it is read
                 // again with its rows before it is shown.
-                if (value != null && value.Dirty != -1 && !string.IsNullOrEmpty(value.ID) && (value.List == null || value.List.Count == 0))
+                if (value != null && value.Dirty != System.Entity.Dirty.New && !string.IsNullOrEmpty(value.ID) && (value.List == null || value.List.Count == 0))
                 {
                     value = Reload(value);
                 }
@@ -902,7 +902,7 @@ namespace UI.Win.Forms
                     if (Execute != null) Execute(context);
 
                     // The document now exists: a later save is an update, and it may be approved.
-                    if (_Current.Dirty == -1) _Current.Dirty = 0;
+                    if (_Current.Dirty == System.Entity.Dirty.New) _Current.Dirty = 0;
                     _Dirty = false;
                     _Original = _Current.Copy();
                 }

@@ -37,7 +37,7 @@ namespace UI.Win.Forms.Panels.Company
                 this.cboCurrency.Text = _Entity.Currency.Name;
                 // Currency stays editable only while Dirty is -1 or all four balances AR, AP, AFC
                 // and PTS are zero.
-                this.cboCurrency.Enabled = (_Entity.Dirty == -1 || (_Entity.AR == 0 && _Entity.AP == 0 && _Entity.AFC == 0 && _Entity.PTS == 0));
+                this.cboCurrency.Enabled = (_Entity.Dirty == System.Entity.Dirty.New || (_Entity.AR == 0 && _Entity.AP == 0 && _Entity.AFC == 0 && _Entity.PTS == 0));
                 this.txtAR_MAX.Text = _Entity.AR_MAX.ToString();
                 this.txtAP_MAX.Text = _Entity.AP_MAX.ToString();
                 this.txtAFC_MAX.Text = _Entity.AFC_MAX.ToString();
