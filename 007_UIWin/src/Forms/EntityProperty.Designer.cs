@@ -144,7 +144,7 @@ namespace UI.Win.Forms {
             this.grdList.BackColor = System.Drawing.SystemColors.Window;
             this.grdList.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.grdList.FullRowSelect = true;
-            this.grdList.GridLines = UI.Win.Controls.XPTable.Models.GridLines.Horizontal;
+            this.grdList.GridLines = UI.Win.Controls.XPTable.Models.GridLines.Rows;
             this.grdList.HeaderFont = new System.Drawing.Font("SimSun", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.grdList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
             this.grdList.Location = new System.Drawing.Point(3, 33);

@@ -616,14 +616,14 @@ namespace UI.Win.Forms
             grdList.MouseUp += new MouseEventHandler(GrdList_MouseUp);
             grdList.KeyUp += new KeyEventHandler(GrdList_KeyUp);
 
-            grdList.SelectionStyle = SelectionStyle.BrataVel;
+            grdList.SelectionStyle = SelectionStyle.ListView;
             grdList.FullRowSelect = true;
             grdList.MultiSelect = true;
             grdList.HeaderRenderer = new FlatHeaderRenderer();
             grdList.HeaderRenderer.BackColor = Color.AliceBlue;
             // Cells enter edit mode on Return, or through the CellClick and KeyDown handlers
             // below.
-            grdList.EditStartAction = EditStartAction.CustomKeyStroke;
+            grdList.EditStartAction = EditStartAction.CustomKey;
             grdList.CustomEditKey = Keys.Return;
             grdList.SelectionBackColor = SystemColors.Info;
             grdList.SelectionForeColor = SystemColors.HotTrack;

@@ -12,9 +12,7 @@ namespace UI.Win.Controls.XPTable.Editors
         DoubleClick,
         SingleClick,
         /// <summary>The table's CustomEditKey opens the focused cell.</summary>
-        CustomKey,
-        /// <summary>CustomEditKey opens the focused cell, and typing a character opens it with that character.</summary>
-        CustomKeyStroke
+        CustomKey
     }
 
     public enum DropDownStyle
@@ -39,16 +37,6 @@ namespace UI.Win.Controls.XPTable.Editors
         internal abstract void Load(Cell cell);
 
         internal abstract void Save(Cell cell);
-
-        /// <summary>A character typed on the table that opened the editor replaces the editor's text.</summary>
-        internal virtual void TypeChar(char c)
-        {
-            if (Control is TextBoxBase box)
-            {
-                box.Text = c.ToString();
-                box.SelectionStart = box.Text.Length;
-            }
-        }
     }
 
     /// <summary>Edits Cell.Text in a text box.</summary>
@@ -142,13 +130,6 @@ namespace UI.Win.Controls.XPTable.Editors
         {
             if (combo.DropDownStyle == ComboBoxStyle.DropDownList && combo.SelectedIndex < 0) return;
             cell.Text = combo.Text;
-        }
-
-        internal override void TypeChar(char c)
-        {
-            if (combo.DropDownStyle == ComboBoxStyle.DropDownList) return;
-            combo.Text = c.ToString();
-            combo.SelectionStart = combo.Text.Length;
         }
     }
 }

@@ -8,20 +8,19 @@ namespace UI.Win.Controls.XPTable.Models
         Right
     }
 
-    /// <summary>How selected rows are drawn. All three highlight the selected rows; BrataVel is a name this code base adds.</summary>
+    /// <summary>How selected rows are drawn. Both highlight the selected rows.</summary>
     public enum SelectionStyle
     {
         ListView,
-        Grid,
-        BrataVel
+        Grid
     }
 
-    /// <summary>Which grid lines are drawn. Horizontal is this code base's name for row lines.</summary>
+    /// <summary>Which grid lines are drawn.</summary>
     public enum GridLines
     {
         None,
         Columns,
-        Horizontal
+        Rows
     }
 
     /// <summary>A cell position: row index and column index (both -1 when there is none).</summary>

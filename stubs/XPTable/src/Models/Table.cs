@@ -178,7 +178,7 @@ namespace UI.Win.Controls.XPTable.Models
             {
                 gridLines = value;
                 grid.CellBorderStyle = value == GridLines.Columns ? DataGridViewCellBorderStyle.SingleVertical
-                    : value == GridLines.Horizontal ? DataGridViewCellBorderStyle.SingleHorizontal
+                    : value == GridLines.Rows ? DataGridViewCellBorderStyle.SingleHorizontal
                     : DataGridViewCellBorderStyle.None;
             }
         }
@@ -766,7 +766,7 @@ namespace UI.Win.Controls.XPTable.Models
                 }
                 return false;
             }
-            if ((EditStartAction == EditStartAction.CustomKey || EditStartAction == EditStartAction.CustomKeyStroke) &&
+            if (EditStartAction == EditStartAction.CustomKey &&
                 keyData == CustomEditKey)
             {
                 EditCell(FocusedCell);
@@ -794,15 +794,6 @@ namespace UI.Win.Controls.XPTable.Models
         private void Grid_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (char.IsControl(e.KeyChar)) return;
-            if (!IsEditing && EditStartAction == EditStartAction.CustomKeyStroke)
-            {
-                EditCell(FocusedCell);
-            }
-            if (IsEditing)
-            {
-                editor.TypeChar(e.KeyChar);
-                e.Handled = true;
-            }
             OnKeyPress(e);
         }
         #endregion
