@@ -12,7 +12,7 @@ using F = UI.Win.Folders;
 namespace UITests
 {
     /// <summary>
-    /// Master-data editors (jobs 5-15) as a user meets them in the Explorer: 新建 in the folder's
+    /// Master-data editors as a user meets them in the Explorer: 新建 in the folder's
     /// selector opens the editor, its fields are typed, 保存 saves and closes it; the record is
     /// searched in the selector and opened again through the selector's ShowEntity, its values
     /// read back, and it is deleted through the folder.
@@ -28,19 +28,19 @@ namespace UITests
         }
 
         [Fact]
-        public void Job05OrganizationWithItsTermIsCreatedSavedReopenedAndDeleted()
+        public void OrganizationWithItsTermIsCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisOrganization>("部门", new Dictionary<string, string> { { "_pgTerm.txtAR_MAX", "100" }, { "_pgTerm.txtInventory_MAX", "50" } });
         }
 
         [Fact]
-        public void Job06EmployeeIsCreatedSavedReopenedAndDeleted()
+        public void EmployeeIsCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisEmployee>("职员", new Dictionary<string, string> { { "txtCode", "E01" }, { "cboSex", "男" }, { "txtPhone", "555" }, { "_pgTerm.txtAR_MAX", "30" } });
         }
 
         [Fact]
-        public void Job06AnEmployeeWithoutANameIsRefusedWithTheEditorsMessage()
+        public void AnEmployeeWithoutANameIsRefusedWithTheEditorsMessage()
         {
             Editor editor = app.Create<F.EntityBasisEmployee>();
             editor.Type("txtName", "x");
@@ -54,7 +54,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job07UserWithDataScopeIsCreatedSavedReopenedAndDeleted()
+        public void UserWithDataScopeIsCreatedSavedReopenedAndDeleted()
         {
             string login = Unique("u");
             Editor reopened = RoundTrip<F.EntityBasisUser>("用户", new Dictionary<string, string> { { "txtUserName", login }, { "txtPassword", "pw" } },
@@ -66,13 +66,13 @@ namespace UITests
         }
 
         [Fact]
-        public void Job08CompanyWithItsTermIsCreatedSavedReopenedAndDeleted()
+        public void CompanyWithItsTermIsCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisCompany>("客户", new Dictionary<string, string> { { "txtCode", "C01" }, { "txtPhone", "555" }, { "_pgTerm.txtAR_MAX", "100" }, { "_pgTerm.txtTLP", "30" } });
         }
 
         [Fact]
-        public void Job09ItemWithPriceAndWebPanelsAndItsBrandColourAndSizeAreCreatedSavedReopenedAndDeleted()
+        public void ItemWithPriceAndWebPanelsAndItsBrandColourAndSizeAreCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisItem>("产品", new Dictionary<string, string> { { "txtCode", "I01" }, { "txtSpec", "10kg" }, { "_pgPrice.txtPrice", "9.5" }, { "_pgWeb.txtPriceForWebMember", "8" } });
             RoundTrip<F.EntityBasisItemBrand>("品牌", new Dictionary<string, string> { { "txtCode", "B1" } });
@@ -81,7 +81,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job09AnItemsFractionalPriceGivesItsGrossUnderACommaCulture()
+        public void AnItemsFractionalPriceGivesItsGrossUnderACommaCulture()
         {
             string name = Unique("产品");
             Editor editor = app.Create<F.EntityBasisItem>();
@@ -108,7 +108,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job09ABrandFolderFoundFromTheTopFolderIsSelectedWithoutOfferingOK()
+        public void ABrandFolderFoundFromTheTopFolderIsSelectedWithoutOfferingOK()
         {
             // a brand folder inside another, searched from the top folder: its row has neither a
             // record nor a folder behind it
@@ -139,19 +139,19 @@ namespace UITests
         }
 
         [Fact]
-        public void Job10WarehouseWithItsTermIsCreatedSavedReopenedAndDeleted()
+        public void WarehouseWithItsTermIsCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisWarehouse>("仓库", new Dictionary<string, string> { { "_pgTerm.txtInventory_MAX", "500" } });
         }
 
         [Fact]
-        public void Job11CurrencyIsCreatedSavedReopenedAndDeleted()
+        public void CurrencyIsCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisCurrency>("货币", new Dictionary<string, string> { { "txtCode", "UIT" }, { "txtSymbol", "¤" }, { "txtExchangeRate", "6.5" } });
         }
 
         [Fact]
-        public void Job12ChartOfAccountsAccountAndExpenseItemAreCreatedSavedReopenedAndDeleted()
+        public void ChartOfAccountsAccountAndExpenseItemAreCreatedSavedReopenedAndDeleted()
         {
             RoundTrip<F.EntityBasisChartOfAccount>("科目", new Dictionary<string, string> { { "txtCode", "9" + Unique("").Substring(0, 5) } });
             RoundTrip<F.EntityBasisAccount>("账户", new Dictionary<string, string> { { "txtBank", "工行" }, { "txtNo", "6222" } });
@@ -159,7 +159,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job13MallIsCreatedSavedReopenedAndDeleted()
+        public void MallIsCreatedSavedReopenedAndDeleted()
         {
             // a new mall takes its currency from the type's root record (人民币)
             Editor reopened = RoundTrip<F.EntityBasisMall>("商城", new Dictionary<string, string> { { "txtDatabase", "mall01" }, { "txtRegion", "SH" }, { "txtRegionName", "上海" },
@@ -170,7 +170,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job14ScheduleAndTaskAreCreatedSavedListedReopenedFromTheirSelectorsAndDeleted()
+        public void ScheduleAndTaskAreCreatedSavedListedReopenedFromTheirSelectorsAndDeleted()
         {
             // OA → 日程: the folder's menu 新建日程 opens the schedule editor on a new entry
             F.Path folder = app.Select<F.OASchedule>();
@@ -196,7 +196,7 @@ namespace UITests
         }
 
         [Fact]
-        public void Job15CustomPropertiesAreSavedFromARecordsContextMenuAndShownAgainWhenReopened()
+        public void CustomPropertiesAreSavedFromARecordsContextMenuAndShownAgainWhenReopened()
         {
             // a currency (its own handler answers the dialog's Update) and an item size (the root does)
             Properties<F.EntityBasisCurrency>(Unique("货币"), new Dictionary<string, string> { { "txtCode", "UIT" }, { "txtSymbol", "¤" } });
