@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts PostgreSQL 15, creates the database "erp" with the schema of 001_SystemEntity/Database (anew when
+# Starts PostgreSQL 15, creates the database "erp" with the schema of System.Entity/Database (anew when
 # called with "fresh"), and starts the SQL Server stand-in (stubs/SqlServer) on 127.0.0.1:1433.
 # Sourced by the other scripts, after setup.sh.
 if ! command -v pg_ctlcluster >/dev/null; then
@@ -15,7 +15,7 @@ if [ "${1:-}" = fresh ]; then
 fi
 if ! su postgres -c "psql -lqt" | cut -d'|' -f1 | grep -qw erp; then
     su postgres -c "createdb erp"
-    for f in stubs/SqlServer/helpers.sql 001_SystemEntity/Database/schema.sql 001_SystemEntity/Database/report.sql 001_SystemEntity/Database/seed.sql; do
+    for f in stubs/SqlServer/helpers.sql System.Entity/Database/schema.sql System.Entity/Database/report.sql System.Entity/Database/seed.sql; do
         psql_erp "-d erp -f $ROOT/$f"
     done
 fi

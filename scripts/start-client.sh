@@ -5,5 +5,5 @@
 source "$(dirname "${BASH_SOURCE[0]}")/setup.sh"
 cd "$ROOT"
 source scripts/database.sh
-dotnet build 007_UIWin/UI.Win.csproj -v q -nologo
-exec mono 007_UIWin/bin/Debug/UI.Win.exe
+dotnet build UI.Win/UI.Win.csproj -v q -nologo
+exec mono UI.Win/bin/Debug/UI.Win.exe

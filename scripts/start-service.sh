@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
-# Starts the service host (WCF, basic HTTP, on the address in 006_Services/Host/App.config), after
+# Starts the service host (WCF, basic HTTP, on the address in Services/Host/App.config), after
 # PostgreSQL and the SQL Server stand-in; runs until stopped.
 source "$(dirname "${BASH_SOURCE[0]}")/setup.sh"
 cd "$ROOT"
 source scripts/database.sh
-dotnet build 006_Services/Host/Host.csproj -v q -nologo
-exec mono 006_Services/Host/bin/Debug/Services.Host.exe
+dotnet build Services/Host/Host.csproj -v q -nologo
+exec mono Services/Host/bin/Debug/Services.Host.exe

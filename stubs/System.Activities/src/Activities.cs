@@ -1,5 +1,5 @@
 // Stand-in for the .NET Framework workflow runtime (System.Activities), which Mono lacks:
-// only the members that 005_Workflows and 006_Services call. An activity runs at once over its workflow's
+// only the members that Workflows and Services call. An activity runs at once over its workflow's
 // arguments (one dictionary by name): an activity written in code overrides Execute; one built from XAML
 // (an x:Class activity such as Workflows.Workflow) runs the body its XAML sets as its Implementation.
 using System;
