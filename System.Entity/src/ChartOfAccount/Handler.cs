@@ -548,7 +548,7 @@ namespace System.Entity.ChartOfAccount
 
         protected bool Save(System.Data.SqlClient.SqlConnection connection, System.Entity.ChartOfAccount.General entity, System.Data.SqlClient.SqlTransaction transaction = null)
         {
-            bool open = false;
+            bool ownsTransaction = false;
             try
             {
                 // This method owns the transaction only when it starts one itself. Only then does
@@ -557,7 +557,7 @@ namespace System.Entity.ChartOfAccount
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    open = true;
+                    ownsTransaction = true;
                 }
                 // The base record is written before the account details, inside the same
                 // transaction.
@@ -574,12 +574,12 @@ namespace System.Entity.ChartOfAccount
 
                 pSave.Parameters.Add("@dc", System.Data.SqlDbType.Int).Value = entity.DC;
                 pSave.ExecuteNonQuery();
-                if (transaction != null && open) transaction.Commit();
+                if (transaction != null && ownsTransaction) transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (transaction != null && open) transaction.Rollback();
+                if (transaction != null && ownsTransaction) transaction.Rollback();
                 throw ex;
             }
         }

@@ -938,11 +938,11 @@ namespace System.Entity.Company
         /// <returns></returns>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool isowner = false;
+            bool ownsTransaction = false;
             try
             {
                 //开启事务处理
-                if (transaction == null) { transaction = connection.BeginTransaction(); isowner = true; }
+                if (transaction == null) { transaction = connection.BeginTransaction(); ownsTransaction = true; }
                 // The base record must be saved first, in the same transaction, so both parts
                 // commit or fail together.
                 if (!base.Save(connection, (System.Entity.General)entity, transaction)) { return false; }
@@ -1003,13 +1003,13 @@ namespace System.Entity.Company
 
                 command.ExecuteNonQuery();
                 // Single & evaluates both sides. The outcome is the same as &&.
-                if (transaction != null & isowner) { transaction.Commit(); }
+                if (transaction != null & ownsTransaction) { transaction.Commit(); }
                 return true;
             }
             catch (System.Exception ex)
             {
                 // The error is rethrown after rollback, so callers such as OnSave report it.
-                if (transaction != null & isowner) { transaction.Rollback(); }
+                if (transaction != null & ownsTransaction) { transaction.Rollback(); }
                 throw ex;
             }
         }

@@ -588,7 +588,7 @@ namespace System.Entity.Currency
         /// <returns>true/false</returns>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool trans = false;
+            bool ownsTransaction = false;
             try
             {
                 // A transaction is opened only when the caller supplies none, and it is committed
@@ -597,7 +597,7 @@ namespace System.Entity.Currency
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    trans = true;
+                    ownsTransaction = true;
                 }
                 // If the base save fails, the method returns false without committing or rolling
                 // back the transaction it opened here.
@@ -614,10 +614,10 @@ namespace System.Entity.Currency
                 cmd.Parameters.Add("@exchangeRate", SqlDbType.Decimal).Value = entity.ExchangeRate;
                 cmd.Parameters.Add("@Local", SqlDbType.Bit).Value = entity.Local;
                 cmd.ExecuteNonQuery();
-                if (transaction != null && trans) transaction.Commit();
+                if (transaction != null && ownsTransaction) transaction.Commit();
                 return true;
             }
-            catch (System.Exception ex) { if (transaction != null && trans) transaction.Rollback(); throw ex; }
+            catch (System.Exception ex) { if (transaction != null && ownsTransaction) transaction.Rollback(); throw ex; }
         }
         #endregion
     }

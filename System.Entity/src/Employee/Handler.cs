@@ -519,13 +519,13 @@ namespace System.Entity.Employee
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool owner = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    owner = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, entity, transaction)) return false;
 
@@ -561,12 +561,12 @@ namespace System.Entity.Employee
                 command.Parameters.Add("@rp_max", SqlDbType.Decimal).Value = entity.RP_MAX;
                 command.ExecuteNonQuery();
 
-                if (owner) transaction.Commit();
+                if (ownsTransaction) transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (owner) transaction.Rollback();
+                if (ownsTransaction) transaction.Rollback();
                 throw ex;
             }
         }

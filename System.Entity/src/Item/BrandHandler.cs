@@ -630,7 +630,7 @@ namespace System.Entity.Item
 
         public bool Save(SqlConnection connection, Brand entity, SqlTransaction transaction = null)
         {
-            bool selfCreated = false;
+            bool ownsTransaction = false;
             try
             {
                 // A transaction is started here only when the caller passes none. It is committed
@@ -639,7 +639,7 @@ namespace System.Entity.Item
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    selfCreated = true;
+                    ownsTransaction = true;
                 }
 
                 // The base save and the brand update share one transaction, so a failure in either
@@ -656,7 +656,7 @@ namespace System.Entity.Item
                 command.Parameters.Add("@code", SqlDbType.NVarChar, 100).Value = entity.Code;
                 command.ExecuteNonQuery();
 
-                if (selfCreated && transaction != null)
+                if (ownsTransaction && transaction != null)
                 {
                     transaction.Commit();
                 }
@@ -664,7 +664,7 @@ namespace System.Entity.Item
             }
             catch (Exception exception)
             {
-                if (selfCreated && transaction != null)
+                if (ownsTransaction && transaction != null)
                 {
                     transaction.Rollback();
                 }

@@ -591,13 +591,13 @@ namespace System.Entity.Item
         /// </summary>
         public bool Save(SqlConnection connection, Color entity, SqlTransaction transaction=null)
         {
-            bool createdTransaction = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    createdTransaction = true;
+                    ownsTransaction = true;
                 }
                 // The base record is written first, in the same transaction, so the colour row is
                 // never stored without it.
@@ -613,14 +613,14 @@ namespace System.Entity.Item
                 command.Parameters.Add("@code", System.Data.SqlDbType.NVarChar, 100).Value = entity.Code;
                 command.ExecuteNonQuery();
 
-                if (transaction != null && createdTransaction) transaction.Commit();
+                if (transaction != null && ownsTransaction) transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
                 // Only a transaction opened here is rolled back, and the caller's own transaction
                 // is left for the caller to handle.
-                if (transaction != null && createdTransaction) transaction.Rollback();
+                if (transaction != null && ownsTransaction) transaction.Rollback();
                 throw ex;
             }
         }

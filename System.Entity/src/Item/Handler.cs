@@ -967,15 +967,15 @@ namespace System.Entity.Item
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool flag = false;
+            bool ownsTransaction = false;
             try
             {
-                // flag records ownership of the transaction. It starts as false, so this test
-                // reduces to whether a transaction was passed in.
-                if ((transaction == null) && !flag)
+                // ownsTransaction records ownership of the transaction. It starts as false, so
+                // this test reduces to whether a transaction was passed in.
+                if ((transaction == null) && !ownsTransaction)
                 {
                     transaction = connection.BeginTransaction();
-                    flag = true;
+                    ownsTransaction = true;
                 }
                 // A base save that returns false exits without a commit or rollback here. An owned
                 // transaction is then left open, and the caller never sees it.
@@ -1086,7 +1086,7 @@ namespace System.Entity.Item
                     command.ExecuteNonQuery();
                 }
                 // Commit only runs for a transaction opened by this call.
-                if ((transaction != null) & flag)
+                if ((transaction != null) & ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -1094,7 +1094,7 @@ namespace System.Entity.Item
             }
             catch (Exception exception)
             {
-                if ((transaction != null) & flag)
+                if ((transaction != null) & ownsTransaction)
                 {
                     transaction.Rollback();
                 }

@@ -611,7 +611,7 @@ namespace System.Entity.Item
 
         public bool Save(SqlConnection connection, Size entity, SqlTransaction transaction = null)
         {
-            bool newTransaction = false;
+            bool ownsTransaction = false;
             try
             {
                 // The method opens and commits its own transaction only when the caller passes
@@ -620,7 +620,7 @@ namespace System.Entity.Item
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    newTransaction = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, entity, transaction))
                 {
@@ -637,7 +637,7 @@ namespace System.Entity.Item
                 command.ExecuteNonQuery();
                 // The non-short-circuit & evaluates both sides. The result is the same as && here
                 // because both operands are plain booleans.
-                if (transaction != null & newTransaction)
+                if (transaction != null & ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -646,7 +646,7 @@ namespace System.Entity.Item
             catch (Exception ex)
             {
                 // Rollback happens only for a transaction this method began.
-                if (transaction != null & newTransaction)
+                if (transaction != null & ownsTransaction)
                 {
                     transaction.Rollback();
                 }

@@ -325,7 +325,7 @@ namespace System.Entity.Mall
 
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool flag = false;
+            bool ownsTransaction = false;
             try
             {
                 // The flag records that this call owns the transaction, so only an owned
@@ -334,7 +334,7 @@ namespace System.Entity.Mall
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    flag = true;
+                    ownsTransaction = true;
                 }
                 // Base columns are written first in the same transaction, so the mall row and the
                 // base row commit together.
@@ -358,7 +358,7 @@ namespace System.Entity.Mall
                 cmd.Parameters.Add("@language", SqlDbType.NVarChar, 38).Value = entity.Language;
                 cmd.Parameters.Add("@languagename", SqlDbType.NVarChar, 100).Value = entity.LanguageName;
                 cmd.ExecuteNonQuery();
-                if ((transaction != null) && (flag))
+                if ((transaction != null) && (ownsTransaction))
                 {
                     transaction.Commit();
                 }
@@ -368,7 +368,7 @@ namespace System.Entity.Mall
             {
                 // A rollback happens only for a transaction this call began, and the exception is
                 // then rethrown to the caller.
-                if ((transaction != null) && (flag))
+                if ((transaction != null) && (ownsTransaction))
                 {
                     transaction.Rollback();
                 }

@@ -637,13 +637,13 @@ namespace System.Entity.Organization
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool isRaiseTransaction = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    isRaiseTransaction = true;
+                    ownsTransaction = true;
                 }
 
                 // Base fields are written first, inside the same transaction as the organization
@@ -672,7 +672,7 @@ namespace System.Entity.Organization
                 command.Parameters.Add("@manager", SqlDbType.NVarChar, 38).Value = entity.Manager.ID;
                 command.ExecuteNonQuery();
 
-                if ((transaction != null) & isRaiseTransaction)
+                if ((transaction != null) & ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -680,7 +680,7 @@ namespace System.Entity.Organization
             }
             catch (Exception ex)
             {
-                if ((transaction != null) & isRaiseTransaction)
+                if ((transaction != null) & ownsTransaction)
                 {
                     transaction.Rollback();
                 }

@@ -582,15 +582,15 @@ namespace System.Entity.Schedule
         /// </summary>
         public bool Save(SqlConnection connection, Entity.Schedule.General entity, SqlTransaction transaction =null)
         {
-            bool run = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
-                    // A transaction is opened here only when none was given. The run flag marks
-                    // that this method must also end it.
+                    // A transaction is opened here only when none was given. The ownsTransaction
+                    // flag marks that this method must also end it.
                     transaction = connection.BeginTransaction();
-                    run = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, (Entity.General)entity, transaction))
                 {
@@ -614,7 +614,7 @@ namespace System.Entity.Schedule
 
                 command.ExecuteNonQuery();
 
-                if (transaction != null && run)
+                if (transaction != null && ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -623,7 +623,7 @@ namespace System.Entity.Schedule
             }
             catch (Exception ex)
             {
-                if (transaction != null && run)
+                if (transaction != null && ownsTransaction)
                 {
                     // Only a transaction started by this method is rolled back. A caller-owned one
                     // is left for the caller to handle.

@@ -513,7 +513,7 @@ namespace System.Entity.Task
         }
         public bool Save(SqlConnection connection, Task.General entity, SqlTransaction transaction = null)
         {
-            bool createdTransaction = false;
+            bool ownsTransaction = false;
             try
             {
                 // The method opens its own transaction only when none is passed in, and only then
@@ -522,7 +522,7 @@ namespace System.Entity.Task
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    createdTransaction = true;
+                    ownsTransaction = true;
                 }
 
                 // Returning false here skips both commit and rollback, so a transaction created in
@@ -548,14 +548,14 @@ namespace System.Entity.Task
                 command.Parameters.Add("@Checked", SqlDbType.Bit).Value = entity.Checked;
                 command.ExecuteNonQuery();
 
-                if (transaction != null & createdTransaction) { transaction.Commit(); }
+                if (transaction != null & ownsTransaction) { transaction.Commit(); }
                 return true;
             }
             catch (Exception ex)
             {
                 // The rollback undoes the base save and the task update together, then the
                 // exception is raised again for OnSave to report as Failed.
-                if (transaction != null & createdTransaction) { transaction.Rollback(); }
+                if (transaction != null & ownsTransaction) { transaction.Rollback(); }
                 throw ex;
             }
         }

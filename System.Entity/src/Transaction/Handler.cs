@@ -459,7 +459,7 @@ namespace System.Entity.Transaction
         }
         protected bool Save(System.Data.SqlClient.SqlConnection connection, General entity, System.Data.SqlClient.SqlTransaction transaction = null)
         {
-            bool flag = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
@@ -468,14 +468,14 @@ namespace System.Entity.Transaction
                     // rewrites run in one local transaction, so a failure in any step undoes them
                     // all.
                     transaction = connection.BeginTransaction();
-                    flag = true;
+                    ownsTransaction = true;
 
                 }
 
                 // Returning false here rolls back a locally begun transaction.
                 if (!base.Save(connection, entity, transaction))
                 {
-                    if (transaction != null & flag == true)
+                    if (transaction != null & ownsTransaction == true)
                     {
                         transaction.Rollback();
                     }
@@ -568,7 +568,7 @@ namespace System.Entity.Transaction
 
                 }
 
-                if (transaction != null & flag == true)
+                if (transaction != null & ownsTransaction == true)
                 {
                     transaction.Commit();
                 }
@@ -577,7 +577,7 @@ namespace System.Entity.Transaction
             }
             catch (Exception ex)
             {
-                if (transaction != null & flag == true)
+                if (transaction != null & ownsTransaction == true)
                 {
                     transaction.Rollback();
                 }

@@ -663,13 +663,13 @@ namespace System.Entity.User
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool owner = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    owner = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, entity, transaction)) return false;
 
@@ -690,12 +690,12 @@ namespace System.Entity.User
                 command.ExecuteNonQuery();
                 this.SaveRegistry(connection, entity.ID, entity.Registry, transaction);
 
-                if (owner) transaction.Commit();
+                if (ownsTransaction) transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (owner) transaction.Rollback();
+                if (ownsTransaction) transaction.Rollback();
                 throw ex;
             }
         }

@@ -546,7 +546,7 @@ namespace System.Entity.ChartOfAccount.Account
 
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool isNew = false;
+            bool ownsTransaction = false;
             try
             {
                 // A transaction is opened here only when the caller passes none. Commit and
@@ -555,7 +555,7 @@ namespace System.Entity.ChartOfAccount.Account
                 if (transaction == null)
                 {
                     transaction = (SqlTransaction)connection.BeginTransaction();
-                    isNew = true;
+                    ownsTransaction = true;
                 }
 
                 // The base record is written before the account details, and both writes use the
@@ -574,13 +574,13 @@ namespace System.Entity.ChartOfAccount.Account
                 command.Parameters.Add("@Currency", SqlDbType.NVarChar, 38).Value = entity.Currency.ID;
                 command.ExecuteNonQuery();
 
-                if (transaction != null && isNew == true)
+                if (transaction != null && ownsTransaction == true)
                     transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (transaction != null && isNew == true)
+                if (transaction != null && ownsTransaction == true)
                     transaction.Rollback();
                 throw ex;
             }

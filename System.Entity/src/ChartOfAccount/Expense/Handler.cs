@@ -649,13 +649,13 @@ namespace System.Entity.ChartOfAccount.Expense
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool flag = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    flag = true;
+                    ownsTransaction = true;
                 }
 
                 // If the base save returns false, the method returns early. A transaction it
@@ -676,7 +676,7 @@ namespace System.Entity.ChartOfAccount.Expense
 
                 command.ExecuteNonQuery();
 
-                if ((transaction != null) && flag)
+                if ((transaction != null) && ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -684,7 +684,7 @@ namespace System.Entity.ChartOfAccount.Expense
             }
             catch (Exception exception)
             {
-                if ((transaction != null) && flag)
+                if ((transaction != null) && ownsTransaction)
                 {
                     transaction.Rollback();
                 }

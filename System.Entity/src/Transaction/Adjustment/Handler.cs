@@ -582,10 +582,10 @@ namespace System.Entity.Transaction.Adjustment
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction=null)
         {
-            bool mark = false;
+            bool ownsTransaction = false;
             try
             {
-                if (transaction == null) { transaction = connection.BeginTransaction(); mark = true; }
+                if (transaction == null) { transaction = connection.BeginTransaction(); ownsTransaction = true; }
                 // The base save runs first, in the same transaction, so the header exists before
                 // the adjustment detail and lines refer to it.
                 if (!base.Save(connection, entity, transaction: transaction)) { return false; }
@@ -642,14 +642,14 @@ namespace System.Entity.Transaction.Adjustment
                     }
                 }
                 // Commit only happens for a transaction opened here.
-                if (transaction != null &&  mark) { transaction.Commit(); }
+                if (transaction != null &&  ownsTransaction) { transaction.Commit(); }
                 return true;
             }
             catch (Exception exc)
             {
                 // Roll back only a transaction opened here. A caller-supplied transaction is left
                 // for the caller to handle.
-                if (transaction != null && mark) { transaction.Rollback(); }
+                if (transaction != null && ownsTransaction) { transaction.Rollback(); }
                 throw exc;
             }
         }

@@ -612,13 +612,13 @@ namespace System.Entity.Transaction.Bill
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool commit = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    commit = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, entity, transaction))
                 {
@@ -696,13 +696,13 @@ namespace System.Entity.Transaction.Bill
                     }
                 }
 
-                if (transaction != null && commit)
+                if (transaction != null && ownsTransaction)
                     transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (transaction != null && commit)
+                if (transaction != null && ownsTransaction)
                     transaction.Rollback();
                 throw ex;
             }

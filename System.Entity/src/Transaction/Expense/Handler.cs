@@ -603,7 +603,7 @@ namespace System.Entity.Transaction.Expense
                 entity.AssignAccountName = String.Empty;
                 entity.AssignList.Clear();
             }
-            bool flag = false;
+            bool ownsTransaction = false;
             try
             {
                 // A transaction is started here only when the caller gave none. The flag records
@@ -612,7 +612,7 @@ namespace System.Entity.Transaction.Expense
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    flag = true;
+                    ownsTransaction = true;
                 }
                 // A false result from the base save returns without commit or rollback. An owned
                 // transaction is then left uncommitted.
@@ -678,12 +678,12 @@ namespace System.Entity.Transaction.Expense
                         cmd.ExecuteNonQuery();
                     }
                 }
-                if (transaction != null && flag) transaction.Commit();
+                if (transaction != null && ownsTransaction) transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (transaction != null && flag) transaction.Rollback();
+                if (transaction != null && ownsTransaction) transaction.Rollback();
                 throw ex;
             }
         }

@@ -815,13 +815,13 @@ namespace System.Entity.Transaction.Inventory
         //save
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool commit = false;
+            bool ownsTransaction = false;
             try
             {
                 // Opens and owns a transaction only when the caller passes none. A caller-supplied
                 // transaction is never committed or rolled back here, so the caller keeps control
                 // of the wider unit of work.
-                if (transaction == null) { transaction = connection.BeginTransaction(); commit = true; }
+                if (transaction == null) { transaction = connection.BeginTransaction(); ownsTransaction = true; }
                 // Returning false here skips both commit and rollback, so a transaction opened on
                 // the line above is left uncommitted.
                 if (!base.Save(connection, entity, transaction)) { return false; }
@@ -876,12 +876,12 @@ namespace System.Entity.Transaction.Inventory
 
                     }
                 }
-                if ((transaction != null) && commit) { transaction.Commit(); }
+                if ((transaction != null) && ownsTransaction) { transaction.Commit(); }
                 return true;
             }
             catch (Exception ex)
             {
-                if ((transaction != null) && commit) { transaction.Rollback(); }
+                if ((transaction != null) && ownsTransaction) { transaction.Rollback(); }
                 throw ex;
             }
         }

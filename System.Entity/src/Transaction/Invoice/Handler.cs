@@ -757,14 +757,14 @@ namespace System.Entity.Transaction.Invoice
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool istransaction = false;
+            bool ownsTransaction = false;
             try
             {
                 //未传入事务时，这里开启事务
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    istransaction = true;
+                    ownsTransaction = true;
                 }
                 // Returning false here leaves a transaction opened by this method neither
                 // committed nor rolled back.
@@ -825,7 +825,7 @@ namespace System.Entity.Transaction.Invoice
                     }
                 }
                 // Commits only when this method opened the transaction.
-                if (transaction != null & istransaction)
+                if (transaction != null & ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -833,7 +833,7 @@ namespace System.Entity.Transaction.Invoice
             }
             catch (Exception ex)
             {
-                if (transaction != null & istransaction)
+                if (transaction != null & ownsTransaction)
                 {
                     transaction.Rollback();
                 }

@@ -828,13 +828,13 @@ namespace System.Entity.Transaction.Order
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool commit = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    commit = true;
+                    ownsTransaction = true;
                 }
                 // A false result from the base save returns before any order data is written. A
                 // transaction opened here is then neither committed nor rolled back.
@@ -922,13 +922,13 @@ namespace System.Entity.Transaction.Order
 
                 }
 
-                if (transaction != null && commit)
+                if (transaction != null && ownsTransaction)
                     transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (transaction != null && commit)
+                if (transaction != null && ownsTransaction)
                     transaction.Rollback();
                 throw ex;
             }

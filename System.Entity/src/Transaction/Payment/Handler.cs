@@ -623,7 +623,7 @@ namespace System.Entity.Transaction.Payment
 
         public Boolean Save(System.Data.SqlClient.SqlConnection connection, General entity, System.Data.SqlClient.SqlTransaction transaction = null)
         {
-            Boolean b = false;
+            Boolean ownsTransaction = false;
             try
             {
                 // The method opens and commits its own transaction only when the caller did not
@@ -632,7 +632,7 @@ namespace System.Entity.Transaction.Payment
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    b = true;
+                    ownsTransaction = true;
                 }
 
                 // If the base save reports false, the method returns without committing. A
@@ -689,7 +689,7 @@ namespace System.Entity.Transaction.Payment
                     }
                 }
 
-                if (transaction != null && b == true)
+                if (transaction != null && ownsTransaction == true)
                     transaction.Commit();
                 return true;
             }
@@ -697,7 +697,7 @@ namespace System.Entity.Transaction.Payment
             {
                 // Rollback happens only for a transaction opened here. A transaction passed in by
                 // the caller is left for the caller to roll back.
-                if (transaction != null && b == true)
+                if (transaction != null && ownsTransaction == true)
                     transaction.Rollback();
                 throw ex;
             }

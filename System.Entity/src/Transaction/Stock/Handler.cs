@@ -695,13 +695,13 @@ namespace System.Entity.Transaction.Stock
         {
             // The method commits or rolls back only a transaction it started itself. A transaction
             // passed in by the caller is left for the caller to finish.
-            bool begin = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    begin = true;
+                    ownsTransaction = true;
                 } 
                 if (!base.Save(connection, entity, transaction))
                 {
@@ -760,7 +760,7 @@ namespace System.Entity.Transaction.Stock
 
                     }
                 }               
-                if (transaction != null && begin)
+                if (transaction != null && ownsTransaction)
                 {
                     transaction.Commit();
                 }
@@ -768,7 +768,7 @@ namespace System.Entity.Transaction.Stock
             }
             catch (Exception ex)
             {
-                if (transaction!=null && begin)
+                if (transaction!=null && ownsTransaction)
                 {
                     transaction.Rollback();                
                 }

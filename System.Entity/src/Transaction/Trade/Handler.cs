@@ -548,13 +548,13 @@ namespace System.Entity.Transaction.Trade
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         {
-            bool commit = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    commit = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, entity, transaction))
                 {
@@ -636,13 +636,13 @@ namespace System.Entity.Transaction.Trade
                     }
                 }
 
-                if (transaction != null && commit)
+                if (transaction != null && ownsTransaction)
                     transaction.Commit();
                 return true;
             }
             catch (Exception ex)
             {
-                if (transaction != null && commit)
+                if (transaction != null && ownsTransaction)
                     transaction.Rollback();
                 throw ex;
             }

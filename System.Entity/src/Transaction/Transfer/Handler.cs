@@ -640,13 +640,13 @@ namespace System.Entity.Transaction.Transfer
         /// </summary>
         public bool Save(SqlConnection connection, General entity, SqlTransaction transaction = null)
         { 
-            bool isLocalTransaction = false; 
+            bool ownsTransaction = false; 
             try
             {
                 if (transaction == null)
                 {
                     transaction = connection.BeginTransaction();
-                    isLocalTransaction = true;
+                    ownsTransaction = true;
                 } 
                 // The base save runs first, inside the same transaction, so the header and detail
                 // are written together.
@@ -704,14 +704,14 @@ namespace System.Entity.Transaction.Transfer
                 }
                 // Only a transaction begun here is committed. An outer caller's transaction is
                 // left open for it to finish.
-                if ((transaction != null)&(isLocalTransaction)) transaction.Commit();
+                if ((transaction != null)&(ownsTransaction)) transaction.Commit();
                 return true;
             }
             catch (System.Exception ext)
             {
                 // Only a transaction begun here is rolled back, and the error is rethrown to the
                 // caller.
-                if ((transaction != null)&(isLocalTransaction)) transaction.Rollback();
+                if ((transaction != null)&(ownsTransaction)) transaction.Rollback();
                 throw ext;
             }
         }

@@ -637,7 +637,7 @@ namespace System.Entity.Transaction.Transform
         /// </summary>
         public bool Save(SqlConnection connection, System.Entity.Transaction.Transform.General entity,SqlTransaction transaction=null)
         {
-            bool selfconnection = false;
+            bool ownsTransaction = false;
             try
             {
                 if (transaction == null)
@@ -645,7 +645,7 @@ namespace System.Entity.Transaction.Transform
                     transaction = connection.BeginTransaction();
                     // The flag records that this call created the transaction and so must finish
                     // it.
-                    selfconnection = true;
+                    ownsTransaction = true;
                 }
                 if (!base.Save(connection, entity, transaction))
                     return false;
@@ -692,13 +692,13 @@ namespace System.Entity.Transaction.Transform
                         cmd.ExecuteNonQuery();
                     }
                 }
-                if (transaction != null && selfconnection) transaction.Commit();
+                if (transaction != null && ownsTransaction) transaction.Commit();
                 return true;
             }
             catch (Exception exception) { 
                 // Only a transaction created here is rolled back. The exception is rethrown so the
                 // On* wrapper can record Failure.
-                if (transaction != null && selfconnection) transaction.Rollback();
+                if (transaction != null && ownsTransaction) transaction.Rollback();
                 throw exception; 
             }
         }
