@@ -512,17 +512,17 @@ namespace UI.Win.Folders.Selectors
                 // The node must be a Path to supply the menu, or the cast throws.
                 System.Windows.Forms.ContextMenu rightmenu = ((Path)node).ContextMenu;
                 // This instance is used only for its runtime type until an entity row replaces it.
-                Entity.Currency.General objentity = new Entity.Currency.General();
+                Entity.Currency.General entity = new Entity.Currency.General();
                 if (!root)
                 {
                     foreach (MenuItem mi in rightmenu.MenuItems)
                     {
                         // On an entity row: New and Goto are hidden, Copy and Delete are shown,
                         // Query is enabled, and each item is tagged with the entity.
-                        if (li.Tag.GetType() == objentity.GetType())//选择的内容为实体时，处理可用菜单
+                        if (li.Tag.GetType() == entity.GetType())//选择的内容为实体时，处理可用菜单
                         {
-                            objentity = (Entity.Currency.General)li.Tag;
-                            mi.Tag = objentity;
+                            entity = (Entity.Currency.General)li.Tag;
+                            mi.Tag = entity;
                             if (mi.Name == CommandType.New.ToString())
                             {
                                 mi.Visible = false;

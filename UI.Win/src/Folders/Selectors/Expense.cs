@@ -494,18 +494,18 @@ namespace UI.Win.Folders.Selectors
                 }
                 ContextMenu ctm = ((Path)pNode).ContextMenu;
                 // This instance is used first only for its type in the comparison below.
-                var emg = new General();
+                var entity = new General();
                 if (temp == false)
                 {
                     foreach (MenuItem menu in ctm.MenuItems)
                     {
                         // For an account row, New and Folder are hidden, Remove and Modify are
                         // shown, and CreateCategory is enabled.
-                        if (item.Tag.GetType() == emg.GetType())
+                        if (item.Tag.GetType() == entity.GetType())
                         {
 
-                            emg = (General)item.Tag;
-                            menu.Tag = emg;
+                            entity = (General)item.Tag;
+                            menu.Tag = entity;
 
                             if (menu.Name == CommandType.New.ToString())
                             {

@@ -570,17 +570,17 @@ namespace UI.Win.Folders.Selectors
                 // The menu belongs to the node. Visibility and Tag changes made below stay on that
                 // menu for later displays until something else resets them.
                 ContextMenu menu = ((Path)nodeOwner).ContextMenu;
-                var etyOper = new System.Entity.Transaction.Bill.General();
+                var entity = new System.Entity.Transaction.Bill.General();
                 if (!showFolderOwner)
                 {
                     foreach (MenuItem mItem in menu.MenuItems)
                     {
                         // Only bill rows adjust the items and tag them with the bill. Folder rows
                         // show the menu as it is.
-                        if (item.Tag.GetType() == etyOper.GetType())
+                        if (item.Tag.GetType() == entity.GetType())
                         {
-                            etyOper = (System.Entity.Transaction.Bill.General)item.Tag;
-                            mItem.Tag = etyOper;
+                            entity = (System.Entity.Transaction.Bill.General)item.Tag;
+                            mItem.Tag = entity;
                             if (mItem.Name == Infrastructure.CommandType.Create.ToString())
                             {
                                 mItem.Visible = false;

@@ -532,7 +532,7 @@ namespace UI.Win.Folders.Selectors
                 // or the current node.
                 var menu = ((Path)node).ContextMenu;
 
-                var ty = new General();
+                var entity = new General();
                 if (!isNull)
                 {
                     foreach (MenuItem item in menu.MenuItems)
@@ -540,10 +540,10 @@ namespace UI.Win.Folders.Selectors
                         // Command states are set only when the clicked row holds a General. Each
                         // menu item's Tag then carries that record so its command knows the
                         // target.
-                        if (itm.Tag.GetType() == ty.GetType())
+                        if (itm.Tag.GetType() == entity.GetType())
                         {
-                            ty = (General)itm.Tag;
-                            item.Tag = ty;
+                            entity = (General)itm.Tag;
+                            item.Tag = entity;
                             //设置状态
                             if (item.Name == Commands.AddNew.ToString()) item.Visible = false;
                             if (item.Name == Commands.Edit.ToString()) item.Visible = true;
