@@ -281,13 +281,13 @@ namespace UI.Win.Folders.Selectors
 
         public void ShowEntity(General entity)
         {
-            EntityTransactionOrder ett = new EntityTransactionOrder();//创建实体窗口
-            Entity etf = new Entity(ett);
-            etf.Show();
-            ett.Current = entity;
+            EntityTransactionOrder editor = new EntityTransactionOrder();//创建实体窗口
+            Entity form = new Entity(editor);
+            form.Show();
+            editor.Current = entity;
             // Each save in the entity window comes back through entityForm_Execute and refreshes
             // that order's row.
-            ett.Execute += new ExecuteEventHandler(entityForm_Execute);
+            editor.Execute += new ExecuteEventHandler(entityForm_Execute);
         }
 
         private void lvwData_DoubleClick(object sender, EventArgs e)
