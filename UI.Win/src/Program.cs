@@ -895,7 +895,7 @@ namespace UI.Win
         /// Excel stays hidden while cells are filled and is shown at the end with the unsaved
         /// workbook left open for the user.
         /// </summary>
-        public static void ExportXSL(UI.Win.Controls.XPTable.Models.Table table)
+        public static void ExportXLS(UI.Win.Controls.XPTable.Models.Table table)
         {
             try
             {

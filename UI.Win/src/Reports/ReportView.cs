@@ -21,7 +21,7 @@ namespace UI.Win.Reports
     /// 报表视图：the panel of a report folder (报表中心 and its folders). It shows the folder's
     /// navigation diagram (Program.Load*DiagramModel); a shape opens its ReportSetting dialog, whose
     /// 确定 (Apply) runs the report through its client handler and shows the rows in the table, with
-    /// the columns Program.InitColumn sets. 导出 writes the table through Program.ExportXSL,
+    /// the columns Program.InitColumn sets. 导出 writes the table through Program.ExportXLS,
     /// 发送邮件 is Program.SendEmail.
     /// 报表中心 shows the four families (采购管理, ...): a shape selects the family's folder.
     /// </summary>
@@ -232,7 +232,7 @@ namespace UI.Win.Reports
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            Program.ExportXSL(grdReport);
+            Program.ExportXLS(grdReport);
         }
 
         private void btnEmail_Click(object sender, EventArgs e)

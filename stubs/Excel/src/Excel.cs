@@ -1,4 +1,4 @@
-// Stand-in for the Microsoft.Office.Interop.Excel types that Program.ExportXSL uses: only the members UI.Win calls.
+// Stand-in for the Microsoft.Office.Interop.Excel types that Program.ExportXLS uses: only the members UI.Win calls.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
