@@ -34,9 +34,9 @@ namespace System.Entity.Report.Bill
         public bool Posting;
         [DataMemberAttribute()]
         public int P;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

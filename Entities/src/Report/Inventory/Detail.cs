@@ -32,9 +32,9 @@ namespace System.Entity.Report.Inventory
         public string PN;
         [DataMemberAttribute()]
         public bool Posting;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

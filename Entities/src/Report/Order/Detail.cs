@@ -37,9 +37,9 @@ namespace System.Entity.Report.Order
         public bool Posting;
         [DataMemberAttribute()]
         public string TypeName;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

@@ -27,9 +27,9 @@ namespace System.Entity.Report.Payment
         public string TypeName;
         [DataMemberAttribute()]
         public bool Posting;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

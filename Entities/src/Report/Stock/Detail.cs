@@ -40,9 +40,9 @@ namespace System.Entity.Report.Stock
         public string PN;
         [DataMemberAttribute()]
         public bool Posting;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

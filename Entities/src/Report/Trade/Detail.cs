@@ -53,9 +53,9 @@ namespace System.Entity.Report.Trade
         public int BillType = -1;
         [DataMemberAttribute()]
         public int Invoiced = -1;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

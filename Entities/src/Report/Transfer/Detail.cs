@@ -45,9 +45,9 @@ namespace System.Entity.Report.Transfer
         public string PN;
         [DataMemberAttribute()]
         public bool Posting;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }

@@ -29,9 +29,9 @@ namespace System.Entity.Report.Transform
         public string PN;
         [DataMemberAttribute()]
         public bool Posting;
-        public Gather Copy()
+        public Detail Copy()
         {
-            return (Gather)this.MemberwiseClone();
+            return (Detail)this.MemberwiseClone();
         }
     }
 }
