@@ -47,6 +47,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AReceivableInvoiceBuiltFromAPartlyInvoicedSaleAtARateOfTwoOffersItsConvertedOpenAmount()
+        {
+            var x = ItemAndCompany();
+            var sale = Trade(T.Trade.General.NS_SD, x.Item2, x.Item1.ID, 4, 8, d => { d.Tax = 1; d.ExchangeRate = 2; });
+            var invoice = (T.Invoice.General)Server.Run(CommandType.Create, new T.Invoice.General { ID = "" }).Data;
+            invoice.Name = Server.Unique("发票"); invoice.Company = x.Item2.ID; invoice.Type = T.Invoice.Type.销应收发票.Key;
+            invoice.List = new List<T.Invoice.General.InvoiceRow> { new T.Invoice.General.InvoiceRow { ID = Utility.NewGUID(), Transaction = invoice.ID, Reference = sale.ID, Type = sale.Type, Amount = 30, RowNo = 1 } };
+            Server.Run(CommandType.Save, invoice);
+            Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, invoice).Result);
+            var open = new List<KeyValuePair<string, object>> { new KeyValuePair<string, object>("Company", x.Item2.ID),
+                new KeyValuePair<string, object>("Type", T.Invoice.Type.销应收发票.Key), new KeyValuePair<string, object>("TradeID", sale.ID) };
+            var row = Assert.Single(((T.Invoice.General)Server.Run(CommandType.Load, new T.Invoice.General(), open).Data).List);
+            Assert.Equal(new[] { 64m, 60m, 4m }, new[] { row.AMT, row.Invoiced, row.Net });
+        }
+
+        [Fact]
         public void OrderIsCreatedSavedLoadedListedFoundAndRemoved()
         {
             Document<T.Order.General>(d => d.List = new List<T.Order.General.OrderRow> { new T.Order.General.OrderRow { Transaction = d.ID, Item = "i1", Quantity = 5, Price = 2, Total = 10, Amount = 10 } },
@@ -181,10 +197,11 @@ namespace Tests
         }
 
         /// <summary>A trade document of the namespace with one row of the item, saved and posted.</summary>
-        static T.Trade.General Trade(string ns, System.Entity.Company.General company, string item, decimal quantity, decimal price)
+        static T.Trade.General Trade(string ns, System.Entity.Company.General company, string item, decimal quantity, decimal price, Action<T.Trade.General> fill = null)
         {
             var document = (T.Trade.General)Server.Run(CommandType.Create, new T.Trade.General { ID = "", Namespace = ns }).Data;
             document.Name = Server.Unique("单据"); document.Company = company.ID; document.CompanyName = company.Name; document.Amount = quantity * price;
+            if (fill != null) fill(document);
             document.List.Add(new T.Trade.General.TradeRow { ID = Utility.NewGUID(), Item = item, Quantity = quantity, Price = price, Amount = quantity * price });
             Server.Run(CommandType.Save, document);
             Assert.Equal(CommandResult.Success, Server.Run(CommandType.Posting, document).Result);

@@ -28,14 +28,14 @@ namespace System.Entity.Transaction.Invoice
         public static System.Collections.Generic.KeyValuePair<String, String> 销应收发票
         {
             get        {
-                return new System.Collections.Generic.KeyValuePair<string, string>("AP", "销应收发票");}
+                return new System.Collections.Generic.KeyValuePair<string, string>("AR", "销应收发票");}
         }
 
 
         public static System.Collections.Generic.KeyValuePair<String, String> 销应付发票
         {
             get        {
-                return new System.Collections.Generic.KeyValuePair<string, string>("AR", "销应付发票");}
+                return new System.Collections.Generic.KeyValuePair<string, string>("AP", "销应付发票");}
         }
     }
 }

@@ -862,9 +862,10 @@ namespace System.Entity.Transaction.Invoice
                 // Explanation is a purchase or sales label in front of the trade number; a type
                 // other than AR or AP gives a null explanation, and that row's cast throws.
                 condition+=" ,(case [type] when 'AR' then '销售' when 'AP' then '采购' end+[NO]) explanation";
-                // The trade amount is converted by its exchange rate, so AMT and Net are in the
-                // converted currency. Example: 100 at a rate of 6.5 gives AMT 650.
-                condition+=" ,Amount*ExchangeRate Amount,Invoiced,company,companyname,flag";
+                // The trade and invoiced amounts are converted by its exchange rate, so AMT,
+                // Invoiced and Net are in the converted currency. Example: 100 at a rate of 6.5
+                // gives AMT 650.
+                condition+=" ,Amount*ExchangeRate Amount,Invoiced*ExchangeRate Invoiced,company,companyname,flag";
                 condition += " from [system.entity.transaction.trade].[view] a";
                 condition+=" where amount<>invoiced and posting=1 and tax>0 ";
                 if (Company.Value != null)
