@@ -307,9 +307,9 @@ namespace System.Entity.Item
             PriceList = new List<PriceEntry>();
             AssociateList = new List<AssociateEntry>();
             CompanyList = new List<CompanyEntry>();
-            // AOC and AOS both start on the same revenue account, while AOI starts on the
+            // AOC starts on the sales cost account, AOS on the revenue account and AOI on the
             // inventory account.
-            AOC = "entity.chartofaccount.revenue.income";
+            AOC = "entity.chartofaccount.revenue.cost.s";
             AOS = "entity.chartofaccount.revenue.income";
             AOI = "entity.chartofaccount.assets.inventory";
             Method = "LILO";
