@@ -275,7 +275,7 @@ namespace Client
                     {
                         try
                         {
-                            ctx = Services.Global.Execute(ctx);
+                            context = Services.Global.Execute(ctx);
                         }
                         catch (Exception exception)
                         {
@@ -330,10 +330,12 @@ namespace Client
                             if (e.Error != null) { throw e.Error; }
 
                             context = e.Result;
+                            serviceClient.Close();
                         }
                         catch (Exception exception)
                         {
                             context.Exception = exception;
+                            serviceClient.Abort();
                         }
 
                         callback.Invoke(context);
@@ -437,8 +439,10 @@ namespace Client
                 serviceClient.ReceiveCompleted
                     += delegate(object sender, ReceiveCompletedEventArgs e)
                     {
-                        if (e.Error != null) { throw e.Error; }
+                        // A failed receive gives the callback null, as in stand-alone mode.
+                        if (e.Error != null) { serviceClient.Abort(); callback.Invoke(null); return; }
 
+                        serviceClient.Close();
                         callback.Invoke(e.Result);
                     };
 
