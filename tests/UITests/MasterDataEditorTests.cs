@@ -153,7 +153,7 @@ namespace UITests
         [Fact]
         public void ChartOfAccountsAccountAndExpenseItemAreCreatedSavedReopenedAndDeleted()
         {
-            RoundTrip<F.EntityBasisChartOfAccount>("科目", new Dictionary<string, string> { { "txtCode", "9" + Unique("").Substring(0, 5) } });
+            RoundTrip<F.EntityBasisChartOfAccount>("科目", new Dictionary<string, string> { { "txtCode", "9" + Unique("").Substring(0, 5) }, { "cboDC", "平" } });
             RoundTrip<F.EntityBasisAccount>("账户", new Dictionary<string, string> { { "txtBank", "工行" }, { "txtNo", "6222" } });
             RoundTrip<F.EntityBasisExpense>("费用", new Dictionary<string, string> { { "txtNo", "E1" } });
         }

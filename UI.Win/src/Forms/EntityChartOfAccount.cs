@@ -93,7 +93,7 @@ namespace UI.Win.Forms
                 // text back into _Current and refresh the toolbar.
                 txtName.Text = _Current.Name;
                 txtCode.Text = _Current.Code;
-                // Only 1 and -1 select an entry. Any other DC leaves the previous selection in
+                // Only 1, -1 and 0 select an entry. Any other DC leaves the previous selection in
                 // place.
                 if(_Current.DC == 1)
                 {
@@ -102,6 +102,10 @@ namespace UI.Win.Forms
                 if(_Current.DC == -1)
                 {
                     cboDC.SelectedIndex = 1;
+                }
+                if(_Current.DC == 0)
+                {
+                    cboDC.SelectedIndex = 2;
                 }
 
                 // Clearing first keeps exactly three rows when Current is set again.
@@ -230,10 +234,14 @@ namespace UI.Win.Forms
 
         private void cboDC_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Index 0 stores 1 and any other index stores -1.
+            // Index 0 (借) stores 1, index 2 (平) stores 0 and any other index stores -1.
             if(cboDC.SelectedIndex == 0)
             {
                 _Current.DC = 1;
+            }
+            else if(cboDC.SelectedIndex == 2)
+            {
+                _Current.DC = 0;
             }
             else
             {
