@@ -93,6 +93,9 @@ namespace UITests
             Assert.Equal("4.00", gather.Single("发出数量"));
             Assert.Equal("6.00", gather.Single("期末"));
             Assert.Equal("30.00", gather.Single("期末金额"));
+            // a batch number typed into the queue's 批号 box filters it: the item has none
+            var queue = app.Run(view, "InventoryQueue", c => ((System.Entity.Report.InvQueue)c).Item = item, dialog => app.On(() => App.Field<ComboBox>(dialog, "cboPN").Text = "P0"));
+            Assert.Empty(queue.Rows);
         }
 
         [Fact]

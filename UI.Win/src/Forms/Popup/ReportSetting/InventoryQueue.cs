@@ -96,7 +96,7 @@ namespace UI.Win.Forms.Popup.ReportSetting
         /// <summary>
         /// The panel stays open here. The caller reads Current when Apply fires.
         /// </summary>
-        private void btnOK_Click(object sender, EventArgs e) { if (Apply != null) Apply(sender, e); }
+        private void btnOK_Click(object sender, EventArgs e) { this.Current.PN = this.cboPN.Text.Trim(); if (Apply != null) Apply(sender, e); }
         private void cboItem_MouseClick(object sender, MouseEventArgs e) { this.ShowItemSelector(); }
         private void cboRepertory_MouseClick(object sender, MouseEventArgs e) { this.ShowRepertorySelector(); }
         private void cboOrganization_MouseClick(object sender, MouseEventArgs e) { this.ShowOrganizationSelector(); }
