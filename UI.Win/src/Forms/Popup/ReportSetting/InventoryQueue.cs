@@ -18,7 +18,8 @@ using Item = System.Entity.Item;
 namespace UI.Win.Forms.Popup.ReportSetting
 {
     /// <summary>
-    /// A borderless filter panel. Each field is filled only through its popup picker.
+    /// A borderless filter panel. Each field but the batch number, which is typed, is filled only
+    /// through its popup picker.
     /// </summary>
     public class InventoryQueue : Form
     {
