@@ -309,7 +309,7 @@ namespace System.Entity.Item
             CompanyList = new List<CompanyEntry>();
             // AOC starts on the sales cost account, AOS on the revenue account and AOI on the
             // inventory account.
-            AOC = "entity.chartofaccount.revenue.cost.s";
+            AOC = ChartOfAccount.General.SALES_COST;
             AOS = "entity.chartofaccount.revenue.income";
             AOI = "entity.chartofaccount.assets.inventory";
             Method = "LILO";
